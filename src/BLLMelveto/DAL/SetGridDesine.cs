@@ -1,0 +1,10 @@
+namespace BLLMelveto.DAL;
+
+    using System.Windows.Forms;
+
+    
+
+    internal class SetGridDesine
+    {
+
+    }

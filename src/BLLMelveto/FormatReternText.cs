@@ -1,0 +1,135 @@
+using System;
+using System.Windows.Forms;
+using System.Globalization;
+
+namespace BLLMelveto
+{
+    public class FormatReternText
+    {
+        /// <summary>
+        /// Formats a numeric string with thousands separators and writes "/" in place of the
+        /// decimal point.
+        /// </summary>
+        int curentlocation = 0;
+
+        bool N_allowSpace = false;
+        int  N_number_back_Decimal = 0;
+
+
+        private string Text = "";
+
+        public long N_IntValue
+        {
+            get
+            {
+                // Convert.ToInt64 rounds a fractional decimal to the nearest even integer, but
+                // format has already removed the fraction by this point.
+                long Value = Convert.ToInt64(N_DecimalValue);
+                return Value;
+            }
+        }
+
+        public decimal N_DecimalValue
+        {
+            get
+            {
+                string newText = Text;
+                
+                if (newText == "") 
+                {
+                    return decimal.Zero;
+                }
+                else
+                {
+                    // decimal.Parse uses the current culture, while the output below uses the
+                    // invariant culture.
+                    return decimal.Parse(newText);
+                }
+            }
+        }
+
+        public  bool  N_AllowSpace 
+        {
+            get 
+            {
+                return N_allowSpace;
+            }
+
+            set 
+            {
+                N_allowSpace = value;
+            }
+        }
+
+        public int  N_num_back_Decimal
+        {
+            get
+            {
+                return N_number_back_Decimal ;
+            }
+
+            set
+            {
+                N_number_back_Decimal  = value;
+            }
+        }
+        /// <summary>
+        /// For example, "1234567.891" with 2 places gives "1,234,567/89". The fraction is cut, not
+        /// rounded.
+        /// </summary>
+        public string format(string  inputtext,int  number_after_point)
+        {
+            N_number_back_Decimal = number_after_point;
+            
+            Text = inputtext;
+
+            string back_a_point = "";
+
+            int count1 = Text.LastIndexOf(".");
+
+            // A point at index 0, as in ".5", is not treated as a decimal point and goes to the
+            // else branch.
+            if (count1 > 0)
+            {
+                int number_point = Text.Length - (Text.LastIndexOf(".") + 1);
+
+                if (number_point >= N_number_back_Decimal )
+                {
+                    back_a_point = Text.Substring(Text.LastIndexOf(".") + 1, N_number_back_Decimal);
+                }
+
+                if (number_point < N_number_back_Decimal)
+                {
+                    back_a_point = Text.Substring(Text.LastIndexOf(".") + 1, number_point );
+
+                }
+                
+                // Text keeps only the integer part, which N_IntValue and N_DecimalValue then read.
+                Text = Text.Substring(0, Text.LastIndexOf("."));
+
+                string str = "#,#";
+
+                string forat_befor_Point = N_IntValue.ToString(str, CultureInfo.InvariantCulture);
+
+                // The "#,#" format renders zero as an empty string, so "0" is put in front of the
+                // fraction.
+                if (forat_befor_Point == "")
+                {
+                    forat_befor_Point = "0";
+
+                }
+                return forat_befor_Point + "/" + back_a_point;
+                
+            }
+            else
+            {
+                string str = "#,#";
+
+                // In this branch zero is returned as an empty string.
+                string format = N_IntValue.ToString(str, CultureInfo.InvariantCulture);
+
+                return format;
+            }
+        }
+    }
+}

@@ -1,0 +1,257 @@
+using System;
+using System.Windows.Forms;
+using System.Xml;
+
+namespace ValreTro
+{
+    public partial class Send : Form
+    {
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void ChangeActionDetail22Number_Click(object sender, EventArgs e)
+        {
+            label47.Visible = false;
+            textBox20.Visible = false;
+            label48.Visible = false;
+            textBox21.Visible = false;
+            label52.Visible = true;
+            textBox23.Visible = true;
+        }
+        private void textBox23_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter)
+            {
+                if (GridActionDetaill.Rows.Count == 0)
+                { return; }
+                if (
+                    MessageBox.Show("آیا مایل به اصلاح کد22 رقمی این اقدام میباشد", "اصلاح اقدام ", MessageBoxButtons.YesNo, MessageBoxIcon.Error) ==
+                    DialogResult.No
+                )
+                {
+                    return;
+                }
+                string strNumberPage = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
+                string strCounterLine = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["CounterLine"].Value.ToString();
+
+                BLLMelveto.DAL.DAL dal = new BLLMelveto.DAL.DAL();
+                if (strNumberPage.Trim() != "")
+                {
+                    string strupdate = " UPDATE SaleTbl_TaxSamaneh SET TaxId='" + textBox23.Text.Trim().Replace("'", "''") + "' where NumberPage='" + strNumberPage.Replace("'", "''") + "' and CounterLine='" + strCounterLine.Replace("'", "''") + "'  ";
+                    dal.Execute(strupdate);
+                }
+                txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
+                MessageBox.Show("عملیات اصلاح اقدام انجام شد");
+            }
+        }
+        private void CreateNewYears_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show(" آيا مايل به ایجاد سال فعالیت جدید برای این شرکت مي باشيد", "ایجاد", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            {
+                return;
+            }
+            try
+            {
+                XmlElement xmlElement;
+                XmlElement xmlElemen;
+                XmlElement xmlElementNameServer;
+                XmlElement xmlElementNameDatabase;
+                XmlElement xmlElementNameCompany;
+                XmlElement xmlElementDateNew;
+                XmlElement xmlElementNameUser;
+                XmlElement xmlElementUserIdServer;
+                XmlElement xmlElementPass;
+                XmlElement xmlElement1;
+                XmlElement xmlElement2;
+                XmlElement xmlElement3;
+                XmlElement xmlElement4;
+                XmlElement xmlElement5;
+                XmlElement xmlElement6;
+                XmlElement xmlElement7;
+                XmlElement xmlElement8;
+                XmlElement xmlElement9;
+                XmlElement xmlElement10;
+                XmlElement xmlElement11;
+                XmlElement xmlElement12;
+                XmlElement xmlElement13;
+                XmlElement xmlElement14;
+                XmlElement xmlElement15;
+                XmlElement xmlElement16;
+                XmlElement xmlElement17;
+                XmlElement xmlElement18;
+
+
+                System.Xml.XmlDocument xmlDoc = new System.Xml.XmlDocument();
+                string Path = System.Environment.CurrentDirectory;
+
+                xmlDoc.Load(Path + "\\loginMelveto.xml");
+                XmlElement root = xmlDoc["RaldalioSystem"];
+
+                string SoftControlDemo = "";
+
+                string IpDoungel = "";
+                string FlagNetWork = "";
+                string FlagDoungel = "";
+                string FixConnection = "";
+                foreach (System.Xml.XmlNode xmlNode in root.ChildNodes)
+                {
+                    if (xmlNode.Name == "DateExe" && xmlNode["NameDatabase"].InnerText.Trim() == BLLMelveto.GlobalParameter.GlobalNameDataBase.Trim()
+                        && xmlNode["DateNew"].InnerText.Trim() == BLLMelveto.GlobalParameter.GlobalDateExe.ToString()
+                        )
+                    {
+                       
+                        SoftControlDemo = xmlNode["SoftControlDemo"].InnerText.ToString();
+                        
+                        IpDoungel = xmlNode["IpDoungel"].InnerText.ToString();
+                        FlagNetWork = xmlNode["FlagNetWork"].InnerText.ToString();
+                        FlagDoungel = xmlNode["FlagDoungel"].InnerText.ToString();
+                        FixConnection = xmlNode["FixConnection"].InnerText.ToString();
+                    }
+                    if (xmlNode.Name == "DateExe" && xmlNode["NameDatabase"].InnerText.Trim() == BLLMelveto.GlobalParameter.GlobalNameDataBase.Trim()
+                        && xmlNode["DateNew"].InnerText.Trim() == (Convert.ToInt32(BLLMelveto.GlobalParameter.GlobalDateExe) + 1).ToString()
+                        )
+                    {
+                        System.Windows.Forms.MessageBox.Show("قبلا سال فعالیت برای این شرکت تعریف شده امکان تعریف مجدد نمی باشد");
+                        return;
+                    }
+                }
+                string StrCode = "";
+                foreach (System.Xml.XmlNode xmlnode in root.ChildNodes)
+                {
+                    if (xmlnode.Name == "DateExe" && xmlnode["NameDatabase"].InnerText.Trim() == BLLMelveto.GlobalParameter.GlobalNameDataBase.Trim()
+                        && xmlnode["DateNew"].InnerText.Trim() == Convert.ToInt32(BLLMelveto.GlobalParameter.GlobalDateExe).ToString()
+                        )
+                    {
+                        StrCode = xmlnode["Code"].InnerText.ToString();
+                    }
+                }
+                xmlElement = xmlDoc.CreateElement("DateExe");
+                xmlElemen = xmlDoc.CreateElement("Code");
+                xmlElemen.InnerText = (Convert.ToInt16(StrCode) + 1).ToString();
+                xmlElement.AppendChild(xmlElemen);
+                xmlElementNameServer = xmlDoc.CreateElement("NameServer");
+                xmlElementNameServer.InnerText = BLLMelveto.GlobalParameter.GlobalNameServer;
+                xmlElement.AppendChild(xmlElementNameServer);
+                xmlElementNameDatabase = xmlDoc.CreateElement("NameDatabase");
+                xmlElementNameDatabase.InnerText = BLLMelveto.GlobalParameter.GlobalNameDataBase;
+                xmlElement.AppendChild(xmlElementNameDatabase);
+                xmlElementNameCompany = xmlDoc.CreateElement("NameCompany");
+                xmlElementNameCompany.InnerText = BLLMelveto.GlobalParameter.GlobalNameCompany.Trim();
+                xmlElement.AppendChild(xmlElementNameCompany);
+                xmlElementDateNew = xmlDoc.CreateElement("DateNew");
+                xmlElementDateNew.InnerText = (Convert.ToInt32(BLLMelveto.GlobalParameter.GlobalDateExe) + 1).ToString();
+                xmlElement.AppendChild(xmlElementDateNew);
+                xmlElementNameUser = xmlDoc.CreateElement("NameUser");
+                xmlElementNameUser.InnerText = BLLMelveto.GlobalParameter.GlobalNameUser;
+                xmlElement.AppendChild(xmlElementNameUser);
+                BLLMelveto.Hashing hashing = new BLLMelveto.Hashing();
+                xmlElementUserIdServer = xmlDoc.CreateElement("UserIdServer");
+                xmlElementUserIdServer.InnerText = hashing.EncryptString(BLLMelveto.GlobalParameter.StrUserSa, "ENCRYPTION_KEY_PLACEHOLDER");
+                xmlElement.AppendChild(xmlElementUserIdServer);
+                xmlElementPass = xmlDoc.CreateElement("Pass");
+                xmlElementPass.InnerText = hashing.EncryptString(BLLMelveto.GlobalParameter.StrPassSa, "ENCRYPTION_KEY_PLACEHOLDER");
+                xmlElement.AppendChild(xmlElementPass);
+                xmlElement1 = xmlDoc.CreateElement("UserId");
+                xmlElement1.InnerText = "6";
+                xmlElement.AppendChild(xmlElement1);
+                xmlElement2 = xmlDoc.CreateElement("WinIntegreted");
+                xmlElement2.InnerText = BLLMelveto.GlobalParameter.StrIntegratedSecuretyConnction.ToString();
+                xmlElement.AppendChild(xmlElement2);
+                xmlElement3 = xmlDoc.CreateElement("Serial");
+                xmlElement3.InnerText = "1-861003-11";
+                xmlElement.AppendChild(xmlElement3);
+                xmlElement4 = xmlDoc.CreateElement("IpDoungel");
+                xmlElement4.InnerText = IpDoungel;
+                xmlElement.AppendChild(xmlElement4);
+                xmlElement5 = xmlDoc.CreateElement("FlagNetWork");
+                xmlElement5.InnerText = FlagNetWork;
+                xmlElement.AppendChild(xmlElement5);
+                xmlElement6 = xmlDoc.CreateElement("FlagDoungel");
+                xmlElement6.InnerText = FlagDoungel;
+                xmlElement.AppendChild(xmlElement6);
+                xmlElement7 = xmlDoc.CreateElement("FixConnection");
+                xmlElement7.InnerText = FixConnection;
+                xmlElement.AppendChild(xmlElement7);
+                xmlElement8 = xmlDoc.CreateElement("NameDatabasePay");
+                xmlElement8.InnerText = BLLMelveto.GlobalParameter.GlobalNameDataBasePayroll;
+                xmlElement.AppendChild(xmlElement8);
+                xmlElement9 = xmlDoc.CreateElement("NameFixNetWork");
+                xmlElement9.InnerText = "0";
+                xmlElement.AppendChild(xmlElement9);
+                xmlElement10 = xmlDoc.CreateElement("FlagRestorDatabase");
+                xmlElement10.InnerText = "0";
+                xmlElement.AppendChild(xmlElement10);
+                xmlElement11 = xmlDoc.CreateElement("SoftControlDemo");
+                xmlElement11.InnerText = SoftControlDemo;
+                xmlElement.AppendChild(xmlElement11);
+                xmlElement12 = xmlDoc.CreateElement("FlagSoftMultiCompany");
+                xmlElement12.InnerText = BLLMelveto.GlobalParameter.GlobalFlagSoftMultiCompany.ToString();
+                xmlElement.AppendChild(xmlElement12);
+                xmlElement13 = xmlDoc.CreateElement("FlagKindDoungel");
+                xmlElement13.InnerText = "0";
+                xmlElement.AppendChild(xmlElement13);
+                xmlElement14 = xmlDoc.CreateElement("FlagKindAccManager");
+                xmlElement14.InnerText = "0";
+                xmlElement.AppendChild(xmlElement14);
+                xmlElement15 = xmlDoc.CreateElement("FlagActive");
+                xmlElement15.InnerText = "1";
+                xmlElement.AppendChild(xmlElement15);
+                xmlElement16 = xmlDoc.CreateElement("FlagConnectionToServerWithIP");
+                xmlElement16.InnerText = "0";
+                xmlElement.AppendChild(xmlElement16);
+                xmlElement17 = xmlDoc.CreateElement("PortIpConnection");
+                xmlElement17.InnerText = "";
+                xmlElement.AppendChild(xmlElement17);
+                xmlElement18 = xmlDoc.CreateElement("IpServerConnection");
+                xmlElement18.InnerText = "";
+                xmlElement.AppendChild(xmlElement18);
+                var xmlElementFlagKindSoft = xmlDoc.CreateElement("FlagKindSoft");
+                xmlElementFlagKindSoft.InnerText = "S";
+                xmlElement.AppendChild(xmlElementFlagKindSoft);
+
+                string strFlagUpdateTable = "0";
+                var xmlElementFlagUpdateTable = xmlDoc.CreateElement("FlagUpdateTable");
+                xmlElementFlagUpdateTable.InnerText = strFlagUpdateTable;
+                xmlElement.AppendChild(xmlElementFlagUpdateTable);
+
+                if (BLLMelveto.GlobalParameter.GlobalNameDataBaseDoc.Trim() != "")
+                {
+                    XmlElement xmlElementGlobalNameDataBaseDoc = xmlDoc.CreateElement("NameDatabaseDoc");
+                    xmlElementGlobalNameDataBaseDoc.InnerText = BLLMelveto.GlobalParameter.GlobalNameDataBaseDoc.Trim();
+                    xmlElement.AppendChild(xmlElementGlobalNameDataBaseDoc);
+                }
+
+
+
+                xmlDoc.DocumentElement.AppendChild(xmlElement);
+                string PathSave = System.Environment.CurrentDirectory;
+
+                xmlDoc.Save(PathSave + "\\loginMelveto.xml");
+            }
+            catch (Exception)
+            {
+                System.Windows.Forms.MessageBox.Show("اشکال در ایجاد سال فعالیت جدید لطفا دقت فرمائید");
+                return;
+            }
+            MessageBox.Show("عملیات ایجاد سال جدید با موفقیت انجام شد");
+            MessageBox.Show("شما از سیستم خارج خواهید شد و پس از ورود مجدد مراحل اعلام شده قبلی را انجام دهید");
+            this.Close();
+            Application.Exit();
+        }
+        private void txtMonyPayMaster_DoubleClick(object sender, EventArgs e)
+        {
+            GridDetailFactor.Visible = true;            
+        }
+
+        private void GridDetailFactor_DoubleClick(object sender, EventArgs e)
+        {
+            GridDetailFactor.Visible = false;
+        }
+    }
+}
