@@ -1,0 +1,5 @@
+namespace BLLMelveto;
+
+public class ShortMessage
+{
+}
