@@ -50,7 +50,7 @@ namespace ValreTro
             BLLMelveto.Time T = new();
             SqlDataReader drd;
             string tax;
-            List<body> _mybody = new List<body>();
+            List<InvoiceBodyDto> _mybody = new List<InvoiceBodyDto>();
 
             // Rows are processed one at a time, in grid order, and each is sent and logged before
             // the next one starts. A return inside the loop leaves the later rows unsent and still

@@ -48,7 +48,7 @@ namespace ValreTro
             }
             #endregion
 
-            List<body> _bodies= new List<body>();
+            List<InvoiceBodyDto> _bodies= new List<InvoiceBodyDto>();
 
 
             // The row index i is used for reads and writes on the master grid throughout the body.

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using BLLMelveto;
 using BLLMelveto.DAL;
 using TaxCollectData.Library.Business;
-using TaxCollectData.Library.Model;
 using System.Collections.Generic;
 using System.Net.Security;
 using static TaxCollectData.Library.Business.TaxApiService;

@@ -77,10 +77,9 @@ namespace ValreTro
 
 
                 ulong str3 = 0;
-                // The out value holds the low 64 bits of the 128-bit product, and the returned
-                // high half is not used. str3 equals the true product only while that product fits
-                // in 64 bits.
-                Math.BigMul(ZaribArzshAfzodeh2, StrMonyNagdi, out str3);
+                // The unchecked product keeps the low 64 bits of the 128-bit product. str3 equals
+                // the true product only while that product fits in 64 bits.
+                str3 = unchecked(ZaribArzshAfzodeh2 * StrMonyNagdi);
 
                 // Integer division truncates. For example, 225 * 6000 / 10000 = 135. A StrMonyKol
                 // of 0 throws DivideByZeroException.
@@ -241,7 +240,7 @@ namespace ValreTro
 
                 ulong str3 = 0;
                 // Only the low 64 bits of the product are kept, as in the non-gold variant.
-                Math.BigMul(ZaribArzshAfzodeh2, StrMonyNagdi, out str3);
+                str3 = unchecked(ZaribArzshAfzodeh2 * StrMonyNagdi);
                 // Integer division truncates, and a StrMonyKol of 0 throws.
                 arezeshafzodehAsNagdijozeye = str3 / StrMonyKol;
 
@@ -604,7 +603,7 @@ namespace ValreTro
                 ulong SahemNagdiAsEndMony2 = 0;
                 // Only the low 64 bits of the product are kept, so the result is exact only while
                 // the product fits in 64 bits.
-                Math.BigMul(SahemNagdiAsEndMony, StrMonyNagdi, out SahemNagdiAsEndMony2);
+                SahemNagdiAsEndMony2 = unchecked(SahemNagdiAsEndMony * StrMonyNagdi);
 
                 // The integer quotient truncates, and a StrSumMonyKol of 0 throws.
                 ulong SahemNagdiAsEndMony3 = (SahemNagdiAsEndMony2 / StrSumMonyKol);
@@ -696,7 +695,7 @@ namespace ValreTro
                 // 2500.
                 ulong SahemNagdiAsEndMony = (Convert.ToUInt64(EndMony2) + ZaribArzshAfzodeh2);
                 ulong SahemNagdiAsEndMony2 = 0;
-                Math.BigMul(SahemNagdiAsEndMony, StrMonyNagdi, out SahemNagdiAsEndMony2);
+                SahemNagdiAsEndMony2 = unchecked(SahemNagdiAsEndMony * StrMonyNagdi);
 
                 ulong SahemNagdiAsEndMony3 = (SahemNagdiAsEndMony2 / StrSumMonyKol);
 

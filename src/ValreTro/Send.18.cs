@@ -1,5 +1,3 @@
-using BLLNetSefid.Classes;
-using BLLMelveto.Class;
 using BLLMelveto.DAL;
 using Newtonsoft.Json.Linq;
 using System;
@@ -9,7 +7,6 @@ using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Windows.Forms;
-using MelvetoSendDataToTax;
 
 namespace ValreTro
 {

@@ -1,6 +1,5 @@
 using BLLMelveto;
 using BLLMelveto.DAL;
-using DevComponents.DotNetBar;
 using Microsoft.Data.SqlClient;
 using System;
 using System.Collections.Generic;
@@ -9,26 +8,16 @@ using System.Windows.Forms;
 using static BLLMelveto.GlobalParameter;
 using static System.Collections.Specialized.BitVector32;
 using TaxCollectData.Library;
-using TaxCollectData.Library.Serializer;
 using TaxCollectData.Library.Dto.Content;
-using TaxCollectData.Library.Serializer;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto.Content;
-using TaxCollectData.Library.Dto.Authentication;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto.Content;
-using TaxCollectData.Library.Utility;
-using TaxCollectData.Library.Dto.Addressing;
-using static TaxCollectData.Library.Dto.Addressing.EconomyInformations;
 using TaxCollectData.Library.Dto.Transfer;
-using TaxCollectData.Library.Dto.Addressing;
 using Microsoft.Win32;
-using static TaxCollectData.Library.Utility.GlobalParams;
 using System.Transactions;
-using FontAwesome.Sharp;
 using static System.Net.Mime.MediaTypeNames;
 using System.Security.Cryptography;
-using System.Runtime.Intrinsics.Arm;
 using System.Runtime.ConstrainedExecution;
 using System.Text.Json;
 using Newtonsoft.Json.Linq;
@@ -49,7 +38,7 @@ namespace ValreTro
             Time ti = new Time();
             SqlDataReader dr;
             string fact = "";
-            List <body > test = new List<body > ();
+            List <InvoiceBodyDto> test = new List<InvoiceBodyDto> ();
                 for (int o = 0; o < GridMasterFactor.Rows.Count; o++)
                 {
                      
@@ -2224,16 +2213,6 @@ namespace ValreTro
                 }
 
             }
-        }
-
-        /// <summary>
-        /// Doubles each single quote so the value can sit inside a quoted SQL literal, for example
-        /// O'Neil becomes O''Neil. A null input returns null, which string concatenation turns into
-        /// an empty literal.
-        /// </summary>
-        private static string SqlLiteral(string value)
-        {
-            return value == null ? null : value.Replace("'", "''");
         }
     }
 }

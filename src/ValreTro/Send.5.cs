@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using DataLayer;
 using TaxCollectData.Library;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto;

@@ -1,7 +1,5 @@
 using BLLMelveto;
 using BLLMelveto.DAL;
-using BLLMelveto.DTO;
-using BLLMelveto.Entity;
 using Microsoft.Data.SqlClient;
 using System;
 using System.Windows.Forms;

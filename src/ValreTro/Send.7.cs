@@ -29,7 +29,7 @@ namespace ValreTro
             Int16 StrtarbarcodeEdit = 0, StrHCKharidarType1CodeEdit = 0;
 
             BLLMelveto.Time timeobjEdit = new BLLMelveto.Time();
-            List<body> ObjBodyList = new List<body>();
+            List<InvoiceBodyDto> ObjBodyList = new List<InvoiceBodyDto>();
 
             for (int i = 0; i < GridMasterFactorEdit.Rows.Count; i++)
             {

@@ -5,10 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Microsoft.Data.SqlClient;
 using TaxCollectData.Library.Business;
-using ModelTax.Models.TaxModel.Requests.Base;
-using System.Reflection.Metadata;
 using System.Windows;
-using ModelTax.Models.TaxModel.Enums;
 
 
 namespace ValreTro

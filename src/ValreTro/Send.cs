@@ -1,13 +1,9 @@
-using ASANPARDAKHT;
-using AT.Library;
 using BLLMelveto;
 using BLLMelveto.DAL;
 using Microsoft.Data.SqlClient;
 using System.Xml.Serialization;
 using TaxCollectData.Library.Business;
 using TaxCollectData.Library.Dto.Content;
-using TaxCollectData.Library.Dto.Responses.Base;
-using TaxCollectData.Library.Enums.Base;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using Excel = Microsoft.Office.Interop.Excel;
 
@@ -169,7 +165,7 @@ namespace ValreTro
             GridActionDetaill.Columns["FlagSuccessOrFailed"].Width = 50;
             GridActionDetaill.Columns["DateAction"].Width = 90;
             GridActionDetaill.Columns["DesErorr"].Width = 380;
-            GridActionDetaill.Columns["CounterLine"].Width = 0;
+            GridActionDetaill.Columns["CounterLine"].Width = 5;
 
 
             // The four pending grids for send, edit, cancel and return share the same three-column

@@ -1,0 +1,94 @@
+namespace ValreTro.Tests;
+
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+/// <summary>
+/// Drives the form as a user would, on one UI thread shared by every test: loads the settings
+/// as Program does, points the tax replacement at a fresh data folder, answers each MessageBox
+/// (recording its text) and reaches the form's private controls by name.
+/// </summary>
+public sealed class FormDriver : IDisposable
+{
+    static readonly BlockingCollection<Action> Work = new();
+
+    static FormDriver()
+    {
+        var thread = new Thread(() => { foreach (Action action in Work.GetConsumingEnumerable()) action(); }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+    }
+
+    /// <summary>Runs the body on the UI thread and rethrows what it throws.</summary>
+    public static void Ui(Action body)
+    {
+        Exception error = null;
+        using var done = new ManualResetEventSlim();
+        Work.Add(() => { try { body(); } catch (Exception e) { error = e; } finally { done.Set(); } });
+        done.Wait();
+        if (error != null) throw new Exception(error.Message, error);
+    }
+
+    public readonly List<string> Messages = new();
+    /// <summary>Answers for the next MessageBoxes that ask; OK/Yes when empty.</summary>
+    public readonly Queue<DialogResult> Answers = new();
+    public readonly string TaxData = Path.Combine(Path.GetTempPath(), "valretro-tax-" + Guid.NewGuid().ToString("N"));
+    public readonly string Folder = Path.Combine(Path.GetTempPath(), "valretro-run-" + Guid.NewGuid().ToString("N"));
+    readonly System.Windows.Forms.Timer closer = new() { Interval = 50 };
+    public Send Form;
+
+    /// <summary>Call on the UI thread. Registry lines are "code\tname".</summary>
+    public FormDriver(string taxpayerId = "10101010101", params string[] registry)
+    {
+        Directory.CreateDirectory(TaxData);
+        Directory.CreateDirectory(Folder);
+        File.WriteAllLines(Path.Combine(TaxData, "registry.txt"), registry.Length > 0 ? registry : new[] { "10101010101\tشرکت آزمون" });
+        Environment.SetEnvironmentVariable("TAXLIB_DATA", TaxData);
+        Environment.SetEnvironmentVariable("TAXLIB_DELAY_SECONDS", "0");
+        File.WriteAllText(Path.Combine(Folder, "loginMelveto.xml"), Settings(taxpayerId));
+        Environment.CurrentDirectory = Folder;
+        Program.LoadSettings(Path.Combine(Folder, "loginMelveto.xml"));
+        closer.Tick += (s, e) => CloseMessageBoxes();
+        closer.Start();
+        Form = new Send();
+        Form.Show();
+    }
+
+    static string Settings(string taxpayerId) => $@"<?xml version=""1.0"" encoding=""utf-8""?>
+<RaldalioSystem>
+  <TaxSetting><FiscalId>A1B2C3</FiscalId><TaxpayerId>{taxpayerId}</TaxpayerId><DesOtherAvarez>سایر</DesOtherAvarez>
+    <AddressSiteTax>local</AddressSiteTax><CompanyShobeh>0000</CompanyShobeh><KindOLgoFactorToTax>1</KindOLgoFactorToTax></TaxSetting>
+  <DateExe><Code>1</Code><NameServer>127.0.0.1,{Db.Port}</NameServer><NameDatabase>ValreTroTest</NameDatabase><NameCompany>آزمون</NameCompany>
+    <DateNew>1403</DateNew><NameUser>admin</NameUser><UserIdServer>dEshQG5bMks=</UserIdServer><Pass>dEshQG5bMks=</Pass>
+    <WinIntegreted>0</WinIntegreted><IpDoungel></IpDoungel><FlagNetWork>0</FlagNetWork><FlagDoungel>0</FlagDoungel><FixConnection>0</FixConnection>
+    <NameDatabasePay>ValreTroTestPayroll</NameDatabasePay><SoftControlDemo>0</SoftControlDemo><FlagSoftMultiCompany>0</FlagSoftMultiCompany>
+    <NameDatabaseDoc>ValreTroTestDoc</NameDatabaseDoc></DateExe>
+</RaldalioSystem>";
+
+    void CloseMessageBoxes()
+    {
+        foreach (Form open in Application.OpenForms)
+        {
+            if (open.GetType().Name != "MessageBoxForm") continue;
+            Messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
+            open.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Yes;
+            return;
+        }
+    }
+
+    public T Get<T>(string name) => (T)typeof(Send).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(Form);
+
+    public void Click(string button) => Get<Button>(button).PerformClick();
+
+    public void Dispose()
+    {
+        closer.Stop();
+        Form.Dispose();
+        closer.Dispose();
+    }
+}
