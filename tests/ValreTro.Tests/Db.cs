@@ -9,11 +9,12 @@ namespace ValreTro.Tests;
 
 /// <summary>
 /// The private MariaDB that the README's test command starts with the databases ValreTroTest,
-/// ValreTroTestPayroll and ValreTroTestDoc; points GlobalParameter at them as Program does.
+/// ValreTroTestPayroll and ValreTroTestDoc (or VALRETRO_TEST_DB's); points GlobalParameter at them.
 /// </summary>
 public static class Db
 {
     public static readonly string Port = Environment.GetEnvironmentVariable("VALRETRO_DB_PORT") ?? "33306";
+    public static readonly string Name = Environment.GetEnvironmentVariable("VALRETRO_TEST_DB") ?? "ValreTroTest";
 
     public static string ConnectionString(string database) =>
         "Data Source=127.0.0.1," + Port + ";Initial Catalog=" + database + ";User ID=melveto;Password=melveto";
@@ -21,13 +22,13 @@ public static class Db
     public static void Use()
     {
         GlobalParameter.GlobalNameServer = "127.0.0.1," + Port;
-        GlobalParameter.GlobalNameDataBase = "ValreTroTest";
-        GlobalParameter.GlobalNameDataBasePayroll = "ValreTroTestPayroll";
-        GlobalParameter.GlobalNameDataBaseDoc = "ValreTroTestDoc";
+        GlobalParameter.GlobalNameDataBase = Name;
+        GlobalParameter.GlobalNameDataBasePayroll = Name + "Payroll";
+        GlobalParameter.GlobalNameDataBaseDoc = Name + "Doc";
         GlobalParameter.GlobalDateExe = "1403";
-        GlobalParameter.StrConnctionString = ConnectionString("ValreTroTest");
-        GlobalParameter.StrConnctionStringPayroll = ConnectionString("ValreTroTestPayroll");
-        GlobalParameter.StrConnctionStringDoc = ConnectionString("ValreTroTestDoc");
+        GlobalParameter.StrConnctionString = ConnectionString(Name);
+        GlobalParameter.StrConnctionStringPayroll = ConnectionString(Name + "Payroll");
+        GlobalParameter.StrConnctionStringDoc = ConnectionString(Name + "Doc");
     }
 
     /// <summary>Empties the named tables of the main database.</summary>

@@ -63,11 +63,11 @@ public sealed class FormDriver : IDisposable
 <RaldalioSystem>
   <TaxSetting><FiscalId>A1B2C3</FiscalId><TaxpayerId>{taxpayerId}</TaxpayerId><DesOtherAvarez>سایر</DesOtherAvarez>
     <AddressSiteTax>local</AddressSiteTax><CompanyShobeh>0000</CompanyShobeh><KindOLgoFactorToTax>1</KindOLgoFactorToTax></TaxSetting>
-  <DateExe><Code>1</Code><NameServer>127.0.0.1,{Db.Port}</NameServer><NameDatabase>ValreTroTest</NameDatabase><NameCompany>آزمون</NameCompany>
+  <DateExe><Code>1</Code><NameServer>127.0.0.1,{Db.Port}</NameServer><NameDatabase>{Db.Name}</NameDatabase><NameCompany>آزمون</NameCompany>
     <DateNew>1403</DateNew><NameUser>admin</NameUser><UserIdServer>dEshQG5bMks=</UserIdServer><Pass>dEshQG5bMks=</Pass>
     <WinIntegreted>0</WinIntegreted><IpDoungel></IpDoungel><FlagNetWork>0</FlagNetWork><FlagDoungel>0</FlagDoungel><FixConnection>0</FixConnection>
-    <NameDatabasePay>ValreTroTestPayroll</NameDatabasePay><SoftControlDemo>0</SoftControlDemo><FlagSoftMultiCompany>0</FlagSoftMultiCompany>
-    <NameDatabaseDoc>ValreTroTestDoc</NameDatabaseDoc></DateExe>
+    <NameDatabasePay>{Db.Name}Payroll</NameDatabasePay><SoftControlDemo>0</SoftControlDemo><FlagSoftMultiCompany>0</FlagSoftMultiCompany>
+    <NameDatabaseDoc>{Db.Name}Doc</NameDatabaseDoc></DateExe>
 </RaldalioSystem>";
 
     void CloseMessageBoxes()
