@@ -1690,14 +1690,14 @@ namespace BLLMelveto
             PersianCalendar pcalender = new PersianCalendar();
             string[] spearator = persianDate.Split('/');
             var pDate = new DateTime(int.Parse(spearator[0]), int.Parse(spearator[1]), int.Parse(spearator[2]), pcalender);
-            return DateTime.Parse(pDate.ToString(CultureInfo.CreateSpecificCulture("en-US")));
+            return DateTime.Parse(pDate.ToString(CultureInfo.CreateSpecificCulture("en-US")), CultureInfo.CreateSpecificCulture("en-US"));
         }
         public string PersianDateStringToDateTimeString(string persianDate)
         {
             PersianCalendar pcalender = new PersianCalendar();
             string[] spearator = persianDate.Split('/');
             var pDate = new DateTime(int.Parse(spearator[0]), int.Parse(spearator[1]), int.Parse(spearator[2]), DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, pcalender);
-            return DateTime.Parse(pDate.ToString(CultureInfo.CreateSpecificCulture("en-US"))).ToString("yyyy-MM-dd HH:mm:ss");
+            return DateTime.Parse(pDate.ToString(CultureInfo.CreateSpecificCulture("en-US")), CultureInfo.CreateSpecificCulture("en-US")).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         public DateTime GetMiladiFromShamsi(string solarDate)

@@ -91,3 +91,64 @@ DELIMITER ;
 
 -- The parameter rows the form reads: 63 goods-name check, 99, 122 the taxpayer id.
 INSERT INTO Tbl_ParametrSystemNew (CodeParametr, Action) VALUES (63, '0'), (99, '0'), (122, '');
+
+-- Used only by the library (BLLMelveto).
+-- Ledger codes (kol, moeen, tafzil) are text: moeen codes start with their group's one-character code.
+ALTER TABLE product_info ADD COLUMN CodeTafzill VARCHAR(50), ADD COLUMN flag_moeen_bes VARCHAR(50),
+  ADD COLUMN flag_moeen_bed VARCHAR(50), ADD COLUMN flag_moeen_besSadrati VARCHAR(50),
+  ADD COLUMN flag_moeen_bedSadrati VARCHAR(50), ADD COLUMN Operation1_2 DECIMAL(18,4),
+  ADD COLUMN CodeMoeenFineshItemBed VARCHAR(50);
+
+CREATE TABLE Tbl_RelationTafzillMoeen (CodeTafzill VARCHAR(50), flag_moeen VARCHAR(50), FlagDefult TINYINT NOT NULL DEFAULT 0);
+CREATE TABLE CashTbl_Bank_Detail (RADIF INT PRIMARY KEY, MOEEN VARCHAR(50), MoeenEntezami VARCHAR(50), TAFZILL VARCHAR(50));
+CREATE TABLE tafzzil_hesab (flag_tafzzil VARCHAR(50) PRIMARY KEY, des_tafzzil VARCHAR(200), FlagRelationTafzzilTafzzil2 TINYINT);
+CREATE TABLE tafzilSecond_hesab (CodeTafzilSecond VARCHAR(50) PRIMARY KEY, desTafzilSecond VARCHAR(200));
+CREATE TABLE tafzilThree_hesab (CodeTafzilThree VARCHAR(50) PRIMARY KEY, desTafzilThree VARCHAR(200));
+CREATE TABLE moeen_hesab (flag_moeen VARCHAR(50) PRIMARY KEY, des_moeen VARCHAR(200));
+CREATE TABLE kol_hesab (flag_kol VARCHAR(50) PRIMARY KEY, des_kol VARCHAR(200));
+-- flag_mahyat_group: 0 debit nature, 1 credit nature, 2 either.
+CREATE TABLE group_hesab (flag_group VARCHAR(10) PRIMARY KEY, flag_mahyat_group SMALLINT NOT NULL DEFAULT 0);
+CREATE TABLE Tbl_RelationTafzzil1_2 (flag_tafzzil VARCHAR(50), CodeTafzilSecond VARCHAR(50));
+
+-- Accounting documents: t_sanad_m the header (flag_edit 1 = still editable), t_sanad its rows.
+CREATE TABLE t_sanad_m (serial_no_m BIGINT NOT NULL, DateSysExe VARCHAR(4) NOT NULL, flag_edit TINYINT, PRIMARY KEY (serial_no_m, DateSysExe));
+CREATE TABLE t_sanad (
+  serial_no BIGINT NOT NULL, DateSysExe VARCHAR(4) NOT NULL, radif INT NOT NULL, date_sanad VARCHAR(10),
+  number_hesab VARCHAR(50), bedeh DECIMAL(18,0) NOT NULL DEFAULT 0, bestan DECIMAL(18,0) NOT NULL DEFAULT 0
+);
+CREATE TABLE AccManagerTbl_DefileCycleMath (RadifCycle INT PRIMARY KEY, FDate VARCHAR(10), LDate VARCHAR(10));
+CREATE TABLE Tbl_DateExeSystem (DateExe VARCHAR(4), FDateSystem VARCHAR(10), LDateSystem VARCHAR(10));
+CREATE TABLE CashTbl_MonyChangeArze (FlagArze INT, Fdate VARCHAR(10), Ldate VARCHAR(10), ValChange DECIMAL(18,4));
+
+-- Stock: Tbl_Cardex holds every stock movement (FlagDocument 1 in, 0 out; FlagEbtall 1 cancelled).
+CREATE TABLE InvTbl_Info_Stock (CODE_STOCK VARCHAR(50) PRIMARY KEY, CodeTafzill VARCHAR(50), CodeMoeen VARCHAR(50), FlagAnbarGardani TINYINT NOT NULL DEFAULT 0);
+CREATE TABLE Tbl_Cardex (
+  CounterLine BIGINT AUTO_INCREMENT PRIMARY KEY,
+  NumberPage BIGINT, DateSysExe VARCHAR(4), Code_Stock VARCHAR(50), ItemId VARCHAR(50), DateSave VARCHAR(10),
+  FlagDocument TINYINT, TypeDocument INT, QTY1 DECIMAL(18,4), UnitPrice DECIMAL(18,0), MonyFixTotalItem DECIMAL(18,0),
+  FlagUpdate SMALLINT NOT NULL DEFAULT 0, FlagEbtall TINYINT NOT NULL DEFAULT 0
+);
+CREATE TABLE InvTbl_DefineInputOutputFormDesinePrint (Code_Stock VARCHAR(50), TypeDocument INT, NameFile VARCHAR(200));
+
+-- Fixed assets: GanjTbl_Cardex holds each asset's depreciation rows (MonthMath and DateEndMath Persian dates).
+CREATE TABLE GanjTbl_group_ganj (flag_group INT PRIMARY KEY, CodeMoeenEsAnbasht VARCHAR(50), CodeMoeenHazEs VARCHAR(50));
+CREATE TABLE GanjTbl_Cardex (
+  LabeIid VARCHAR(50), SubLabelId VARCHAR(50), FlagKindDocument SMALLINT, FlagKindDocumentNew INT, ConterDocument INT,
+  MonthMath VARCHAR(10), DateEndMath VARCHAR(10), EstehlakState DECIMAL(18,0)
+);
+
+-- The stock documents whose user FuncUpdateUserBuyInv records.
+CREATE TABLE InvTbl_InputAppeal_Master (NumberPage BIGINT, Code_Stock VARCHAR(50), DateSysExe VARCHAR(4), Code_User INT);
+CREATE TABLE InvTbl_InputProduct_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_InputBackAsSale_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_InputBarrow_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_InputBackAsOutItem_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_InputGift_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_InputZayeat_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_OutItem_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_OutSale_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_OutBarrow_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_OutBackAsBuy_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_OutZayeat_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_OutKasreEzafe_Master LIKE InvTbl_InputAppeal_Master;
+CREATE TABLE InvTbl_OutChangeInvItem_Master LIKE InvTbl_InputAppeal_Master;

@@ -1,0 +1,47 @@
+namespace ValreTro.Tests;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BLLMelveto;
+using BLLMelveto.DAL;
+
+/// <summary>The payroll and documents databases, and the message boxes the library shows.</summary>
+public static class LibraryDb
+{
+    /// <summary>Runs the statements against ValreTroTestPayroll.</summary>
+    public static void Payroll(params string[] sql)
+    {
+        Db.Use();
+        foreach (string s in sql) new DALNextDataBase().Execute(s, GlobalParameter.StrConnctionStringPayroll);
+    }
+
+    /// <summary>Runs the statements against ValreTroTestDoc.</summary>
+    public static void Doc(params string[] sql)
+    {
+        Db.Use();
+        foreach (string s in sql) new DALNextDataBase().Execute(s, GlobalParameter.StrConnctionStringDoc);
+    }
+
+    /// <summary>Runs the action, closing each message box it shows; gives their texts.</summary>
+    public static List<string> Dialogs(Action action)
+    {
+        var texts = new List<string>();
+        using var timer = new Timer { Interval = 50 };
+        timer.Tick += (sender, e) =>
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (form.GetType().Name != "MessageBoxForm") continue;
+                texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                form.Close();
+            }
+        };
+        timer.Start();
+        action();
+        timer.Stop();
+        return texts;
+    }
+}
