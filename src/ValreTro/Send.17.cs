@@ -555,9 +555,9 @@ namespace ValreTro
                     GridDetailFactorBargashtiMaster.Rows[count].Cells["FLAG_UNIT"].Value = Sqldata["CodeItemTax"].ToString();
 
                     GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(Sqldata["NumberPage"]), Convert.ToDouble(Sqldata["rate"]), Convert.ToDouble(Sqldata["qty"]), Convert.ToString(Sqldata["code_product"]), Convert.ToString(Sqldata["NumberBach"])).ToString();
-                    // Payable is the total minus the discount plus MonyTax. For example, 1000 -
-                    // 100 + 90 gives 990. MonyAvarez is not added here.
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyPay"].Value = Convert.ToDecimal(Sqldata["kol_pric"]) - Convert.ToDecimal(Sqldata["MonyTakhfif"]) + Convert.ToDecimal(Sqldata["MonyTax"]);
+                    // Payable is the total minus the discount plus the tax and levies. For
+                    // example, 1000 - 100 + 90 gives 990.
+                    GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyPay"].Value = Convert.ToDecimal(Sqldata["kol_pric"]) - Convert.ToDecimal(Sqldata["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyAvarezAndTax"].Value);
                 }
             }
             Sqldata.Close();

@@ -66,7 +66,7 @@ namespace ValreTro
                     GridDetailFactorBargashtiBargashti.Rows[J].Cells["NerkhArzeshAfzodeh"].Value = drf["ZaribArzshAfzodeh"].ToString();
                     GridDetailFactorBargashtiBargashti.Rows[J].Cells["FLAG_UNIT"].Value = drf["CodeItemTax"].ToString();
                     GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGridBargashti(Convert.ToInt64(drf["NumberPage"]), Convert.ToDouble(drf["rate"]), Convert.ToDouble(drf["qty"]), Convert.ToString(drf["code_product"]), Convert.ToString(drf["NumberBach"])).ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyPay"].Value = (Convert.ToDecimal(drf["kol_pric"])) - Convert.ToDecimal(drf["MonyTakhfif"]) + (Convert.ToDecimal(drf["MonyTax"]));
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyPay"].Value = (Convert.ToDecimal(drf["kol_pric"])) - Convert.ToDecimal(drf["MonyTakhfif"]) + (Convert.ToDecimal(GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarezAndTax"].Value));
 
                 }
             }
