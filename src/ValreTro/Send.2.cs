@@ -45,11 +45,12 @@ namespace ValreTro
             }
             FillGridMaster();
 
-            // If funcControlRateMony returns true, button1 is disabled and the rest of the reset
-            // is skipped, but the grid has already been filled.
+            // If funcControlRateMony returns true, button1 and BootSendData are disabled and the
+            // rest of the reset is skipped, but the grid has already been filled.
             if (funcControlRateMony())
             {
                 button1.Enabled = false;
+                BootSendData.Enabled = false;
             }
             else
             {
