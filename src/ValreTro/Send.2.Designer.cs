@@ -854,7 +854,6 @@ namespace ValreTro
             // 
             // menuStrip1
             // 
-            menuStrip1.Items.AddRange(new ToolStripItem[] { AddSerial, DeleteAction, CreateNewYears });
             menuStrip1.Location = new Point(3, 3);
             menuStrip1.Name = "menuStrip1";
             menuStrip1.Size = new Size(1168, 24);
@@ -885,6 +884,8 @@ namespace ValreTro
             CreateNewYears.Size = new Size(125, 20);
             CreateNewYears.Text = "toolStripMenuItem2";
             CreateNewYears.Click += CreateNewYears_Click;
+            // Added after their shortcut keys are set: Mono registers a menu item's shortcut only when the item is added with it.
+            menuStrip1.Items.AddRange(new ToolStripItem[] { AddSerial, DeleteAction, CreateNewYears });
             // 
             // tabPage2
             // 

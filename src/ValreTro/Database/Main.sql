@@ -7,7 +7,7 @@ CREATE TABLE SaleTbl_OutSale_Master (
   KindSettlement SMALLINT NOT NULL DEFAULT 1, CashPay DECIMAL(18,0), LoanPay DECIMAL(18,0) NOT NULL DEFAULT 0,
   NumberFixPaymanKari VARCHAR(50), FlagKindSaleInOrOut SMALLINT NOT NULL DEFAULT 1, CodeDocGomroki VARCHAR(50),
   DateDocGomroki VARCHAR(10), CodeInvoic VARCHAR(50), NameCarSender VARCHAR(100),
-  SendDataToTax TINYINT, DateSendDataToTax VARCHAR(50), FLAG_EBTAL TINYINT NOT NULL DEFAULT 0, DateEbtal VARCHAR(10),
+  SendDataToTax TINYINT DEFAULT 0, DateSendDataToTax VARCHAR(50), FLAG_EBTAL TINYINT NOT NULL DEFAULT 0, DateEbtal VARCHAR(10),
   TaxId VARCHAR(50), TaxIdRefrence VARCHAR(50),
   PRIMARY KEY (NumberPage, DateSysExe)
 );
@@ -26,7 +26,7 @@ CREATE TABLE SaleTbl_OutSale_Detail (
 CREATE TABLE SaleTbl_InputBackAsSale_Master (
   NumberPage BIGINT NOT NULL, DateSysExe VARCHAR(4) NOT NULL, NumberPage_Backing BIGINT, date_Factore_Backing VARCHAR(10),
   date_Factore VARCHAR(10), coustcode VARCHAR(50), code_user INT, date_Save VARCHAR(10), Time_Save VARCHAR(20),
-  DateSave VARCHAR(50), SendDataToTax TINYINT, DateSendDataToTax VARCHAR(50), TaxId VARCHAR(50), TaxIdRefrence VARCHAR(50),
+  DateSave VARCHAR(50), SendDataToTax TINYINT DEFAULT 0, DateSendDataToTax VARCHAR(50), TaxId VARCHAR(50), TaxIdRefrence VARCHAR(50),
   PRIMARY KEY (NumberPage, DateSysExe)
 );
 
