@@ -839,7 +839,7 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "'  ";
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
             Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
