@@ -13,10 +13,10 @@ namespace ValreTro
             // Empty string is returned both when no row matches and when the newest row's Taxid is
             // NULL, so callers cannot tell the two apart.
             string str = "";
-            // Only rows with FlagSuccessOrFailed equal to 3 are read here, the complement of the
-            // <3 filter in the other lookups; ordering by CounterLine descending makes the single
-            // Read take the newest such row.
-            string str2 = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "' and FlagSuccessOrFailed=3 order by CounterLine desc ";
+            // Only rows with FlagSuccessOrFailed below 3 (sent or queued) are read here, as in the
+            // other lookups; ordering by CounterLine descending makes the single Read take the
+            // newest such row, the corrective's.
+            string str2 = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "' and FlagSuccessOrFailed<3 order by CounterLine desc ";
             DAL dAL = new DAL();
             SqlDataReader sqlDataReader = dAL.ExecuteReader(str2);
             if (sqlDataReader.HasRows)
