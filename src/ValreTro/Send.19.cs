@@ -168,7 +168,7 @@ namespace ValreTro
             {
                 StrWhere += " and t.FlagSuccessOrFailed in (2,6)";
             }
-            string StrSql = "SELECT t.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost, " +
+            string StrSql = "SELECT t.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, k.CustName, k.NationalCodeCust AS CodeEgtesadi, k.tel, k.Mobil, k.CodePost, " +
                 " (SELECT sum(b.MonyPay) FROM " + StrDetail + " AS b WHERE b.NumberPage = a.NumberPage AND b.DateSysExe = a.DateSysExe) AS MonyPay, " +
                 " t.RefrencNumber, t.DesSuccessOrFailed, t.DesErorr, t.TaxId, t.KindAction " +
                 " FROM SaleTbl_TaxSamaneh AS t INNER JOIN " + StrMaster + " AS a ON t.NumberPage = a.NumberPage AND t.DateSysExe = a.DateSysExe " +

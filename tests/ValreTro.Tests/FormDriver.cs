@@ -11,7 +11,7 @@ using System.Windows.Forms;
 /// <summary>
 /// Drives the form as a user would, on one UI thread shared by every test: loads the settings
 /// as Program does, points the tax replacement at a fresh data folder, answers each MessageBox
-/// (recording its text) and reaches the form's private controls by name.
+/// (recording its text) and each file dialog, and reaches the form's private controls by name.
 /// </summary>
 public sealed class FormDriver : IDisposable
 {
@@ -37,6 +37,8 @@ public sealed class FormDriver : IDisposable
     public readonly List<string> Messages = new();
     /// <summary>Answers for the next MessageBoxes that ask; OK/Yes when empty.</summary>
     public readonly Queue<DialogResult> Answers = new();
+    /// <summary>Answers for the next file dialogs that open: the file name to choose, or null for Cancel.</summary>
+    public readonly Queue<string> Files = new();
     public readonly string TaxData = Path.Combine(Path.GetTempPath(), "valretro-tax-" + Guid.NewGuid().ToString("N"));
     public readonly string Folder = Path.Combine(Path.GetTempPath(), "valretro-run-" + Guid.NewGuid().ToString("N"));
     readonly System.Windows.Forms.Timer closer = new() { Interval = 50 };
@@ -74,12 +76,22 @@ public sealed class FormDriver : IDisposable
     {
         foreach (Form open in Application.OpenForms)
         {
+            if (open.GetType().Name == "DialogForm" && open.Modal && open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open) is FileDialog dialog)
+            {
+                // Mono's own dialog: type the name into its file box and press Save, or press Cancel.
+                string file = Files.Count > 0 ? Files.Dequeue() : null;
+                if (file != null) ((ComboBox)Private(dialog, "fileNameComboBox")).Text = file;
+                ((Button)Private(dialog, file != null ? "openSaveButton" : "cancelButton")).PerformClick();
+                return;
+            }
             if (open.GetType().Name != "MessageBoxForm") continue;
             Messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
             open.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Yes;
             return;
         }
     }
+
+    static object Private(FileDialog dialog, string field) => typeof(FileDialog).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
 
     public T Get<T>(string name) => (T)typeof(Send).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(Form);
 
