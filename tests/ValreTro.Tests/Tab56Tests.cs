@@ -40,6 +40,8 @@ public class Tab56Tests
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0), ("P1", 1, 99999, 1000));
         Seed.Invoice(102, "1403/02/11", ("P2", 3, 120000, 0));
         var run = new FormDriver("10101010101", Registry);
+        // BootSendData inquires each invoice at most ~32 s after receiving it and ends ~43 s after
+        // the first send: 35 s keeps both PENDING through it and ready after it.
         Environment.SetEnvironmentVariable("TAXLIB_DELAY_SECONDS", "35");
         SendOnTab1(run, "101", "102", () => Db.Run("update product_info set Barcode3='272000000000' where ItemId='P2'"));
         Tab(run, "tabPage5");
