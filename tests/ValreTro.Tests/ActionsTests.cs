@@ -12,7 +12,6 @@ using Xunit;
 /// <summary>The hidden menu's jobs, reached by their keys: the actions panel, renumbering and a new year.</summary>
 public class ActionsTests
 {
-    static string[] Registry => new[] { "10101010101\tشرکت آزمون", Seed.CustomerNationalId + "\tمشتری" };
 
     /// <summary>Presses a key combination on the form: the form's own command-key processing.</summary>
     static void Press(FormDriver run, Keys keys)
@@ -31,16 +30,6 @@ public class ActionsTests
 
     static void Menu(FormDriver run, string item) => run.Get<ToolStripMenuItem>(item).PerformClick();
 
-    /// <summary>Tab 1: shows the invoices by number, checks and sends them.</summary>
-    static void SendMain(FormDriver run, string from, string to)
-    {
-        run.Get<RadioButton>("radioButton2").Checked = true;
-        run.Get<TextBox>("textBox1").Text = from;
-        run.Get<TextBox>("textBox2").Text = to;
-        run.Click("buttonOk");
-        run.Click("button1");
-        run.Click("BootSendData");
-    }
 
     /// <summary>Ctrl+Shift+F5, then the invoice's number and Enter.</summary>
     static void OpenActions(FormDriver run, long number)
@@ -73,10 +62,8 @@ public class ActionsTests
 
     static void Return(long number, string taxId)
     {
-        Db.Run("insert into SaleTbl_InputBackAsSale_Master (NumberPage, DateSysExe, NumberPage_Backing, date_Factore_Backing, date_Factore, coustcode, code_user, date_Save, Time_Save, DateSave, SendDataToTax, TaxId) " +
-               $"values ({number}, '1403', 101, '1403/02/10', '1403/02/20', 'C1', 1, '1403/02/20', '10:00:00', '1403/02/20', 1, '{taxId}')");
-        Db.Run("insert into SaleTbl_InputBackAsSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, ZaribArzshAfzodeh) " +
-               $"values ({number}, '1403', '1403/02/20', 'C1', 'P1', 'S1', 1, 150000, 150000, 0, 1500, 13500, 15000, 165000, 10)");
+        Seed.Return(number, "1403/02/20", 101, "1403/02/10", Seed.Customer, ("P1", 1, 150000, 0));
+        Db.Run($"update SaleTbl_InputBackAsSale_Master set SendDataToTax=1, TaxId='{taxId}' where NumberPage={number}");
     }
 
     static string Field(long counterLine, string column) => Convert.ToString(Db.Scalar($"select {column} from SaleTbl_TaxSamaneh where CounterLine={counterLine}"));
@@ -94,8 +81,8 @@ public class ActionsTests
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0), ("P2", 1, 99999, 1000));
         Seed.Invoice(102, "1403/02/11", ("P1", 3, 120000, 0));
         Seed.Invoice(103, "1403/02/12", ("P2", 1, 50000, 0));
-        using var run = new FormDriver("10101010101", Registry);
-        SendMain(run, "101", "102");
+        using var run = new FormDriver("10101010101", Seed.Registry);
+        run.SendMain("101", "102");
 
         foreach (long number in new long[] { 101, 102 })
         {
@@ -133,7 +120,7 @@ public class ActionsTests
         Return(202, Id3);
         Log(201, 4, Id2, "PENDING", 2, 403100001);
         Log(202, 4, Id3, "FAILED", 3, 403100002);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         OpenActions(run, 201);
         Assert.Empty(run.Get<DataGridView>("GridActionMaster").Rows);
@@ -165,7 +152,7 @@ public class ActionsTests
         Seed.Invoice(102, "1403/02/11", ("P1", 1, 150000, 0));
         long first = Log(101, 1, Id1, "FAILED", 3, 101), second = Log(101, 1, Id2, "SUCCESS", 1, 101), third = Log(101, 2, Id3, "PENDING", 2, 403100001);
         long other = Log(102, 1, Id1, "FAILED", 3, 102);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         OpenActions(run, 101);
         Assert.Equal(3, run.Get<DataGridView>("GridActionDetaill").Rows.Count);
 
@@ -206,7 +193,7 @@ public class ActionsTests
         Seed.Reset();
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0));
         long first = Log(101, 1, Id1, "FAILED", 3, 101), second = Log(101, 1, Id2, "SUCCESS", 1, 101);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         OpenActions(run, 101);
 
         run.Answers.Enqueue(DialogResult.Cancel);
@@ -244,7 +231,7 @@ public class ActionsTests
         Seed.Invoice(102, "1403/02/11", ("P1", 1, 150000, 0));
         MarkSent(101, Id1);
         MarkSent(102, Id2);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         OpenActions(run, 101);
 
         Pick(run, "GridActionMaster", 0);
@@ -281,7 +268,7 @@ public class ActionsTests
         Seed.Invoice(202, "1403/02/11", ("P1", 1, 150000, 0));
         MarkSent(201, Id1);
         Return(201, Id2);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         // Tax id and cancellation date stay unset on an invoice not sent.
         OpenActions(run, 101);
@@ -320,8 +307,8 @@ public class ActionsTests
     {
         Seed.Reset();
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0));
-        using var run = new FormDriver("10101010101", Registry);
-        SendMain(run, "101", "101");
+        using var run = new FormDriver("10101010101", Seed.Registry);
+        run.SendMain("101", "101");
         Assert.Equal("1", Master(101, "SendDataToTax"));
 
         Press(run, Keys.F9);
@@ -356,7 +343,7 @@ public class ActionsTests
     public void RenumberingRefusesANumberNotAboveTheLastAndStartsFromTheYearWhenNoneWasUsed() => FormDriver.Ui(() =>
     {
         Seed.Reset();
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         Press(run, Keys.F9);
         Assert.Equal("403100000", run.Get<TextBox>("textBox11").Text);
 
@@ -401,7 +388,7 @@ public class ActionsTests
     {
         Seed.Reset();
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         string path = WriteSettings(run, ("OtherCompany", "1404"));
 
         Press(run, Keys.Control | Keys.F1);
@@ -428,7 +415,7 @@ public class ActionsTests
     [Fact]
     public void CtrlF1AddsNothingWhenNotConfirmedOrWhenTheYearExists() => FormDriver.Ui(() =>
     {
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         string path = WriteSettings(run);
 
         run.Answers.Enqueue(DialogResult.No);

@@ -97,6 +97,24 @@ public sealed class FormDriver : IDisposable
 
     public void Click(string button) => Get<Button>(button).PerformClick();
 
+    /// <summary>Tab 1: shows the invoices by number, checks them and sends them; runs afterCheck
+    /// between the check and the send. The tab shown before stays shown.</summary>
+    public void SendMain(string from, string to, Action afterCheck = null)
+    {
+        var tabs = Get<TabControl>("tabControl1");
+        TabPage shown = tabs.SelectedTab;
+        tabs.SelectedIndex = 0;
+        Get<RadioButton>("radioButton2").Checked = true;
+        Get<TextBox>("textBox1").Text = from;
+        Get<TextBox>("textBox2").Text = to;
+        Click("buttonOk");
+        Click("button1");
+        Xunit.Assert.True(Get<Button>("BootSendData").Enabled, string.Join("|", Messages));
+        afterCheck?.Invoke();
+        Click("BootSendData");
+        tabs.SelectedTab = shown;
+    }
+
     public void Dispose()
     {
         closer.Stop();

@@ -10,6 +10,8 @@ public static class Seed
 {
     public const string Customer = "C1";
     public const string CustomerNationalId = "10862000001";
+    /// <summary>The tax replacement's registry: the company and customer C1.</summary>
+    public static readonly string[] Registry = { "10101010101\tشرکت آزمون", CustomerNationalId + "\tمشتری" };
 
     public static void Reset()
     {
@@ -46,6 +48,20 @@ public static class Seed
             long vat = (long)Math.Truncate((kol - line.Discount) * 10m / 100);
             Db.Run($"insert into SaleTbl_OutSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, OtherAvarez, ZaribArzshAfzodeh, FLAG_MONY, FlagKindSaleInOrOut) " +
                    $"values ({number}, '1403', '{date}', '{customer}', '{line.Goods}', 'S1', {line.Qty}, {line.Rate}, {kol}, {line.Discount}, {vat / 10}, {vat - vat / 10}, {vat}, {kol - line.Discount + vat}, 0, 10, 1, 1)");
+        }
+    }
+
+    /// <summary>A return as the sales program leaves it; lines (goods, quantity, unit price, discount), 10 % VAT.</summary>
+    public static void Return(long number, string date, long backing, string backingDate, string customer, params (string Goods, decimal Qty, decimal Rate, long Discount)[] lines)
+    {
+        Db.Run($"insert into SaleTbl_InputBackAsSale_Master (NumberPage, DateSysExe, NumberPage_Backing, date_Factore_Backing, date_Factore, coustcode, code_user, date_Save, Time_Save, DateSave) " +
+               $"values ({number}, '1403', {backing}, '{backingDate}', '{date}', '{customer}', 1, '{date}', '11:00:00', '{date}')");
+        foreach (var line in lines)
+        {
+            long kol = (long)Math.Truncate(line.Qty * line.Rate);
+            long vat = (long)Math.Truncate((kol - line.Discount) * 10m / 100);
+            Db.Run($"insert into SaleTbl_InputBackAsSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, ZaribArzshAfzodeh) " +
+                   $"values ({number}, '1403', '{date}', '{customer}', '{line.Goods}', 'S1', {line.Qty}, {line.Rate}, {kol}, {line.Discount}, {vat / 10}, {vat - vat / 10}, {vat}, {kol - line.Discount + vat}, 10)");
         }
     }
 }

@@ -10,7 +10,6 @@ using Xunit;
 /// <summary>Tab 1, "ارسال صورتحسابهای اصلی": show, check and send main invoices.</summary>
 public class Tab1Tests
 {
-    static string[] Registry => new[] { "10101010101\tشرکت آزمون", Seed.CustomerNationalId + "\tمشتری" };
 
     static void ShowByNumber(FormDriver run, string from, string to)
     {
@@ -56,7 +55,7 @@ public class Tab1Tests
         Seed.Reset();
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0), ("P2", 1, 99999, 1000));
         Seed.Invoice(102, "1403/02/11", ("P1", 3, 120000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         ShowByNumber(run, "101", "102");
         var grid = run.Get<DataGridView>("GridMasterFactor");
@@ -94,7 +93,7 @@ public class Tab1Tests
         Db.Run("update SaleTbl_OutSale_Master set FLAG_EBTAL=1 where NumberPage=204");
         Db.Run("update SaleTbl_OutSale_Master set DateSysExe='1402' where NumberPage=205; update SaleTbl_OutSale_Detail set DateSysExe='1402' where NumberPage=205");
         Db.Run("update SaleTbl_OutSale_Master set SendDataToTax=0 where NumberPage=206");
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         ShowByDate(run, "1403/05/01", "1403/05/31");
         Assert.Equal(new[] { "201", "202", "206" }, Listed(run));
@@ -136,7 +135,7 @@ public class Tab1Tests
             Seed.Invoice(s.Number, "1403/05/01", ("P1", 1, 1000, 0));
             Db.Run($"update SaleTbl_OutSale_Master set KindSettlement={s.Kind}, CashPay={s.Cash}, LoanPay={s.Loan} where NumberPage={s.Number}");
         }
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         ShowByNumber(run, "301", "315");
         Assert.Equal(new[] { "306", "307", "311", "314" }, Listed(run));
@@ -179,7 +178,7 @@ public class Tab1Tests
         MakeExport(406, 3, "1403/05/05");
         Seed.Invoice(407, "1403/05/01", ("P1", 1, 1000, 0));
         MakeExport(407, 2, "");
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         run.Click("button1");
         Assert.Equal(new[] { "لطفا ابتدا فاکتور های درخواستی را تعیین کنید" }, run.Messages);
@@ -215,7 +214,7 @@ public class Tab1Tests
         Seed.Invoice(501, "1403/05/01", ("P1", 1, 1000, 0));
         Seed.Invoice(502, "1403/05/02", ("P1", 1, 1000, 0));
         Seed.Invoice(503, "1403/05/02", ("P2", 3, 999.5m, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         ShowByNumber(run, "501", "501");
         run.Click("button1");
         run.Click("BootSendData");
@@ -246,7 +245,7 @@ public class Tab1Tests
         Seed.Invoice(602, "1403/05/02", ("P1", 1.25m, 40000000, 100000));
         MakeGold(601, 1000000, 200000, 300000);
         MakeGold(602, 500000, 0, 250000);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         GlobalParameter.GlobalStrKindOLgoFactorToTax = 3;
 
         ShowByNumber(run, "601", "602");
@@ -275,7 +274,7 @@ public class Tab1Tests
         Seed.Reset();
         // The same goods twice at the same price and quantity: each line's figures are summed over both.
         Seed.Invoice(701, "1403/05/01", ("P1", 1, 1000, 0), ("P1", 1, 1000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         ShowByNumber(run, "701", "701");
         run.Click("button1");
         run.Click("BootSendData");
@@ -299,7 +298,7 @@ public class Tab1Tests
         Seed.Reset();
         Seed.Invoice(801, "1403/05/01", ("P1", 1, 1000, 0));
         Seed.Invoice(802, "1403/06/01", ("P1", 1, 1000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         Environment.SetEnvironmentVariable("TAXLIB_DELAY_SECONDS", "300");
         ShowByDate(run, "1403/05/01", "1403/05/31");
         run.Click("button1");
@@ -329,7 +328,7 @@ public class Tab1Tests
         Seed.Invoice(902, "1403/05/01", "C2", ("P1", 1, 1000, 0));
         Seed.Invoice(903, "1403/05/01", "C5", ("P1", 1, 1000, 0));
         Seed.Invoice(904, "1403/05/01", "C8", ("P1", 1, 1000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         var menu = run.Get<ToolStripMenuItem>("ControlCodeMeli");
         menu.PerformClick();
         Assert.Equal(new[] { "لطفا ابتدا فاکتور های درخواستی را تعیین کنید" }, run.Messages);
@@ -353,7 +352,7 @@ public class Tab1Tests
         Seed.Reset();
         Seed.Invoice(951, "1403/05/01", ("P1", 2, 150000, 0));
         Seed.Invoice(952, "1403/05/02", ("P1", 3, 120000, 0), ("P2", 1, 99999, 1000));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         var detail = run.Get<DataGridView>("GridDetailFactor");
         ShowByNumber(run, "951", "952");
         run.Click("button1");

@@ -8,18 +8,11 @@ using Xunit;
 /// <summary>Tab 2: corrective invoices of main invoices that tab 1 sent and the server accepted.</summary>
 public class Tab2Tests
 {
-    static string[] Registry => new[] { "10101010101\tشرکت آزمون", Seed.CustomerNationalId + "\tمشتری" };
 
     /// <summary>Sends the invoices through tab 1 as Tab1Tests does.</summary>
     static void SendMain(FormDriver run, string from, string to)
     {
-        run.Get<TabControl>("tabControl1").SelectedTab = run.Get<TabPage>("tabPage1");
-        run.Get<RadioButton>("radioButton2").Checked = true;
-        run.Get<TextBox>("textBox1").Text = from;
-        run.Get<TextBox>("textBox2").Text = to;
-        run.Click("buttonOk");
-        run.Click("button1");
-        run.Click("BootSendData");
+        run.SendMain(from, to);
         Assert.Equal("SUCCESS", run.Get<Label>("txtresult").Text);
         run.Get<TabControl>("tabControl1").SelectedTab = run.Get<TabPage>("tabPage2");
     }
@@ -76,7 +69,7 @@ public class Tab2Tests
         Seed.Invoice(102, "1403/02/11", ("P1", 3, 120000, 5000));
         Seed.Invoice(103, "1403/02/11", ("P2", 1, 99999, 0));
         CopyToLastYear(101);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         SendMain(run, "101", "102");
 
         // This year's sent invoices only (103 is unsent, 101 of 1402 is last year's), each with the
@@ -109,7 +102,7 @@ public class Tab2Tests
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0), ("P2", 1, 99999, 1000));
         Seed.Invoice(102, "1403/02/11", ("P1", 3, 120000, 0));
         CopyToLastYear(101);
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         SendMain(run, "101", "102");
         long serial = Convert.ToInt64(Db.Scalar("select max(NumberPageCreateTaxEditOrEbtal) from SaleTbl_TaxSamaneh"));
         // The user changes invoice 102 after it was accepted: four pieces instead of three.
@@ -147,7 +140,7 @@ public class Tab2Tests
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0));
         Seed.Invoice(103, "1403/02/12", ("P2", 3, 120000, 0));
         Seed.Invoice(104, "1403/02/12", ("P2", 1, 120000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         SendMain(run, "101", "101");
         // 103 is marked sent, but no original of it was ever accepted.
         Db.Run("update SaleTbl_OutSale_Master set SendDataToTax=1 where NumberPage in (103, 104)");
@@ -200,7 +193,7 @@ public class Tab2Tests
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0));
         Seed.Invoice(102, "1403/02/11", ("P1", 3, 120000, 0));
         Db.Run("update SaleTbl_OutSale_Master set SendDataToTax=1");
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         run.Get<TabControl>("tabControl1").SelectedTab = run.Get<TabPage>("tabPage2");
         var send = run.Get<Button>("button9");
 

@@ -14,34 +14,18 @@ public class Tab3Tests
     const string Refused = " قبلا از سیستم تندیس ارسال شده و یا در صف ارسال میباشد امکان ارسال مجدد صورتحساب نمی باشد ";
     const string NoDate = "لطفا تاریخ ابطال برگشتی را صحیح وارد نمایید";
 
-    static string[] Registry => new[] { "10101010101\tشرکت آزمون", Seed.CustomerNationalId + "\tمشتری", "0012345678\tمشتری حقیقی", "0087654321\tمشتری ۸" };
+    static string[] Registry => new[] { Seed.Registry[0], Seed.Registry[1], "0012345678\tمشتری حقیقی", "0087654321\tمشتری ۸" };
 
     /// <summary>Sends main invoices through tab 1 as Tab1Tests does.</summary>
     static void SendMain(FormDriver run, string from, string to)
     {
-        run.Get<TabControl>("tabControl1").SelectedIndex = 0;
-        run.Get<RadioButton>("radioButton2").Checked = true;
-        run.Get<TextBox>("textBox1").Text = from;
-        run.Get<TextBox>("textBox2").Text = to;
-        run.Click("buttonOk");
-        run.Click("button1");
-        run.Click("BootSendData");
+        run.SendMain(from, to);
         Assert.Equal("SUCCESS", run.Get<Label>("txtresult").Text);
     }
 
     /// <summary>Marks a main invoice cancelled as the sales program does.</summary>
     static void MarkCancelled(long number, string date) =>
         Db.Run($"update SaleTbl_OutSale_Master set FLAG_EBTAL=1, DateEbtal='{date}' where NumberPage={number}");
-
-    /// <summary>A return of goods P1, as the sales program saves it.</summary>
-    static void Return(long number, long main, string mainDate, string date, decimal qty, decimal rate)
-    {
-        Db.Run($"insert into SaleTbl_InputBackAsSale_Master (NumberPage, DateSysExe, NumberPage_Backing, date_Factore_Backing, date_Factore, coustcode, code_user, date_Save, Time_Save, DateSave) " +
-               $"values ({number}, '1403', {main}, '{mainDate}', '{date}', '{Seed.Customer}', 1, '{date}', '11:00:00', '{date}')");
-        long kol = (long)(qty * rate), vat = kol / 10;
-        Db.Run($"insert into SaleTbl_InputBackAsSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, ZaribArzshAfzodeh) " +
-               $"values ({number}, '1403', '{date}', '{Seed.Customer}', 'P1', 'S1', {qty}, {rate}, {kol}, 0, {vat / 10}, {vat - vat / 10}, {vat}, {kol + vat}, 10)");
-    }
 
     static void Tab3(FormDriver run) => run.Get<TabControl>("tabControl1").SelectedIndex = 2;
 
@@ -69,7 +53,7 @@ public class Tab3Tests
         Seed.Invoice(202, "1403/03/11", ("P1", 3, 120000, 0));
         Seed.Invoice(203, "1403/03/12", ("P2", 4, 50000, 0));
         Seed.Invoice(204, "1403/03/11", ("P1", 1, 10000, 0));
-        Return(51, 201, "1403/03/10", "1403/03/15", 1, 150000);
+        Seed.Return(51, "1403/03/15", 201, "1403/03/10", Seed.Customer, ("P1", 1, 150000, 0));
         using var run = new FormDriver("10101010101", Registry);
         SendMain(run, "201", "203");
         // a corrective of 203 through tab 2, a return of 201 through tab 4

@@ -8,7 +8,6 @@ using Xunit;
 /// <summary>Tab 4: showing, confirming and sending return invoices.</summary>
 public class Tab4Tests
 {
-    static string[] Registry => new[] { "10101010101\tشرکت آزمون", Seed.CustomerNationalId + "\tمشتری" };
 
     /// <summary>Invoices 101 (two lines, discounts) and 102 (one line), and 103 that is never sent.</summary>
     static void SeedInvoices()
@@ -22,35 +21,16 @@ public class Tab4Tests
     /// <summary>Returns 201 (part of 101's first line), 202 (all of 102) and 203 (part of 103).</summary>
     static void SeedReturns()
     {
-        Return(201, "1403/03/01", 101, "1403/02/10", Seed.Customer, ("P1", 1, 150000, 1000));
-        Return(202, "1403/03/02", 102, "1403/02/11", Seed.Customer, ("P1", 3, 120000, 0));
-        Return(203, "1403/03/03", 103, "1403/02/12", Seed.Customer, ("P2", 1, 50000, 0));
+        Seed.Return(201, "1403/03/01", 101, "1403/02/10", Seed.Customer, ("P1", 1, 150000, 1000));
+        Seed.Return(202, "1403/03/02", 102, "1403/02/11", Seed.Customer, ("P1", 3, 120000, 0));
+        Seed.Return(203, "1403/03/03", 103, "1403/02/12", Seed.Customer, ("P2", 1, 50000, 0));
     }
 
     /// <summary>Sends the main invoices from..to through tab 1 as Tab1Tests does.</summary>
     static void SendMain(FormDriver run, string from, string to)
     {
-        run.Get<RadioButton>("radioButton2").Checked = true;
-        run.Get<TextBox>("textBox1").Text = from;
-        run.Get<TextBox>("textBox2").Text = to;
-        run.Click("buttonOk");
-        run.Click("button1");
-        run.Click("BootSendData");
+        run.SendMain(from, to);
         Assert.Equal("SUCCESS", run.Get<Label>("txtresult").Text);
-    }
-
-    /// <summary>A return as the sales program leaves it; lines (goods, quantity, unit price, discount), 10 % VAT.</summary>
-    static void Return(long number, string date, long backing, string backingDate, string customer, params (string Goods, decimal Qty, decimal Rate, long Discount)[] lines)
-    {
-        Db.Run($"insert into SaleTbl_InputBackAsSale_Master (NumberPage, DateSysExe, NumberPage_Backing, date_Factore_Backing, date_Factore, coustcode, code_user, date_Save, Time_Save, DateSave) " +
-               $"values ({number}, '1403', {backing}, '{backingDate}', '{date}', '{customer}', 1, '{date}', '11:00:00', '{date}')");
-        foreach (var line in lines)
-        {
-            long kol = (long)Math.Truncate(line.Qty * line.Rate);
-            long vat = (long)Math.Truncate((kol - line.Discount) * 10m / 100);
-            Db.Run($"insert into SaleTbl_InputBackAsSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, ZaribArzshAfzodeh) " +
-                   $"values ({number}, '1403', '{date}', '{customer}', '{line.Goods}', 'S1', {line.Qty}, {line.Rate}, {kol}, {line.Discount}, {vat / 10}, {vat - vat / 10}, {vat}, {kol - line.Discount + vat}, 10)");
-        }
     }
 
     static void ShowReturn(FormDriver run, long number)
@@ -82,7 +62,7 @@ public class Tab4Tests
     public void ShowReturnsWithTheOriginalsLines() => FormDriver.Ui(() =>
     {
         SeedInvoices();
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         SendMain(run, "101", "102");
         SeedReturns();
 
@@ -115,11 +95,11 @@ public class Tab4Tests
         Seed.AddCustomer("C2", "1086200000");
         Seed.Invoice(104, "1403/02/13", ("P1", 1, 1000, 0), ("P1", 2, 1000, 0));
         SeedReturns();
-        Return(204, "1403/03/04", 102, "1403/02/11", "C2", ("P1", 1, 120000, 0));
-        Return(205, "1403/03/05", 104, "1403/02/13", Seed.Customer, ("P1", 1, 1000, 0));
+        Seed.Return(204, "1403/03/04", 102, "1403/02/11", "C2", ("P1", 1, 120000, 0));
+        Seed.Return(205, "1403/03/05", 104, "1403/02/13", Seed.Customer, ("P1", 1, 1000, 0));
         // 201 is still queued at the tax system.
         Db.Run("insert into SaleTbl_TaxSamaneh (NumberPage, DateSysExe, KindAction, TaxId, FlagSuccessOrFailed) values (201, '1403', 4, 'T201', 2)");
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         ShowReturn(run, 201);
         Assert.Contains(run.Messages, m => m.Contains("برگشتی صورتحساب شماره 201 قبلا از سیستم تندیس ارسال شده یا در صف ارسال میباشد"));
@@ -144,7 +124,7 @@ public class Tab4Tests
     {
         SeedInvoices();
         SeedReturns();
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         Assert.False(run.Get<Button>("BootSendDataBargasht").Enabled);
 
         foreach (long number in new long[] { 201, 202 })
@@ -161,7 +141,7 @@ public class Tab4Tests
     public void SendReturns() => FormDriver.Ui(() =>
     {
         SeedInvoices();
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         SendMain(run, "101", "102");
         SeedReturns();
         long serial = Convert.ToInt64(Db.Scalar("select max(NumberPageCreateTaxEditOrEbtal) from SaleTbl_TaxSamaneh"));

@@ -8,21 +8,7 @@ using Xunit;
 
 public class Tab56Tests
 {
-    static string[] Registry => new[] { "10101010101\tشرکت آزمون", Seed.CustomerNationalId + "\tمشتری" };
 
-    /// <summary>Shows the numbers on tab 1, checks them and sends them, as Tab1Tests does; runs
-    /// between the check and the send (e.g. a goods id edited meanwhile).</summary>
-    static void SendOnTab1(FormDriver run, string from, string to, Action afterCheck = null)
-    {
-        run.Get<RadioButton>("radioButton2").Checked = true;
-        run.Get<TextBox>("textBox1").Text = from;
-        run.Get<TextBox>("textBox2").Text = to;
-        run.Click("buttonOk");
-        run.Click("button1");
-        Assert.True(run.Get<Button>("BootSendData").Enabled, string.Join("|", run.Messages));
-        afterCheck?.Invoke();
-        run.Click("BootSendData");
-    }
 
     static void Tab(FormDriver run, string page) => run.Get<TabControl>("tabControl1").SelectedTab = run.Get<TabPage>(page);
 
@@ -39,11 +25,11 @@ public class Tab56Tests
         Seed.Reset();
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0), ("P1", 1, 99999, 1000));
         Seed.Invoice(102, "1403/02/11", ("P2", 3, 120000, 0));
-        var run = new FormDriver("10101010101", Registry);
+        var run = new FormDriver("10101010101", Seed.Registry);
         // BootSendData inquires each invoice at most ~32 s after receiving it and ends ~43 s after
         // the first send: 35 s keeps both PENDING through it and ready after it.
         Environment.SetEnvironmentVariable("TAXLIB_DELAY_SECONDS", "35");
-        SendOnTab1(run, "101", "102", () => Db.Run("update product_info set Barcode3='272000000000' where ItemId='P2'"));
+        run.SendMain("101", "102", () => Db.Run("update product_info set Barcode3='272000000000' where ItemId='P2'"));
         Tab(run, "tabPage5");
         run.Click("button15");
         var grid = run.Get<DataGridView>("GridMasterFactorPENDING");
@@ -97,8 +83,8 @@ public class Tab56Tests
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0), ("P1", 1, 99999, 1000));
         Seed.Invoice(102, "1403/02/11", ("P2", 3, 120000, 0));
         Seed.Invoice(103, "1403/03/01", ("P2", 1, 50000, 0));
-        using var run = new FormDriver("10101010101", Registry);
-        SendOnTab1(run, "101", "102");
+        using var run = new FormDriver("10101010101", Seed.Registry);
+        run.SendMain("101", "102");
 
         var grid = run.Get<DataGridView>("GridAllFactor");
         Tab(run, "tabPage6");
@@ -161,7 +147,7 @@ public class Tab56Tests
         Seed.Reset();
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0));
         Seed.Invoice(102, "1403/02/11", ("P2", 3, 120000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         Tab(run, "tabPage6");
         string file = System.IO.Path.Combine(run.Folder, "all.xls");
 
@@ -194,7 +180,7 @@ public class Tab56Tests
         Seed.Invoice(101, "1403/02/10", ("P1", 2, 150000, 0));
         Seed.Invoice(102, "1403/02/11", ("P2", 3, 120000, 1000));
         Seed.Invoice(103, "1403/02/12", ("P2", 1, 50000, 0));
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
 
         void Delete(DataGridView grid, int row)
         {
@@ -241,17 +227,15 @@ public class Tab56Tests
         Seed.Invoice(201, "1403/02/10", ("P1", 1, 100000, 0));
         Seed.Invoice(202, "1403/02/20", ("P2", 2, 100000, 0));
         Seed.Invoice(203, "1403/03/05", ("P2", 1, 50000, 0));
-        Db.Run("insert into SaleTbl_InputBackAsSale_Master (NumberPage, DateSysExe, NumberPage_Backing, date_Factore_Backing, date_Factore, coustcode, code_user, date_Save, Time_Save, DateSave, SendDataToTax) " +
-               "values (201, '1403', 201, '1403/02/10', '1403/02/25', 'C1', 1, '1403/02/25', '10:00:00', '1403/02/25', 1)");
-        Db.Run("insert into SaleTbl_InputBackAsSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, ZaribArzshAfzodeh) " +
-               "values (201, '1403', '1403/02/25', 'C1', 'P1', 'S1', 1, 50000, 50000, 0, 500, 4500, 5000, 55000, 10)");
+        Seed.Return(201, "1403/02/25", 201, "1403/02/10", Seed.Customer, ("P1", 1, 50000, 0));
+        Db.Run("update SaleTbl_InputBackAsSale_Master set SendDataToTax=1 where NumberPage=201");
         LogRow(201, 1, 3, "FAILED", "r1", "bad");
         LogRow(201, 1, 2, "PENDING", "r2", "Status: PENDING");
         LogRow(202, 1, 6, "NOT_FOUND", "r3", null);
         LogRow(203, 1, 1, "SUCCESS", "r4", "ok");
         LogRow(201, 4, 2, "PENDING", null, null);
         LogRow(203, 1, 2, "PENDING", "r5", "last year", "1402");
-        using var run = new FormDriver("10101010101", Registry);
+        using var run = new FormDriver("10101010101", Seed.Registry);
         var grid = run.Get<DataGridView>("GridMasterFactorPENDING");
         Tab(run, "tabPage5");
 
@@ -308,7 +292,7 @@ public class Tab56Tests
             try
             {
                 Seed.Reset();
-                using var run = new FormDriver("10101010101", Registry);
+                using var run = new FormDriver("10101010101", Seed.Registry);
                 Tab(run, "tabPage5");
                 var timer = new System.Windows.Forms.Timer { Interval = 100 };
                 timer.Tick += (s, e) => { timer.Stop(); run.Click("button14"); };
