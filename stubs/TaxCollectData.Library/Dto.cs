@@ -16,6 +16,9 @@ namespace TaxCollectData.Library.Dto.Content
 
     public class InvoiceHeaderDto
     {
+        // The form shows the header it sent in its header box.
+        public override string ToString() => Newtonsoft.Json.JsonConvert.SerializeObject(this);
+
         public string Taxid { get; set; }
         public string Irtaxid { get; set; }
         public string Inno { get; set; }
