@@ -457,9 +457,7 @@ namespace ValreTro
                             g1 = 1;
                             eub1 = 1;
                         }
-                        // This test reads txtresult, not txtresultEbtal, which every other status
-                        // check in this method uses.
-                        if (txtresult.Text.Trim() == "NOT_FOUND")
+                        if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
                             g1 = 6;
                             eub1 = 1;
@@ -709,7 +707,7 @@ namespace ValreTro
                             g1 = 1;
                             eub1 = 1;
                         }
-                        if (txtresult.Text.Trim() == "NOT_FOUND")
+                        if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
                             g1 = 6;
                             eub1 = 1;
@@ -1005,7 +1003,7 @@ namespace ValreTro
                             g1 = 1;
                             eub1 = 1;
                         }
-                        if (txtresult.Text.Trim() == "NOT_FOUND")
+                        if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
                             g1 = 6;
                             eub1 = 1;
@@ -1233,7 +1231,7 @@ namespace ValreTro
                             g1 = 1;
                             eub1 = 1;
                         }
-                        if (txtresult.Text.Trim() == "NOT_FOUND")
+                        if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
                             g1 = 6;
                             eub1 = 1;

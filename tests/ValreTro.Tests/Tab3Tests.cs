@@ -178,6 +178,7 @@ public class Tab3Tests
         ShowByNumber(run, "221", "223");
         run.Click("BootSendOkEbtal");
         run.Messages.Clear();
+        run.Get<Label>("txtresult").Text = "NOT_FOUND"; // tab 1's status has no say in a cancellation's
         run.Click("BootSendDataEbtal");
 
         Assert.Equal(new[] { "عملیات ارسال انجام شد" }, run.Messages);
