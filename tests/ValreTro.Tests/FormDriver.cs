@@ -84,12 +84,17 @@ public sealed class FormDriver : IDisposable
                 ((Button)Private(dialog, file != null ? "openSaveButton" : "cancelButton")).PerformClick();
                 return;
             }
-            if (open.GetType().Name != "MessageBoxForm") continue;
-            Messages.Add((string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open));
+            string text = MessageBoxText(open);
+            if (text == null) continue;
+            Messages.Add(text);
             open.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.Yes;
             return;
         }
     }
+
+    /// <summary>The text of Mono's MessageBox form; null for any other form.</summary>
+    public static string MessageBoxText(Form open) =>
+        open.GetType().Name == "MessageBoxForm" ? (string)open.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open) : null;
 
     static object Private(FileDialog dialog, string field) => typeof(FileDialog).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
 

@@ -3,7 +3,6 @@ namespace ValreTro.Tests;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using BLLMelveto;
 using BLLMelveto.DAL;
@@ -34,8 +33,9 @@ public static class LibraryDb
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (form.GetType().Name != "MessageBoxForm") continue;
-                texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                string text = FormDriver.MessageBoxText(form);
+                if (text == null) continue;
+                texts.Add(text);
                 form.Close();
             }
         };
