@@ -195,7 +195,8 @@ namespace ValreTro
         #region کلیه صورتحسابها
 
         /// <summary>
-        /// Lists this year's invoices in the chosen range with their newest send-log row.
+        /// Lists this year's invoices in the chosen range with their newest send-log row and their own
+        /// tax id, which a return for sending again clears.
         /// </summary>
         private void button19_Click(object sender, EventArgs e)
         {
@@ -205,13 +206,13 @@ namespace ValreTro
             string To = radioButton13.Checked ? maskedTextBox12.Text : textBox14.Text;
             string StrSql = "SELECT a.NumberPage, a.date_Factore, a.coustcode, k.CustName, k.NationalCodeCust, k.CodePost, sum(b.kol_pric) AS kol_pric, sum(b.MonyTakhfif) AS MonyTakhfif, " +
                 " sum(b.MonyAvarezAndTax) AS MonyAvarezAndTax, sum(b.MonyPay) AS MonyPay, sum(b.OtherAvarez) AS OtherAvarez, a.KindSettlement, a.CashPay, a.LoanPay, a.DateSave, " +
-                " k.HCKharidarTypeCode, k.HCKharidarType1Code, a.NumberFixPaymanKari, t.DesSuccessOrFailed, t.KindAction, t.RefrencNumber, t.DesErorr, t.TaxId " +
+                " k.HCKharidarTypeCode, k.HCKharidarType1Code, a.NumberFixPaymanKari, t.DesSuccessOrFailed, t.KindAction, t.RefrencNumber, t.DesErorr, a.TaxId " +
                 " FROM SaleTbl_OutSale_Master AS a INNER JOIN SaleTbl_OutSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe " +
                 " LEFT JOIN Sale_Customer AS k ON a.coustcode = k.coustcode " +
                 " LEFT JOIN SaleTbl_TaxSamaneh AS t ON t.CounterLine = (SELECT max(s.CounterLine) FROM SaleTbl_TaxSamaneh AS s WHERE s.NumberPage = a.NumberPage AND s.DateSysExe = a.DateSysExe AND s.KindAction<4) " +
                 " WHERE a.DateSysExe=@DateSysExe" + StrWhere +
                 " GROUP BY a.NumberPage, a.date_Factore, a.coustcode, k.CustName, k.NationalCodeCust, k.CodePost, a.KindSettlement, a.CashPay, a.LoanPay, a.DateSave, " +
-                " k.HCKharidarTypeCode, k.HCKharidarType1Code, a.NumberFixPaymanKari, t.DesSuccessOrFailed, t.KindAction, t.RefrencNumber, t.DesErorr, t.TaxId order by a.NumberPage";
+                " k.HCKharidarTypeCode, k.HCKharidarType1Code, a.NumberFixPaymanKari, t.DesSuccessOrFailed, t.KindAction, t.RefrencNumber, t.DesErorr, a.TaxId order by a.NumberPage";
             SqlDataReader dr = ExecuteReaderWithParameters(StrSql, ("@DateSysExe", GlobalParameter.GlobalDateExe), ("@From", From), ("@To", To));
             while (dr.Read())
             {
@@ -228,7 +229,27 @@ namespace ValreTro
                 }
                 Cells["CodeEgtesadi"].Value = dr["NationalCodeCust"].ToString();
                 Cells["KindFactor"].Value = dr["KindAction"].ToString();
+                Cells["AsliAndBargashti"].Value = dr["KindAction"].ToString();
                 Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(Cells["kol_pric"].Value) - Convert.ToDecimal(Cells["MonyTakhfif"].Value);
+                // The cash amount and its share of the VAT, as tab 1 (Send.2.cs) works them out.
+                long NumberPage = Convert.ToInt64(dr["NumberPage"]);
+                bool Tala = GlobalParameter.GlobalStrKindOLgoFactorToTax == 3;
+                long Kol = Tala ? MathKol_PricFormDetailCATERTala(NumberPage) : MathKol_PricFormDetailCATER(NumberPage);
+                switch (Convert.ToInt16(dr["KindSettlement"]))
+                {
+                    case 1:
+                        Cells["MonyCashOrLoan"].Value = Kol + (Tala ? MathOjratOrSoodHagalamalFormDetailCATERTala(NumberPage) : 0) - Convert.ToInt64(Cells["MonyTakhfif"].Value);
+                        Cells["sahmeArzeshAfzodehAsNagdi"].Value = Tala ? SumMathArzeshAfzodehFormDetailCATERTala(NumberPage) : MathArzeshAfzodehFormDetailCATER(NumberPage);
+                        break;
+                    case 2:
+                        Cells["MonyCashOrLoan"].Value = 0;
+                        Cells["sahmeArzeshAfzodehAsNagdi"].Value = 0;
+                        break;
+                    case 3:
+                        Cells["MonyCashOrLoan"].Value = Convert.ToInt64(Cells["CashPay"].Value);
+                        Cells["sahmeArzeshAfzodehAsNagdi"].Value = sahmeArzeshAfzodehAsNagdi(NumberPage, Convert.ToInt64(Cells["CashPay"].Value), Kol);
+                        break;
+                }
             }
             dr.Close();
             FuncSumGrid(GridAllFactor, txtSumkol_pric, txtSumMonyTakhfif, txtMonyAvarezAndTax, txtMonyPay);

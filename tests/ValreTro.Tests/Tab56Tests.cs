@@ -85,6 +85,9 @@ public class Tab56Tests
         Seed.Invoice(103, "1403/03/01", ("P2", 1, 50000, 0));
         using var run = new FormDriver("10101010101", Seed.Registry);
         run.SendMain("101", "102");
+        // 101 stays cash, 102 becomes credit and 103 part cash, part credit.
+        Db.Run("update SaleTbl_OutSale_Master set KindSettlement=2, LoanPay=360000 where NumberPage=102");
+        Db.Run("update SaleTbl_OutSale_Master set KindSettlement=3, CashPay=30000, LoanPay=20000 where NumberPage=103");
 
         var grid = run.Get<DataGridView>("GridAllFactor");
         Tab(run, "tabPage6");
@@ -92,6 +95,9 @@ public class Tab56Tests
         Assert.Equal(new[] { "101", "102", "103" }, Column(grid, "NumberPage"));
         Assert.Equal(new[] { "1", "2", "3" }, Column(grid, "Radif"));
         Assert.Equal(new[] { "SUCCESS", "SUCCESS", "" }, Column(grid, "DesSuccessOrFailed"));
+        Assert.Equal(new[] { "1", "1", "" }, Column(grid, "AsliAndBargashti"));
+        Assert.Equal(new[] { "398999", "0", "30000" }, Column(grid, "MonyCashOrLoan"));
+        Assert.Equal(new[] { "39899", "0", "3000" }, Column(grid, "sahmeArzeshAfzodehAsNagdi"));
         Assert.Equal(new[] { 22, 22, 0 }, Column(grid, "TaxId").Select(t => t.Length));
         Assert.Equal(new[] { 36, 36, 0 }, Column(grid, "RefrencNumber").Select(t => t.Length));
         Assert.Equal("809,999", run.Get<TextBox>("txtSumkol_pric").Text);
@@ -120,13 +126,18 @@ public class Tab56Tests
         Assert.Equal("0|", Db.Scalar("select concat(SendDataToTax, '|', TaxId) from SaleTbl_OutSale_Master where NumberPage=102"));
         Assert.Equal(1L, Convert.ToInt64(Db.Scalar("select SendDataToTax from SaleTbl_OutSale_Master where NumberPage=101")));
         Assert.Equal(new[] { "102", "103" }, Column(grid, "NumberPage"));
+        Assert.Equal(new[] { "", "" }, Column(grid, "TaxId"));
 
+        // Tab 1 works out the same cash amounts for the invoices it now lists again.
         Tab(run, "tabPage1");
         run.Get<RadioButton>("radioButton2").Checked = true;
         run.Get<TextBox>("textBox1").Text = "101";
         run.Get<TextBox>("textBox2").Text = "103";
         run.Click("buttonOk");
-        Assert.Equal(new[] { "102", "103" }, Column(run.Get<DataGridView>("GridMasterFactor"), "NumberPage"));
+        var master = run.Get<DataGridView>("GridMasterFactor");
+        Assert.Equal(new[] { "102", "103" }, Column(master, "NumberPage"));
+        Assert.Equal(Column(grid, "MonyCashOrLoan"), Column(master, "MonyCashOrLoan"));
+        Assert.Equal(Column(grid, "sahmeArzeshAfzodehAsNagdi"), Column(master, "sahmeArzeshAfzodehAsNagdi"));
     });
 
     static void ShowAll(FormDriver run, string from, string to)
@@ -170,6 +181,7 @@ public class Tab56Tests
         Assert.Equal(new[] { "1", "101", "1403/02/10" }, rows[1].Take(3));
         Assert.Equal(new[] { "2", "102", "1403/02/11" }, rows[2].Take(3));
         Assert.Equal("300000", rows[1][grid.Columns["kol_pric"].Index]);
+        Assert.Equal("300000", rows[1][grid.Columns["MonyCashOrLoan"].Index]);
         Assert.Equal(2, run.Messages.Count);
     });
 
