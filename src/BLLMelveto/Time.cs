@@ -9,7 +9,7 @@ public class Time
 {
     public string DateTimeserver()
     {
-        SqlDataReader Dr = new DAL.DAL().ExecuteReader("select NOW()");
+        SqlDataReader Dr = new DAL.DAL().ExecuteReader("SELECT GETDATE()");
         Dr.Read();
         string StrDateTime = System.Convert.ToDateTime(Dr[0]).ToString("yyyy-MM-dd HH:mm:ss");
         Dr.Close();

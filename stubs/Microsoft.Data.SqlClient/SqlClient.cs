@@ -89,7 +89,7 @@ public class SqlCommand : IDisposable
     public void Dispose() { }
 
     static readonly Regex Forms = new Regex(
-        @"\bdbo\.|\bCOLLATE\s+SQL_\w+|\bCONVERT\s*\(\s*TIME\s*\(\s*0\s*\)\s*,\s*GETDATE\s*\(\s*\)\s*\)|\bISNULL\s*\(",
+        @"\bdbo\.|\bCOLLATE\s+SQL_\w+|\bCONVERT\s*\(\s*TIME\s*\(\s*0\s*\)\s*,\s*GETDATE\s*\(\s*\)\s*\)|\bGETDATE\s*\(\s*\)|\bISNULL\s*\(",
         RegexOptions.IgnoreCase);
 
     /// <summary>Rewrites, outside string literals, the T-SQL forms MariaDB cannot run.</summary>
@@ -113,6 +113,7 @@ public class SqlCommand : IDisposable
             {
                 string text = match.Value.ToUpperInvariant();
                 if (text.StartsWith("CONVERT")) result.Append("CURTIME()");
+                else if (text.StartsWith("GETDATE")) result.Append("NOW()");
                 else if (text.StartsWith("ISNULL")) result.Append(TopLevelCommas(sql, i + match.Length) == 1 ? "IFNULL(" : match.Value);
                 i += match.Length;
                 continue;

@@ -98,11 +98,13 @@ public class LibraryTextTests
         form.Show();
         for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(20); }
 
-        // The border is drawn on the text box's window from its top left corner.
+        // The border is drawn on all four edges of the text box's window, inside its own 3D border.
         using var shot = new Bitmap(box.ClientSize.Width, box.ClientSize.Height);
         using (Graphics g = Graphics.FromImage(shot)) g.CopyFromScreen(box.PointToScreen(Point.Empty), Point.Empty, shot.Size);
         Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(0, shot.Height / 2).ToArgb());
         Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(shot.Width / 2, 0).ToArgb());
+        Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(shot.Width - 1, shot.Height / 2).ToArgb());
+        Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(shot.Width / 2, shot.Height - 1).ToArgb());
         Assert.Equal(Color.White.ToArgb(), shot.GetPixel(shot.Width / 2, shot.Height / 2).ToArgb());
     }
 }
