@@ -46,7 +46,7 @@ public class LibraryDataTests
     }
 
     [Fact]
-    public void ComboBoxesAreBoundToTheRowsOfEitherDatabase()
+    public void ComboBoxesAreBoundToTheRowsOfEitherDatabase() => FormDriver.Ui(() =>
     {
         Db.Run("insert into Pass_Info (code_user, fname_lname) values (4, N'مریم'), (2, N'رضا')");
         LibraryDb.Payroll("insert into personal (Pers_No, code_company, f_name) values ('77', 1, N'سارا')");
@@ -62,10 +62,10 @@ public class LibraryDataTests
         Assert.Equal("مریم", users.GetItemText(users.Items[1]));
         Assert.Equal("سارا", people.Text);
         Assert.Equal("77", people.SelectedValue);
-    }
+    });
 
     [Fact]
-    public void AnEmptyResultSelectsNothingAndABlankConnectionLeavesTheComboBoxAlone()
+    public void AnEmptyResultSelectsNothingAndABlankConnectionLeavesTheComboBoxAlone() => FormDriver.Ui(() =>
     {
         ComboBox users = Combo(), people = Combo();
         people.Items.Add("kept");
@@ -77,7 +77,7 @@ public class LibraryDataTests
         Assert.Equal(-1, users.SelectedIndex);
         Assert.Null(people.DataSource);
         Assert.Equal("kept", people.Items[0]);
-    }
+    });
 
     [Fact]
     public void MaskedDatesMustBeFilledCompletely()

@@ -24,24 +24,28 @@ public static class LibraryDb
         foreach (string s in sql) new DALNextDataBase().Execute(s, GlobalParameter.StrConnctionStringDoc);
     }
 
-    /// <summary>Runs the action, closing each message box it shows; gives their texts.</summary>
+    /// <summary>Runs the action on the shared UI thread (where Mono's X11 driver, and so its quit
+    /// messages, live), closing each message box it shows; gives their texts.</summary>
     public static List<string> Dialogs(Action action)
     {
         var texts = new List<string>();
-        using var timer = new Timer { Interval = 50 };
-        timer.Tick += (sender, e) =>
+        FormDriver.Ui(() =>
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            using var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
             {
-                string text = FormDriver.MessageBoxText(form);
-                if (text == null) continue;
-                texts.Add(text);
-                form.Close();
-            }
-        };
-        timer.Start();
-        action();
-        timer.Stop();
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    string text = FormDriver.MessageBoxText(form);
+                    if (text == null) continue;
+                    texts.Add(text);
+                    form.Close();
+                }
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+        });
         return texts;
     }
 }

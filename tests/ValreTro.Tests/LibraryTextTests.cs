@@ -90,7 +90,7 @@ public class LibraryTextTests
     }
 
     [Fact]
-    public void TextBoxWithColorBorderDrawsItsBorderInTheColourSet()
+    public void TextBoxWithColorBorderDrawsItsBorderInTheColourSet() => FormDriver.Ui(() =>
     {
         var box = new TextBoxWithColorBorder { Location = new Point(20, 20), Width = 120, BorderColor = Color.Red };
         using var form = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), Size = new Size(200, 100) };
@@ -106,5 +106,5 @@ public class LibraryTextTests
         Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(shot.Width - 1, shot.Height / 2).ToArgb());
         Assert.Equal(Color.Red.ToArgb(), shot.GetPixel(shot.Width / 2, shot.Height - 1).ToArgb());
         Assert.Equal(Color.White.ToArgb(), shot.GetPixel(shot.Width / 2, shot.Height / 2).ToArgb());
-    }
+    });
 }
