@@ -44,10 +44,8 @@ public static class Seed
                $"values ({number}, '1403', '{date}', '{customer}', 1, '{date}', '10:00:00', '{date}', 1, 0, 0, 1)");
         foreach (var line in lines)
         {
-            long kol = (long)Math.Truncate(line.Qty * line.Rate);
-            long vat = (long)Math.Truncate((kol - line.Discount) * 10m / 100);
             Db.Run($"insert into SaleTbl_OutSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, OtherAvarez, ZaribArzshAfzodeh, FLAG_MONY, FlagKindSaleInOrOut) " +
-                   $"values ({number}, '1403', '{date}', '{customer}', '{line.Goods}', 'S1', {line.Qty}, {line.Rate}, {kol}, {line.Discount}, {vat / 10}, {vat - vat / 10}, {vat}, {kol - line.Discount + vat}, 0, 10, 1, 1)");
+                   $"values ({number}, '1403', '{date}', '{customer}', '{line.Goods}', 'S1', {Amounts(line)}, 0, 10, 1, 1)");
         }
     }
 
@@ -58,10 +56,16 @@ public static class Seed
                $"values ({number}, '1403', {backing}, '{backingDate}', '{date}', '{customer}', 1, '{date}', '11:00:00', '{date}')");
         foreach (var line in lines)
         {
-            long kol = (long)Math.Truncate(line.Qty * line.Rate);
-            long vat = (long)Math.Truncate((kol - line.Discount) * 10m / 100);
             Db.Run($"insert into SaleTbl_InputBackAsSale_Detail (NumberPage, DateSysExe, date_Factore, coustcode, code_product, Code_Stock, qty, rate, kol_pric, MonyTakhfif, MonyAvarez, MonyTax, MonyAvarezAndTax, MonyPay, ZaribArzshAfzodeh) " +
-                   $"values ({number}, '1403', '{date}', '{customer}', '{line.Goods}', 'S1', {line.Qty}, {line.Rate}, {kol}, {line.Discount}, {vat / 10}, {vat - vat / 10}, {vat}, {kol - line.Discount + vat}, 10)");
+                   $"values ({number}, '1403', '{date}', '{customer}', '{line.Goods}', 'S1', {Amounts(line)}, 10)");
         }
+    }
+
+    /// <summary>A line's quantity, unit price, total, discount, levy, tax, VAT and payable as SQL values, at 10 % VAT.</summary>
+    static string Amounts((string Goods, decimal Qty, decimal Rate, long Discount) line)
+    {
+        long kol = (long)Math.Truncate(line.Qty * line.Rate);
+        long vat = (long)Math.Truncate((kol - line.Discount) * 10m / 100);
+        return $"{line.Qty}, {line.Rate}, {kol}, {line.Discount}, {vat / 10}, {vat - vat / 10}, {vat}, {kol - line.Discount + vat}";
     }
 }
