@@ -87,9 +87,8 @@ namespace BLLMelveto
 
             int count1 = Text.LastIndexOf(".");
 
-            // A point at index 0, as in ".5", is not treated as a decimal point and goes to the
-            // else branch.
-            if (count1 > 0)
+            // A point at index 0, as in ".5", is a decimal point before an empty integer part.
+            if (count1 >= 0)
             {
                 int number_point = Text.Length - (Text.LastIndexOf(".") + 1);
 
@@ -112,10 +111,10 @@ namespace BLLMelveto
                 string forat_befor_Point = N_IntValue.ToString(str, CultureInfo.InvariantCulture);
 
                 // The "#,#" format renders zero as an empty string, so "0" is put in front of the
-                // fraction.
+                // fraction, with the sign of a negative such as "-0.5".
                 if (forat_befor_Point == "")
                 {
-                    forat_befor_Point = "0";
+                    forat_befor_Point = Text.Trim().StartsWith("-") ? "-0" : "0";
 
                 }
                 return forat_befor_Point + "/" + back_a_point;

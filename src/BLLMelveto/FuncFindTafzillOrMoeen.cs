@@ -1195,7 +1195,7 @@ namespace BLLMelveto
 
             BLLMelveto.DAL.DAL Obll08 = new BLLMelveto.DAL.DAL();
             string StrSqlfind = "" +
-                "  SELECT sum(MonyFixTotalItem)/sum(qty1) as TotalPrice1   FROM Tbl_Cardex " +
+                "  SELECT sum(MonyFixTotalItem)/NULLIF(sum(qty1),0) as TotalPrice1   FROM Tbl_Cardex " +
                 "   where FlagDocument=1 and code_stock='" + SqlSafe(StrCodeStock) + "' and itemid='" + SqlSafe(StrItemId) + "' and DateSysExe='" + GlobalParameter.GlobalDateExe + "' and datesave<='" + SqlSafe(StrDate) + "' ";
 
             SqlDataReader StrDataFind2 = Obll08.ExecuteReader(StrSqlfind);

@@ -29,6 +29,9 @@ public class DalTests
 
         Assert.Equal(9, new DAL().ExecuteReaderScalerInt("select max(code_user) from Pass_Info"));
         Assert.Equal(0, new DAL().ExecuteReaderScalerInt("select max(code_user) from NoSuchTable"));
+        long open = Db.Connections();
+        for (int i = 0; i < 3; i++) new DAL().ExecuteReaderScalerInt("select 1");
+        Assert.True(Db.Connections() - open < 2);
     }
 
     [Fact]

@@ -44,6 +44,9 @@ public static class Db
         new DAL().Execute(sql);
     }
 
+    /// <summary>The server's open connections: pooled ones that were given back are reused, not counted again.</summary>
+    public static long Connections() => Convert.ToInt64(Scalar("select variable_value from information_schema.global_status where variable_name='THREADS_CONNECTED'"));
+
     public static object Scalar(string sql)
     {
         Use();

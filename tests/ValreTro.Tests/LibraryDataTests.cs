@@ -41,6 +41,9 @@ public class LibraryDataTests
 
         Assert.Equal(5000000000L, dal.ExecuteReaderScalerInt("select 5000000000", GlobalParameter.StrConnctionStringPayroll));
         Assert.Equal(0L, dal.ExecuteReaderScalerInt("select max(x) from NoSuchTable", GlobalParameter.StrConnctionStringPayroll));
+        long open = Db.Connections();
+        for (int i = 0; i < 3; i++) dal.ExecuteReaderScalerInt("select 1", GlobalParameter.StrConnctionStringPayroll);
+        Assert.True(Db.Connections() - open < 2);
         dal.Execute("insert into personal (Pers_No, code_company) values ('1', 1)", "");
         Assert.Equal(0L, dal.ExecuteReaderScalerInt("select count(*) from personal", GlobalParameter.StrConnctionStringPayroll));
     }

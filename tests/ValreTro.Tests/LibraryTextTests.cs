@@ -62,6 +62,8 @@ public class LibraryTextTests
 
         Assert.Equal("1,234/5", text.format("1234.5", 2));
         Assert.Equal("0/25", text.format("0.25", 3));
+        Assert.Equal("0/7", text.format(".7", 2));
+        Assert.Equal("-0/5", text.format("-0.5", 2));
         Assert.Equal("-1,234", text.format("-1234", 0));
         Assert.Equal("", text.format("0", 2));
         Assert.Equal("", text.format("", 2));

@@ -9,7 +9,7 @@ public class DAL
 
         public void Execute(string sql)
         {
-            SqlConnection ConnectionForExecute = new SqlConnection();
+            using SqlConnection ConnectionForExecute = new SqlConnection();
             ConnectionForExecute.ConnectionString = GlobalParameter.StrConnctionString;
             SqlCommand SqlCommandForExecute = new SqlCommand();
             SqlCommandForExecute.Connection = ConnectionForExecute;
@@ -58,7 +58,7 @@ public class DAL
                 SqlCommandForReader.Connection = ConnectionForReader;
                 SqlCommandForReader.CommandText = sql;
                 ConnectionForReader.Open();
-                SqlDataReader SqlDataReaderForReader = SqlCommandForReader.ExecuteReader();
+                SqlDataReader SqlDataReaderForReader = SqlCommandForReader.ExecuteReader(CommandBehavior.CloseConnection);
                 SqlDataReaderForReader.Read();
                 string StrReader = SqlDataReaderForReader[0].ToString();
                 int result = int.Parse(StrReader);

@@ -9,7 +9,7 @@ public class DALNextDataBase
 
         public void Execute(string sql,string StrConnectionString)
         {
-            SqlConnection ConnectionForExecute = new SqlConnection();
+            using SqlConnection ConnectionForExecute = new SqlConnection();
             ConnectionForExecute.ConnectionString = StrConnectionString;
 
             SqlCommand SqlCommandForExecute = new SqlCommand();
@@ -45,7 +45,7 @@ public class DALNextDataBase
                 SqlCommandForReader.Connection = ConnectionForReader;
                 SqlCommandForReader.CommandText = sql;
                 ConnectionForReader.Open();
-                SqlDataReader SqlDataReaderForReader = SqlCommandForReader.ExecuteReader();
+                SqlDataReader SqlDataReaderForReader = SqlCommandForReader.ExecuteReader(CommandBehavior.CloseConnection);
                 SqlDataReaderForReader.Read();
                 string StrReader = SqlDataReaderForReader[0].ToString();
                 long result = long.Parse(StrReader);
