@@ -2,6 +2,7 @@ using BLLMelveto;
 using Microsoft.Data.SqlClient;
 using Microsoft.Office.Interop.Excel;
 using System;
+using System.Globalization;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
@@ -44,24 +45,25 @@ namespace ValreTro
             // empty and the reader is run with no query text.
             if (radioButton7.Checked)
             {
-                // KindSettlement is fixed at 1 and NumberFixPaymanKari at an empty string. No
-                // LoanPay or CashPay column is selected, so the checks for settlement kinds 2 and
-                // 3 further down can only run if these columns are added to the query.
-                Strsql = "SELECT  1 as KindSettlement,a.date_Factore_Backing,  a.NumberPage_Backing,a.NumberPage,a.date_Factore,dbo.ShamsiToMiladi(a.date_Factore) as DateFactorMiladi, a.coustcode, a.date_Save, a.Time_Save,sum(b.kol_pric) as kol_pric,sum(b.MonyTakhfif) as MonyTakhfif,sum(MonyAvarezAndTax) as MonyAvarezAndTax, SUM(b.MonyPay) AS MonyPay, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost,   k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,'' as NumberFixPaymanKari,k.CodeShbehCoust  FROM  dbo.SaleTbl_InputBackAsSale_Master AS a INNER JOIN  dbo.SaleTbl_InputBackAsSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN  dbo.Pass_Info AS c ON a.code_user = c.code_user INNER JOIN  dbo.Sale_Customer AS k ON a.coustcode = k.coustcode  WHERE  a.date_Factore>='" + SqlText(maskedTextBox7.Text) + "' and a.date_Factore<='" + SqlText(maskedTextBox8.Text) + "'  and a.datesysexe='" + GlobalParameter.GlobalDateExe + "'  GROUP BY a.date_Factore_Backing,a.NumberPage_Backing,a.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost, k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,k.CodeShbehCoust  ";
+                // KindSettlement is fixed at 1, and NumberFixPaymanKari is the original invoice's,
+                // found as its lines are. No LoanPay or CashPay column is selected, so the checks
+                // for settlement kinds 2 and 3 further down can only run if these columns are added
+                // to the query.
+                Strsql = "SELECT  1 as KindSettlement,a.date_Factore_Backing,  a.NumberPage_Backing,a.NumberPage,a.date_Factore,dbo.ShamsiToMiladi(a.date_Factore) as DateFactorMiladi, a.coustcode, a.date_Save, a.Time_Save,sum(b.kol_pric) as kol_pric,sum(b.MonyTakhfif) as MonyTakhfif,sum(MonyAvarezAndTax) as MonyAvarezAndTax, SUM(b.MonyPay) AS MonyPay, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost,   k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,(SELECT MAX(m.NumberFixPaymanKari) FROM dbo.SaleTbl_OutSale_Master AS m WHERE m.NumberPage = a.NumberPage_Backing AND m.date_Factore = a.date_Factore_Backing AND m.coustcode = a.coustcode) as NumberFixPaymanKari,k.CodeShbehCoust  FROM  dbo.SaleTbl_InputBackAsSale_Master AS a INNER JOIN  dbo.SaleTbl_InputBackAsSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN  dbo.Pass_Info AS c ON a.code_user = c.code_user INNER JOIN  dbo.Sale_Customer AS k ON a.coustcode = k.coustcode  WHERE  a.date_Factore>='" + SqlText(maskedTextBox7.Text) + "' and a.date_Factore<='" + SqlText(maskedTextBox8.Text) + "'  and a.datesysexe='" + GlobalParameter.GlobalDateExe + "'  GROUP BY a.date_Factore_Backing,a.NumberPage_Backing,a.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost, k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,k.CodeShbehCoust  ";
             }
             if (radioButton8.Checked)
             {
                 // Both bounds use textBox7, so this branch matches exactly one invoice number.
                 // Apart from the WHERE clause, the query is the same as the date-range query
                 // above.
-                Strsql = "SELECT 1 as KindSettlement,a.date_Factore_Backing, a.NumberPage_Backing,a.NumberPage,a.date_Factore,dbo.ShamsiToMiladi(a.date_Factore) as DateFactorMiladi, a.coustcode, a.date_Save, a.Time_Save,sum(b.kol_pric) as kol_pric,sum(b.MonyTakhfif) as MonyTakhfif,sum(MonyAvarezAndTax) as MonyAvarezAndTax, SUM(b.MonyPay) AS MonyPay, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost,   k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,'' as NumberFixPaymanKari,k.CodeShbehCoust  FROM  dbo.SaleTbl_InputBackAsSale_Master AS a INNER JOIN  dbo.SaleTbl_InputBackAsSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN  dbo.Pass_Info AS c ON a.code_user = c.code_user INNER JOIN  dbo.Sale_Customer AS k ON a.coustcode = k.coustcode  WHERE   a.NumberPage>='" + SqlText(textBox7.Text) + "' and a.NumberPage<='" + SqlText(textBox7.Text) + "'  and a.datesysexe='" + GlobalParameter.GlobalDateExe + "'  GROUP BY a.date_Factore_Backing,a.NumberPage_Backing,a.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost, k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,k.CodeShbehCoust ";
+                Strsql = "SELECT 1 as KindSettlement,a.date_Factore_Backing, a.NumberPage_Backing,a.NumberPage,a.date_Factore,dbo.ShamsiToMiladi(a.date_Factore) as DateFactorMiladi, a.coustcode, a.date_Save, a.Time_Save,sum(b.kol_pric) as kol_pric,sum(b.MonyTakhfif) as MonyTakhfif,sum(MonyAvarezAndTax) as MonyAvarezAndTax, SUM(b.MonyPay) AS MonyPay, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost,   k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,(SELECT MAX(m.NumberFixPaymanKari) FROM dbo.SaleTbl_OutSale_Master AS m WHERE m.NumberPage = a.NumberPage_Backing AND m.date_Factore = a.date_Factore_Backing AND m.coustcode = a.coustcode) as NumberFixPaymanKari,k.CodeShbehCoust  FROM  dbo.SaleTbl_InputBackAsSale_Master AS a INNER JOIN  dbo.SaleTbl_InputBackAsSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN  dbo.Pass_Info AS c ON a.code_user = c.code_user INNER JOIN  dbo.Sale_Customer AS k ON a.coustcode = k.coustcode  WHERE   a.NumberPage>='" + SqlText(textBox7.Text) + "' and a.NumberPage<='" + SqlText(textBox7.Text) + "'  and a.datesysexe='" + GlobalParameter.GlobalDateExe + "'  GROUP BY a.date_Factore_Backing,a.NumberPage_Backing,a.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost, k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,k.CodeShbehCoust ";
             }
 
 
             BLLMelveto.DAL.DAL myDalMaster = new BLLMelveto.DAL.DAL();
             // The reader stays open for the whole loop. The helper calls made for each row run
             // while it is still open.
-            SqlDataReader MasterReader = myDalMaster.ExecuteReader(Strsql);
+            using SqlDataReader MasterReader = myDalMaster.ExecuteReader(Strsql);
             Boolean FlagErrorSend = false;
             int RowIndex = 0;
             while (MasterReader.Read())
@@ -84,9 +86,8 @@ namespace ValreTro
                     MessageBox.Show(" برای صورتحساب شماره " + MasterReader["NumberPage"].ToString() + " شناسه ملی یا کد ملی برای مشتری این صورتحساب مشخص نشده این صورتحساب امکان ارسال ندارد ");
                     FlagErrorSend = true;
                 }
-                // Only mode 4 needs a contract number. The query always returns an empty string
-                // for NumberFixPaymanKari, so in this mode every invoice fails at the empty-string
-                // check.
+                // Only mode 4 needs a contract number: the original invoice's, which the query
+                // reads.
                 if (GlobalParameter.GlobalStrKindOLgoFactorToTax == 4)
                 {
                     if (MasterReader["NumberFixPaymanKari"] == DBNull.Value)
@@ -458,11 +459,10 @@ namespace ValreTro
                                 Value = (CalValue * NerkhArzesh) / 100;
                             }
 
-                            string FMonyTax = Value.ToString();
+                            string FMonyTax = Value.ToString(CultureInfo.InvariantCulture);
 
                             // The tax is cut down to a whole number by removing everything after
-                            // the last '.' in the text. This depends on '.' being the decimal
-                            // separator of the current culture.
+                            // the last '.' in the text, which is written in the invariant culture.
                             int i = FMonyTax.Trim().LastIndexOf(".");
                             // When i is 0 the text starts with '.', so it falls to the else branch
                             // and is converted as a whole.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 using BLLMelveto;
 using BLLMelveto.DAL;
@@ -271,7 +272,7 @@ namespace ValreTro
                 // In decimal arithmetic the product keeps the scale of its inputs. For example,
                 // 12500.00 × 3.5 gives "43750.000", which the cut at '.' below turns into 43750.
                 decimal sumKol = StrMony * StrQty;
-                string StrSum = sumKol.ToString();
+                string StrSum = sumKol.ToString(CultureInfo.InvariantCulture);
                 // Truncation is done on the text form. Only '.' is recognised as the decimal
                 // point, and anything after it is dropped. Negative values therefore move toward
                 // zero: "-12.7" becomes -12.
@@ -321,7 +322,7 @@ namespace ValreTro
                 // For example, 0.1 × 3 is 0.30000000000000004 in double. After rounding it is 0.3,
                 // and the truncated amount is 0.
                 double sumKol = Math.Round(StrMony * StrQty, 4);
-                string StrSum = sumKol.ToString();
+                string StrSum = sumKol.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -367,10 +368,11 @@ namespace ValreTro
                 double StrMony = Convert.ToDouble(dr["rate"]);
                 double StrQty = Convert.ToDouble(dr["qty"]);
 
-                // No rounding is applied here. Very large or very small products print in exponent
+                // Rounded to 4 places first, as in the Tala variant, so a product just below a
+                // whole number keeps its unit. Very large or very small products print in exponent
                 // form, such as "1E+16", which ToInt64 cannot parse.
-                double sumKol = StrMony * StrQty;
-                string StrSum = sumKol.ToString();
+                double sumKol = Math.Round(StrMony * StrQty, 4);
+                string StrSum = sumKol.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -418,8 +420,8 @@ namespace ValreTro
                 double StrMony = Convert.ToDouble(dr["rate"]);
                 double StrQty = Convert.ToDouble(dr["qty"]);
                 double StrMonyTakhfif = Convert.ToDouble(dr["MonyTakhfif"]);
-                double sumKol = StrMony * StrQty - StrMonyTakhfif;
-                string StrSum = sumKol.ToString();
+                double sumKol = Math.Round(StrMony * StrQty - StrMonyTakhfif, 4);
+                string StrSum = sumKol.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -491,7 +493,7 @@ namespace ValreTro
 
 
 
-                string StrSum = TotalMonyAvarezApply.ToString();
+                string StrSum = TotalMonyAvarezApply.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -551,7 +553,7 @@ namespace ValreTro
 
 
 
-                string StrSum = TotalMonyAvarezApply.ToString();
+                string StrSum = TotalMonyAvarezApply.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -646,7 +648,7 @@ namespace ValreTro
 
 
 
-                string StrSum = TotalMonyAvarezApply.ToString();
+                string StrSum = TotalMonyAvarezApply.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -777,7 +779,7 @@ namespace ValreTro
 
 
 
-                string StrSum = TotalMonyAvarezApply.ToString();
+                string StrSum = TotalMonyAvarezApply.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -843,7 +845,7 @@ namespace ValreTro
 
 
 
-                string StrSum = TotalMonyAvarezApply.ToString();
+                string StrSum = TotalMonyAvarezApply.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit = StrSum.Trim().LastIndexOf(".");
                 if (PosNoteDigit > 0)
                 {
@@ -861,7 +863,7 @@ namespace ValreTro
                 // double, and a StrMonyKol of zero throws DivideByZeroException. For example, 1500
                 // × 300 / 1000 gives 450.
                 TotalMonyAvarezApply1 = (MonyKhershAvarez * StrMonyNagdi) / StrMonyKol;
-                string StrSum2 = TotalMonyAvarezApply1.ToString();
+                string StrSum2 = TotalMonyAvarezApply1.ToString(CultureInfo.InvariantCulture);
                 int PosNoteDigit2 = StrSum2.Trim().LastIndexOf(".");
                 if (PosNoteDigit2 > 0)
                 {

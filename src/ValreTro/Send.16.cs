@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace ValreTro
@@ -21,10 +22,10 @@ namespace ValreTro
             // The item and batch have single quotes doubled before being placed inside quoted
             // literals. Rate, quantity and page are inserted with their default ToString text, so
             // the query matches only if the stored values compare equal to that text.
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
 
 
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             ulong ZaribArzshAfzodeh2 = 0;
             long ARZESH_AFZODE_FORTAL = 0;
@@ -57,7 +58,7 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 // The fraction is dropped by cutting the text at the last '.', so 225.75 becomes
                 // 225. When the text has no '.', it is parsed whole.
                 int intT_2 = str_to.Trim().LastIndexOf(".");
@@ -124,16 +125,15 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
 
 
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             string str_4 = "";
 
 
-            // ZaribArzshAfzodeh5 is declared outside the loop, so the charge tax it holds keeps
-            // growing across rows. Each row adds the running sum, not just its own part.
+            // ZaribArzshAfzodeh5 holds the charge tax of the current row only.
             ulong ZaribArzshAfzodeh5 = 0;
             ulong ZaribArzshAfzodeh2 = 0;
             long ARZESH_AFZODE_FORTAL = 0;
@@ -160,7 +160,7 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh4.ToString();
+                string str_to = ArzeshAfzodeh4.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {
@@ -217,11 +217,11 @@ namespace ValreTro
                 if (intT_25 > 0)
                 {
                     STR_2 = str_res25.Substring(0, intT_25);
-                    ZaribArzshAfzodeh5 = ZaribArzshAfzodeh5 + Convert.ToUInt64(STR_2);
+                    ZaribArzshAfzodeh5 = Convert.ToUInt64(STR_2);
                 }
                 else
                 {
-                    ZaribArzshAfzodeh5 = ZaribArzshAfzodeh5 + Convert.ToUInt64(str_res25);
+                    ZaribArzshAfzodeh5 = Convert.ToUInt64(str_res25);
                 }
 
 
@@ -292,7 +292,7 @@ namespace ValreTro
             sql = "SELECT   * FROM  dbo.SaleTbl_InputBackAsSale_Detail  WHERE NumberPage=" + "'" + StrNumberPage + "'  ";
 
 
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
             long ARZESH_AFZODE_FORTAL = 0;
@@ -320,7 +320,7 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {
@@ -338,7 +338,7 @@ namespace ValreTro
                 // = 135, and a StrMonyKol of 0 throws.
                 arezeshafzodehAsNagdijozeye = ZaribArzshAfzodeh2 * StrMonyNagdi / StrMonyKol;
 
-                string str3_2 = arezeshafzodehAsNagdijozeye.ToString();
+                string str3_2 = arezeshafzodehAsNagdijozeye.ToString(CultureInfo.InvariantCulture);
                 int intT_3 = str3_2.Trim().LastIndexOf(".");
                 if (intT_3 > 0)
                 {
@@ -382,10 +382,10 @@ namespace ValreTro
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
             // Return rows are matched without the GlobalDateExe filter that the sale queries use.
-            sql = "SELECT   * FROM  dbo.SaleTbl_InputBackAsSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "'  ";
+            sql = "SELECT   * FROM  dbo.SaleTbl_InputBackAsSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "'  ";
 
 
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
             long ARZESH_AFZODE_FORTAL = 0;
@@ -413,7 +413,7 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {
@@ -430,7 +430,7 @@ namespace ValreTro
                 // yields Infinity or NaN.
                 arezeshafzodehAsNagdijozeye = ZaribArzshAfzodeh2 * StrMonyNagdi / EndMony2;
 
-                string str3_2 = arezeshafzodehAsNagdijozeye.ToString();
+                string str3_2 = arezeshafzodehAsNagdijozeye.ToString(CultureInfo.InvariantCulture);
                 int intT_3 = str3_2.Trim().LastIndexOf(".");
                 if (intT_3 > 0)
                 {
@@ -468,8 +468,8 @@ namespace ValreTro
             string sql = "";
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_InputBackAsSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "'  ";
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            sql = "SELECT   * FROM  dbo.SaleTbl_InputBackAsSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "'  ";
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
             long ARZESH_AFZODE_FORTAL = 0;
@@ -496,26 +496,25 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {
                     STR_2 = str_to.Substring(0, intT_2);
 
-                    // ZaribArzshAfzodeh2 is not reset per row, so on later rows it carries the tax
-                    // of every earlier row.
-                    ZaribArzshAfzodeh2 = ZaribArzshAfzodeh2 + Convert.ToInt64(STR_2);
+                    // ZaribArzshAfzodeh2 holds this row's tax only.
+                    ZaribArzshAfzodeh2 = Convert.ToInt64(STR_2);
                 }
                 else
                 {
-                    ZaribArzshAfzodeh2 = ZaribArzshAfzodeh2 + Convert.ToInt64(str_to);
+                    ZaribArzshAfzodeh2 = Convert.ToInt64(str_to);
                 }
 
                 // Worked example: (2500 + 225) * 6000 / 10000 = 1635. The final division is in
                 // double, so a StrSumMonyKol of 0 gives Infinity rather than an exception.
                 double SahemNagdiAsEndMony = ((EndMony2 + ZaribArzshAfzodeh2) * StrMonyNagdi / StrSumMonyKol);
 
-                string SahemNagdiAsEndMonyTo = SahemNagdiAsEndMony.ToString();
+                string SahemNagdiAsEndMonyTo = SahemNagdiAsEndMony.ToString(CultureInfo.InvariantCulture);
                 int intT_3 = SahemNagdiAsEndMonyTo.Trim().LastIndexOf(".");
                 if (intT_3 > 0)
                 {
@@ -552,10 +551,10 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
 
 
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             ulong ZaribArzshAfzodeh2 = 0;
             ulong ARZESH_AFZODE_FORTAL = 0;
@@ -582,18 +581,18 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {
                     STR_2 = str_to.Substring(0, intT_2);
 
-                    // The tax total accumulates across rows, as in the return variant.
-                    ZaribArzshAfzodeh2 = ZaribArzshAfzodeh2 + Convert.ToUInt64(STR_2);
+                    // This row's tax only, as in the return variant.
+                    ZaribArzshAfzodeh2 = Convert.ToUInt64(STR_2);
                 }
                 else
                 {
-                    ZaribArzshAfzodeh2 = ZaribArzshAfzodeh2 + Convert.ToUInt64(str_to);
+                    ZaribArzshAfzodeh2 = Convert.ToUInt64(str_to);
                 }
 
 
@@ -647,10 +646,10 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
 
 
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             ulong ZaribArzshAfzodeh2 = 0;
             ulong ARZESH_AFZODE_FORTAL = 0;
@@ -677,17 +676,17 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {
                     STR_2 = str_to.Substring(0, intT_2);
 
-                    ZaribArzshAfzodeh2 = ZaribArzshAfzodeh2 + Convert.ToUInt64(STR_2);
+                    ZaribArzshAfzodeh2 = Convert.ToUInt64(STR_2);
                 }
                 else
                 {
-                    ZaribArzshAfzodeh2 = ZaribArzshAfzodeh2 + Convert.ToUInt64(str_to);
+                    ZaribArzshAfzodeh2 = Convert.ToUInt64(str_to);
                 }
 
 
@@ -740,8 +739,8 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
             while (sqldr2.Read())
@@ -752,7 +751,7 @@ namespace ValreTro
                 // The coefficient read above is not used in this sum.
                 decimal start_cost = STR_rate * STR_qty;
 
-                string STR3 = start_cost.ToString();
+                string STR3 = start_cost.ToString(CultureInfo.InvariantCulture);
                 int intT_3 = STR3.Trim().LastIndexOf(".");
                 if (intT_3 > 0)
                 {
@@ -789,8 +788,8 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
             while (sqldr2.Read())
@@ -802,7 +801,7 @@ namespace ValreTro
                 // 2999.99999999 becomes 3000, not 2999.
                 double start_cost = Math.Round(STR_rate * STR_qty, 4);
 
-                string STR3 = start_cost.ToString();
+                string STR3 = start_cost.ToString(CultureInfo.InvariantCulture);
                 int intT_3 = STR3.Trim().LastIndexOf(".");
                 if (intT_3 > 0)
                 {
@@ -839,8 +838,8 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
             while (sqldr2.Read())
@@ -866,7 +865,7 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {
@@ -906,17 +905,17 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            sql = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "' and datesysexe='" + BLLMelveto.GlobalParameter.GlobalDateExe + "' ";
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             long ARZESH_AFZODE_FORTAL = 0;
 
 
             while (sqldr2.Read())
             {
 
-                // Each row overwrites the value, so with several matching rows the last row read
-                // is returned. With no rows, 0 is returned.
-                ARZESH_AFZODE_FORTAL = Convert.ToInt64(sqldr2["MonyAvarezAndTax"]);
+                // The matching rows are summed, as in the sibling functions. With no rows, 0 is
+                // returned.
+                ARZESH_AFZODE_FORTAL = ARZESH_AFZODE_FORTAL + Convert.ToInt64(sqldr2["MonyAvarezAndTax"]);
 
             }
             sqldr2.Close();
@@ -941,8 +940,8 @@ namespace ValreTro
 
             BLLMelveto.DAL.DAL cDAl = new BLLMelveto.DAL.DAL();
 
-            sql = "SELECT   * FROM  dbo.SaleTbl_InputBackAsSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony + "' " + " and qty=" + "'" + StrQty + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "'  ";
-            Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
+            sql = "SELECT   * FROM  dbo.SaleTbl_InputBackAsSale_Detail  WHERE code_product=" + "'" + StrItemId.Replace("'", "''") + "'" + " and rate=" + "'" + StrMony.ToString(CultureInfo.InvariantCulture) + "' " + " and qty=" + "'" + StrQty.ToString(CultureInfo.InvariantCulture) + "' and  NumberPage=" + "'" + StrNumberPage + "' and NumberBach='" + StrNumberBach.Replace("'", "''") + "'  ";
+            using Microsoft.Data.SqlClient.SqlDataReader sqldr2 = cDAl.ExecuteReader(sql);
             string STR_2 = "";
             long ZaribArzshAfzodeh2 = 0;
             while (sqldr2.Read())
@@ -968,7 +967,7 @@ namespace ValreTro
 
 
 
-                string str_to = ArzeshAfzodeh.ToString();
+                string str_to = ArzeshAfzodeh.ToString(CultureInfo.InvariantCulture);
                 int intT_2 = str_to.Trim().LastIndexOf(".");
                 if (intT_2 > 0)
                 {

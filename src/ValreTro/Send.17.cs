@@ -92,8 +92,8 @@ namespace ValreTro
 
         #region
             DAL DAL1;
-            // First pass: only fills DesSuccessOrFailedNew. The database is written later, by
-            // comparing it with the stored DesSuccessOrFailed.
+            // First pass: only fills DesSuccessOrFailedNew and StrErorr. The database is written
+            // later, by comparing the new status with the stored DesSuccessOrFailed.
             for (int Row = 0; Row < GridMasterFactorPENDING.RowCount; Row++)
             {
                 string StrRefrencNumber = GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString();
@@ -119,11 +119,11 @@ namespace ValreTro
 
                             if (1 == (int)res.Count)
                             {
-                                // Only SUCCESS is copied into DesSuccessOrFailedNew here. Any
-                                // other reply, a null reply or an exception leaves the cell as it
-                                // was.
-                                if (res[0].Status == "SUCCESS")
-                                { GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailedNew"].Value = "SUCCESS"; }
+                                // The reply's status and text go into DesSuccessOrFailedNew and
+                                // StrErorr, as button16 does. A null reply or an exception leaves
+                                // the cells as they were.
+                                GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailedNew"].Value = res[0].Status;
+                                GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value = res[0].ToString();
 
                             }
                         }

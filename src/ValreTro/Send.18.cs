@@ -16,7 +16,6 @@ namespace ValreTro
         {
             BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
             BLLMelveto.Time ft = new BLLMelveto.Time();
-            Microsoft.Data.SqlClient.SqlDataReader drf;
             string strsqlf = "";
             if (StrControlNameKala == 0)
             {
@@ -29,7 +28,7 @@ namespace ValreTro
               "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_InputBackAsSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor + "' and a.coustcode='" + StrCoustCode.ToString() + "'  ";
             }
             GridDetailFactorBargashtiBargashti.Rows.Clear();
-            drf = fl.ExecuteReader(strsqlf);
+            using Microsoft.Data.SqlClient.SqlDataReader drf = fl.ExecuteReader(strsqlf);
             bool exit = false;
             int J = 0;
             while (drf.Read())
@@ -193,7 +192,7 @@ namespace ValreTro
         {
             if (e.KeyCode == Keys.Enter)
             {
-                if (txtNumberpageAction.Text.Trim() == "")
+                if (!long.TryParse(txtNumberpageAction.Text.Trim(), out _))
                 {
                     MessageBox.Show("لطفا شماره فاکتور مورد نظر را مشخص فرمایید");
                 }
@@ -386,7 +385,7 @@ namespace ValreTro
             BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
             if (NumberPage.Trim() != "")
             {
-                string strsqlsp1 = " UPDATE SaleTbl_OutSale_Master SET SendDataToTax=1 where NumberPage='" + NumberPage + "'   ";
+                string strsqlsp1 = " UPDATE " + (radioButton18.Checked ? "SaleTbl_InputBackAsSale_Master" : "SaleTbl_OutSale_Master") + " SET SendDataToTax=1 where NumberPage='" + NumberPage + "'   ";
                 fl.Execute(strsqlsp1);
             }
             txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
@@ -407,7 +406,7 @@ namespace ValreTro
             BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
             if (NumberPage.Trim() != "")
             {
-                string strsqlsp1 = " UPDATE SaleTbl_OutSale_Master SET SendDataToTax=0,TaxId='' where NumberPage='" + NumberPage + "'   ";
+                string strsqlsp1 = " UPDATE " + (radioButton18.Checked ? "SaleTbl_InputBackAsSale_Master" : "SaleTbl_OutSale_Master") + " SET SendDataToTax=0,TaxId='' where NumberPage='" + NumberPage + "'   ";
                 fl.Execute(strsqlsp1);
             }
             txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));

@@ -96,7 +96,7 @@ namespace ValreTro
 
 
             DAL ObjDAL = new DAL();
-            SqlDataReader dr = ObjDAL.ExecuteReader(SQLTSQL); ;
+            using SqlDataReader dr = ObjDAL.ExecuteReader(SQLTSQL); ;
             var chk = false;
             int i = 0 ;
             long MathPriceAll = 0;
@@ -151,11 +151,11 @@ namespace ValreTro
                 }
 
 
-                // This only shows a message; chk is left unchanged, so the invoice is still added
-                // to the grid.
+                // An invoice the tax system already accepted is refused, as the message says.
                 if (funcfindfactor(Convert.ToInt64(dr["NumberPage"])))
                 {
                     MessageBox.Show(" صورتحساب شماره " + dr["NumberPage"].ToString() + " قبلا از سیستم تندیس ارسال شده امکان ارسال مجدد صورتحساب نمی باشد ");
+                    chk = true;
 
                 }
 
@@ -410,8 +410,8 @@ namespace ValreTro
 
             }
 
-            // The reader is closed only when the loop ends without error; an exception thrown by a
-            // conversion above skips this line.
+            // An exception thrown by a conversion above skips this line; the using declaration
+            // then closes the reader.
             dr.Close();
 
         }

@@ -122,8 +122,8 @@ namespace ValreTro
                     decimal MonyCashOrLoan = Convert.ToDecimal (GridMasterFactor.Rows[o].Cells["MonyCashOrLoan"].Value);
                     // Everything that reads master-row cells goes through Convert, so a DBNull in
                     // a required money cell throws InvalidCastException and ends the whole click,
-                    // not just this invoice.
-                    double exr = Convert.ToDouble(MonyCashOrLoan / PriceKol);
+                    // not just this invoice. A zero total gives a ratio of 0 instead of dividing by zero.
+                    double exr = PriceKol == 0 ? 0 : Convert.ToDouble(MonyCashOrLoan / PriceKol);
                     decimal sahmeArzeshAfzodehAsNagdi = Convert.ToDecimal (GridMasterFactor.Rows[o].Cells["kol_pric"].Value)- Convert.ToDecimal(GridMasterFactor.Rows[o].Cells["MonyTakhfif"].Value); 
                     // The tax id is built from the fiscal id, the page number and the same tk used
                     // for the timestamps. If DateSave, the time source or the page number change,
@@ -324,13 +324,11 @@ namespace ValreTro
                                     // rounded.
                                     this.GridDetailFactor.Rows[n].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(dr["NumberPage"]), Convert.ToDouble(dr["rate"]), Convert.ToDouble(dr["qty"]), Convert.ToString(dr["code_product"]), Convert.ToUInt64(GridMasterFactor.Rows[o].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactor.Rows[o].Cells["kol_pric"].Value), Convert.ToString(dr["NumberBach"]));
                                     this.GridDetailFactor.Rows[n].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetailTala(Convert.ToInt64(dr["NumberPage"]), Convert.ToDouble(dr["rate"]), Convert.ToDouble(dr["qty"]), Convert.ToString(dr["code_product"]), Convert.ToUInt64(GridMasterFactor.Rows[o].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactor.Rows[o].Cells["kol_pric"].Value), Convert.ToString(dr["NumberBach"]));
-                                    // A missing Ayar defaults to 0.01 and is sent as Cui. The text
-                                    // ".01" is later parsed with the current culture, so a culture
-                                    // whose decimal separator is not "." would read it
-                                    // differently.
+                                    // A missing Ayar defaults to 0.01 and is sent as Cui. It is
+                                    // written in the current culture, which the later parse reads.
                                     if ((dr["Ayar"] == DBNull.Value))
                                     {
-                                        this.GridDetailFactor.Rows[n].Cells["Ayar"].Value = ".01";
+                                        this.GridDetailFactor.Rows[n].Cells["Ayar"].Value = 0.01m.ToString();
 
                                     }
                                     else
@@ -661,7 +659,7 @@ namespace ValreTro
                         var data = new InvoiceHeaderDto
                         {
                             Inty = 1,
-                            Inp = GlobalStrKindFactorToTax,
+                            Inp = GlobalStrKindOLgoFactorToTax,
                             Inno = string.Format("{0:X}", pidReport).PadLeft(10, '0'),
                             Ins = 1,
                             Tins = StaticVariable.taxpayeid,

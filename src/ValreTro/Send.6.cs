@@ -28,7 +28,7 @@ namespace ValreTro
         strSelect = "SELECT     a.NumberPage, a.date_Factore, a.coustcode, a.date_Save,dbo.ShamsiToMiladi('" + this.maskedTextBox15.Text.Replace("'", "''") + "') as DateFactorMiladi, a.Time_Save,sum(b.kol_pric) as kol_pric,sum(b.MonyTakhfif) as MonyTakhfif,sum(MonyAvarezAndTax) as MonyAvarezAndTax, SUM(b.MonyPay) AS MonyPay, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost,   k.NameHeadManager, k.NationalCodeCust,a.KindSettlement,a.CashPay ,a.LoanPay,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,a.NumberFixPaymanKari,k.CodeShbehCoust,a.FlagKindSaleInOrOut  FROM  dbo.SaleTbl_OutSale_Master AS a INNER JOIN  dbo.SaleTbl_OutSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN  dbo.Pass_Info AS c ON a.code_user = c.code_user INNER JOIN  dbo.Sale_Customer AS k ON a.coustcode = k.coustcode  WHERE  a.SendDataToTax=1 and (a.FLAG_EBTAL = 0) and a.NumberPage>='" + this.textBox3.Text.Replace("'", "''") + "' and a.NumberPage<='" + this.textBox4.Text.Replace("'", "''") + "' and a.datesysexe='" + GlobalParameter.GlobalDateExe + "'  GROUP BY a.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost, k.NameHeadManager, k.NationalCodeCust,a.KindSettlement,a.CashPay ,a.LoanPay,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,a.NumberFixPaymanKari,k.CodeShbehCoust,a.FlagKindSaleInOrOut ";
       }
       DAL dal = new DAL();
-      SqlDataReader sqlDataReader = dal.ExecuteReader(strSelect);
+      using SqlDataReader sqlDataReader = dal.ExecuteReader(strSelect);
       bool flag = false;
       while (sqlDataReader.Read())
       {

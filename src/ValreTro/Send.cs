@@ -27,7 +27,7 @@ namespace ValreTro
             // Parameter code 63 is read from the system parameter table. Its Action value sets
             // StrControlNameKala; when the row is missing, the value falls back to 0.
             string strz = "select * from Tbl_ParametrSystemNew where CodeParametr='63'  ";
-            SqlDataReader Drz = DCDAL.ExecuteReader(strz);
+            using SqlDataReader Drz = DCDAL.ExecuteReader(strz);
             if (Drz.HasRows)
             {
                 // Only the first row is used, even if several rows carry code 63.

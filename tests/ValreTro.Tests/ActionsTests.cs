@@ -285,6 +285,15 @@ public class ActionsTests
         Assert.Equal(Id3, Db.Scalar("select TaxId from SaleTbl_InputBackAsSale_Master where NumberPage=201"));
         Assert.Equal(Id1, Master(201, "TaxId"));
 
+        // So is a return marked unsent, then sent.
+        Pick(run, "GridActionMaster", 0);
+        Menu(run, "MenuMasterSetUnSend");
+        Assert.Equal("0|", Db.Scalar("select concat(SendDataToTax, '|', TaxId) from SaleTbl_InputBackAsSale_Master where NumberPage=201"));
+        Pick(run, "GridActionMaster", 0);
+        Menu(run, "MenuMasterSetSend");
+        Assert.Equal("1", Convert.ToString(Db.Scalar("select SendDataToTax from SaleTbl_InputBackAsSale_Master where NumberPage=201")));
+        Assert.Equal("1|" + Id1, Master(201, "concat(SendDataToTax, '|', TaxId)"));
+
         // Not confirmed: nothing changes.
         run.Get<RadioButton>("radioButton17").Checked = true;
         Type(run, "txtNumberpageAction", "201");

@@ -3,6 +3,7 @@ namespace ValreTro.Tests;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -118,6 +119,16 @@ public sealed class FormDriver : IDisposable
         afterCheck?.Invoke();
         Click("BootSendData");
         tabs.SelectedTab = shown;
+    }
+
+    /// <summary>Runs the body with the UI thread's culture set to the named one, such as "fa-IR",
+    /// whose decimal separator is not a point.</summary>
+    public static void InCulture(string name, Action body)
+    {
+        CultureInfo before = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo(name);
+        try { body(); }
+        finally { Thread.CurrentThread.CurrentCulture = before; }
     }
 
     public void Dispose()

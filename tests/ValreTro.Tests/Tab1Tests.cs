@@ -1,8 +1,10 @@
 namespace ValreTro.Tests;
 
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using BLLMelveto;
 using Xunit;
@@ -107,6 +109,12 @@ public class Tab1Tests
         Assert.Empty(run.Messages);
         Assert.True(run.Get<Button>("button1").Enabled);
 
+        // The same under the Persian culture, whose decimal separator is not a point.
+        FormDriver.InCulture("fa-IR", () => ShowByDate(run, "1403/05/01", "1403/05/31"));
+        Assert.Equal(new[] { "201", "202", "206" }, Listed(run));
+        Assert.Equal("620,001", run.Get<TextBox>("txtSumkol_pricMaster").Text);
+        Assert.Equal("61,500", run.Get<TextBox>("txtMonyAvarezAndTaxMaster").Text);
+
         // A unit price with a fraction: listed, but the check is refused with the code's message.
         Seed.Invoice(208, "1403/05/20", ("P1", 2, 1250.5m, 0));
         ShowByDate(run, "1403/05/01", "1403/05/31");
@@ -135,10 +143,13 @@ public class Tab1Tests
             Seed.Invoice(s.Number, "1403/05/01", ("P1", 1, 1000, 0));
             Db.Run($"update SaleTbl_OutSale_Master set KindSettlement={s.Kind}, CashPay={s.Cash}, LoanPay={s.Loan} where NumberPage={s.Number}");
         }
+        // 0.57 × 100,000 less 56,990 is 10, though in double arithmetic it falls just short of 10.
+        Seed.Invoice(316, "1403/05/01", ("P1", 0.57m, 100000, 56990));
+        Db.Run("update SaleTbl_OutSale_Master set KindSettlement=3, CashPay=4, LoanPay=6 where NumberPage=316");
         using var run = new FormDriver("10101010101", Seed.Registry);
 
-        ShowByNumber(run, "301", "315");
-        Assert.Equal(new[] { "306", "307", "311", "314" }, Listed(run));
+        ShowByNumber(run, "301", "316");
+        Assert.Equal(new[] { "306", "307", "311", "314", "316" }, Listed(run));
         string[] refusals =
         {
             "شماره 301 شناسه ملی یا کد ملی", "C2 حقوقی/مشارکت تعریف شده اما طول شناسه ملی", "C3 حقوقی/مشارکت تعریف شده اما طول شناسه ملی",
@@ -226,12 +237,19 @@ public class Tab1Tests
         Assert.False(run.Get<Button>("button1").Enabled);
         Assert.False(SendEnabled(run));
 
-        // The master set back to unsent (as the action tab's menu does): listed with a warning, refused by the check.
+        // The master set back to unsent (as the action tab's menu does): refused when shown, the rest can be sent.
         Db.Run("update SaleTbl_OutSale_Master set SendDataToTax=0, TaxId='' where NumberPage=501");
         run.Messages.Clear();
         ShowByNumber(run, "501", "502");
-        Assert.Equal(new[] { "501", "502" }, Listed(run));
+        Assert.Equal(new[] { "502" }, Listed(run));
         Assert.Equal(new[] { " صورتحساب شماره 501 قبلا از سیستم تندیس ارسال شده امکان ارسال مجدد صورتحساب نمی باشد " }, run.Messages);
+        run.Click("button1");
+        Assert.True(SendEnabled(run));
+
+        // Logged as still queued, it is listed, and the check finds it accepted by the tax system.
+        Db.Run("update SaleTbl_TaxSamaneh set FlagSuccessOrFailed=2 where NumberPage=501");
+        ShowByNumber(run, "501", "502");
+        Assert.Equal(new[] { "501", "502" }, Listed(run));
         run.Click("button1");
         Assert.Matches("^صورتحساب شماره 501توسط سازمان امور مالیاتی ارسال و ثبت شده .*ردیف 1$", run.Messages.Last());
         Assert.False(SendEnabled(run));
@@ -243,10 +261,18 @@ public class Tab1Tests
         Seed.Reset();
         Seed.Invoice(601, "1403/05/01", ("P1", 2.5m, 40000000, 0), ("P2", 1, 30000000, 0));
         Seed.Invoice(602, "1403/05/02", ("P1", 1.25m, 40000000, 100000));
+        Seed.Invoice(600, "1403/05/01", ("P1", 1, 1000000, 0), ("P1", 1, 1000000, 0));
         MakeGold(601, 1000000, 200000, 300000);
         MakeGold(602, 500000, 0, 250000);
+        MakeGold(600, 100000, 0, 0);
         using var run = new FormDriver("10101010101", Seed.Registry);
         GlobalParameter.GlobalStrKindOLgoFactorToTax = 3;
+
+        // The same gold line twice: each line's VAT share counts each line's 10,000 once, scaled
+        // by the cash 2,200,000 over the total 2,000,000.
+        run.SendMain("600", "600");
+        string sent = File.ReadLines(Path.Combine(run.TaxData, "invoices.jsonl")).Single(l => l.Contains("\"Taxid\":\"" + Log(600, "TaxId")));
+        Assert.Equal(2, Regex.Matches(sent, "\"Vop\":22000[.,}]").Count);
 
         ShowByNumber(run, "601", "602");
         var grid = run.Get<DataGridView>("GridMasterFactor");
@@ -269,6 +295,22 @@ public class Tab1Tests
     });
 
     [Fact]
+    public void ExportPatternInvoicesAreSentUnderThatPatternWhateverTheBuyerAndSale() => FormDriver.Ui(() =>
+    {
+        Seed.Reset();
+        Seed.AddCustomer("C5", "1234567890", 0, 5);
+        Seed.Invoice(901, "1403/05/01", "C5", ("P1", 1, 1000, 0));
+        MakeExport(901, 1, "1403/05/05");
+        Db.Run("update SaleTbl_OutSale_Master set FlagKindSaleInOrOut=1 where NumberPage=901; update SaleTbl_OutSale_Detail set FlagKindSaleInOrOut=1 where NumberPage=901");
+        using var run = new FormDriver("10101010101", Seed.Registry);
+        GlobalParameter.GlobalStrKindOLgoFactorToTax = 7;
+
+        // A natural person's invoice not marked as an export sale still goes out under pattern 7.
+        run.SendMain("901", "901");
+        Assert.Contains("\"Inp\":7,", File.ReadLines(Path.Combine(run.TaxData, "invoices.jsonl")).Single());
+    });
+
+    [Fact]
     public void AFailedSendShowsTheAuthoritysErrorsAndIsLoggedWithoutItsTaxId() => FormDriver.Ui(() =>
     {
         Seed.Reset();
@@ -285,6 +327,8 @@ public class Tab1Tests
         Assert.True(error.Visible);
         Assert.Contains("code: TOTAL", error.Text);
         Assert.Contains("tprdis: 2000, lines: 4000", error.Text);
+        // Each line's cash share counts each line's amount and VAT once: (1,000 + 100) × 2.
+        Assert.All(run.Get<DataGridView>("GridDetailFactor").Rows.Cast<DataGridViewRow>(), r => Assert.Equal("2200", Convert.ToString(r.Cells["sahmeNagdiAsPay"].Value)));
         Assert.EndsWith("مربوط به صورتحساب شماره 701", error.Text);
         Assert.Equal("3", Log(701, "FlagSuccessOrFailed").ToString());
         Assert.Equal(error.Text, Log(701, "DesErorr"));

@@ -3,6 +3,7 @@ namespace ValreTro.Tests;
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using BLLMelveto;
 using Xunit;
 
 /// <summary>Tab 4: showing, confirming and sending return invoices.</summary>
@@ -86,6 +87,21 @@ public class Tab4Tests
         Assert.Single(Rows(run, "GridDetailFactorBargashtiMaster", Money));
         Assert.Single(Rows(run, "GridDetailFactorBargashtiBargashti", Money));
         Assert.Empty(Rows(run, "GridDetailFactorBargashti", Money));
+
+        // Under the contract pattern (4) a return carries its original's contract number.
+        Db.Run("update SaleTbl_OutSale_Master set NumberFixPaymanKari='4455' where NumberPage=101");
+        GlobalParameter.GlobalStrKindOLgoFactorToTax = 4;
+        ShowReturn(run, 201);
+        Assert.Empty(run.Messages);
+        Assert.Equal(new[] { "201,4455" }, Rows(run, "GridMasterFactorBargashti", "NumberPage", "NumberFixPaymanKari"));
+        GlobalParameter.GlobalStrKindOLgoFactorToTax = 1;
+
+        // Under the Persian culture, whose decimal separator is not a point, a fractional VAT is
+        // still cut: 10 % of 2 × 1,003 is 200.6.
+        Seed.Invoice(105, "1403/02/14", ("P1", 3, 1003, 0));
+        Seed.Return(205, "1403/03/05", 105, "1403/02/14", Seed.Customer, ("P1", 1, 1003, 0));
+        FormDriver.InCulture("fa-IR", () => ShowReturn(run, 205));
+        Assert.Equal(new[] { "2720000000001,2,2006,0,200,2206" }, Rows(run, "GridDetailFactorBargashti", Money));
     });
 
     [Fact]

@@ -64,16 +64,19 @@ public class Tab56Tests
     });
 
     [Fact]
-    public void QueueIsCheckedAgainByUidRecordingAcceptancesOnly() => FormDriver.Ui(() =>
+    public void QueueIsCheckedAgainByUidRecordingAcceptancesAndFailures() => FormDriver.Ui(() =>
     {
         using var run = SendTwoToTheQueue();
-        string taxId102 = Master(102);
+        string taxId101 = Master(101);
 
         run.Click("button2");
-        Assert.Equal(new[] { "102" }, Column(run.Get<DataGridView>("GridMasterFactorPENDING"), "NumberPage"));
+        Assert.Empty(run.Get<DataGridView>("GridMasterFactorPENDING").Rows);
         Assert.Equal(1L, Convert.ToInt64(Log(101, "FlagSuccessOrFailed")));
-        Assert.Equal(2L, Convert.ToInt64(Log(102, "FlagSuccessOrFailed")));
-        Assert.Equal(taxId102, Master(102));
+        Assert.Equal(taxId101, Master(101));
+        // The failure is recorded with the tax system's errors, and the invoice can be sent again.
+        Assert.Equal(3L, Convert.ToInt64(Log(102, "FlagSuccessOrFailed")));
+        Assert.Contains("SSTID", Convert.ToString(Log(102, "DesErorr")));
+        Assert.Equal("0|", Master(102));
     });
 
     [Fact]
@@ -128,13 +131,17 @@ public class Tab56Tests
         Assert.Equal(new[] { "102", "103" }, Column(grid, "NumberPage"));
         Assert.Equal(new[] { "", "" }, Column(grid, "TaxId"));
 
-        // Tab 1 works out the same cash amounts for the invoices it now lists again.
+        // Tab 1 works out the same cash amounts for the invoices it now lists again; 102, which
+        // the tax system accepted, only while its send is logged as still queued.
         Tab(run, "tabPage1");
         run.Get<RadioButton>("radioButton2").Checked = true;
         run.Get<TextBox>("textBox1").Text = "101";
         run.Get<TextBox>("textBox2").Text = "103";
         run.Click("buttonOk");
         var master = run.Get<DataGridView>("GridMasterFactor");
+        Assert.Equal(new[] { "103" }, Column(master, "NumberPage"));
+        Db.Run("update SaleTbl_TaxSamaneh set FlagSuccessOrFailed=2 where NumberPage=102");
+        run.Click("buttonOk");
         Assert.Equal(new[] { "102", "103" }, Column(master, "NumberPage"));
         Assert.Equal(Column(grid, "MonyCashOrLoan"), Column(master, "MonyCashOrLoan"));
         Assert.Equal(Column(grid, "sahmeArzeshAfzodehAsNagdi"), Column(master, "sahmeArzeshAfzodehAsNagdi"));
