@@ -231,7 +231,7 @@ namespace ValreTro
                 Cells["KindFactor"].Value = dr["KindAction"].ToString();
                 Cells["AsliAndBargashti"].Value = dr["KindAction"].ToString();
                 Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(Cells["kol_pric"].Value) - Convert.ToDecimal(Cells["MonyTakhfif"].Value);
-                // The cash amount and its share of the VAT, as tab 1 (Send.2.cs) works them out.
+                // The cash amount and its share of the VAT, as tab 1 (Send.SalesList.cs) works them out.
                 long NumberPage = Convert.ToInt64(dr["NumberPage"]);
                 bool Tala = GlobalParameter.GlobalStrKindOLgoFactorToTax == 3;
                 long Kol = Tala ? MathKol_PricFormDetailCATERTala(NumberPage) : MathKol_PricFormDetailCATER(NumberPage);
