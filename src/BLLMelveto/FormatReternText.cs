@@ -24,8 +24,7 @@ namespace BLLMelveto
             {
                 // Convert.ToInt64 rounds a fractional decimal to the nearest even integer, but
                 // format has already removed the fraction by this point.
-                long Value = Convert.ToInt64(N_DecimalValue);
-                return Value;
+                return Convert.ToInt64(N_DecimalValue);
             }
         }
 
@@ -33,9 +32,7 @@ namespace BLLMelveto
         {
             get
             {
-                string newText = Text;
-                
-                if (newText == "") 
+                if (Text == "") 
                 {
                     return decimal.Zero;
                 }
@@ -43,7 +40,7 @@ namespace BLLMelveto
                 {
                     // decimal.Parse uses the current culture, while the output below uses the
                     // invariant culture.
-                    return decimal.Parse(newText);
+                    return decimal.Parse(Text);
                 }
             }
         }
@@ -85,10 +82,10 @@ namespace BLLMelveto
 
             string back_a_point = "";
 
-            int count1 = Text.LastIndexOf(".");
+            int index_point = Text.LastIndexOf(".");
 
             // A point at index 0, as in ".5", is a decimal point before an empty integer part.
-            if (count1 >= 0)
+            if (index_point >= 0)
             {
                 int number_point = Text.Length - (Text.LastIndexOf(".") + 1);
 
@@ -106,9 +103,7 @@ namespace BLLMelveto
                 // Text keeps only the integer part, which N_IntValue and N_DecimalValue then read.
                 Text = Text.Substring(0, Text.LastIndexOf("."));
 
-                string str = "#,#";
-
-                string forat_befor_Point = N_IntValue.ToString(str, CultureInfo.InvariantCulture);
+                string forat_befor_Point = N_IntValue.ToString("#,#", CultureInfo.InvariantCulture);
 
                 // The "#,#" format renders zero as an empty string, so "0" is put in front of the
                 // fraction, with the sign of a negative such as "-0.5".
@@ -122,12 +117,8 @@ namespace BLLMelveto
             }
             else
             {
-                string str = "#,#";
-
                 // In this branch zero is returned as an empty string.
-                string format = N_IntValue.ToString(str, CultureInfo.InvariantCulture);
-
-                return format;
+                return N_IntValue.ToString("#,#", CultureInfo.InvariantCulture);
             }
         }
     }

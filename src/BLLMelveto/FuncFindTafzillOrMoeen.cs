@@ -569,13 +569,13 @@ namespace BLLMelveto
         {
             string StrFindOperation = "SELECT     * FROM product_info where ItemId='" + SqlSafe(strItem.Trim()) + "'   ";
 
-            BLLMelveto.DAL.DAL dAL = new BLLMelveto.DAL.DAL();
+            BLLMelveto.DAL.DAL OBLLMelveto = new BLLMelveto.DAL.DAL();
 
-            SqlDataReader StrDataOperation = dAL.ExecuteReader(StrFindOperation);
+            SqlDataReader StrDataOperation = OBLLMelveto.ExecuteReader(StrFindOperation);
             if (StrDataOperation.HasRows == false)
             {
                 StrDataOperation.Close();
-                return (decimal)0;
+                return 0;
 
             }
             else
@@ -601,14 +601,14 @@ namespace BLLMelveto
             BLLMelveto.DAL.DAL Obll = new BLLMelveto.DAL.DAL();
             SqlDataReader strManMaxNpageIn = Obll.ExecuteReader(StringMaxNumberPageIn);
             strManMaxNpageIn.Read();
-            string stryy = strManMaxNpageIn[0].ToString();
-            int stryyy = int.Parse(stryy);
-            stryyy = Convert.ToInt32(stryyy + 1);
+            string StrMaxNumberPage = strManMaxNpageIn[0].ToString();
+            int NewNumberPage = int.Parse(StrMaxNumberPage);
+            NewNumberPage = Convert.ToInt32(NewNumberPage + 1);
 
             strManMaxNpageIn.Close();
 
 
-            return stryyy;
+            return NewNumberPage;
         }
         #endregion
         #region FuncMaxNumberPageOut
@@ -619,14 +619,14 @@ namespace BLLMelveto
             BLLMelveto.DAL.DAL Obll = new BLLMelveto.DAL.DAL();
             SqlDataReader strManMaxNpageOut = Obll.ExecuteReader(StringMaxNumberPageOut);
             strManMaxNpageOut.Read();
-            string stryy = strManMaxNpageOut[0].ToString();
-            int stryyy = int.Parse(stryy);
-            stryyy = Convert.ToInt32(stryyy + 1);
+            string StrMaxNumberPage = strManMaxNpageOut[0].ToString();
+            int NewNumberPage = int.Parse(StrMaxNumberPage);
+            NewNumberPage = Convert.ToInt32(NewNumberPage + 1);
 
             strManMaxNpageOut.Close();
 
 
-            return stryyy;
+            return NewNumberPage;
         }
         #endregion
         #region FuncFindFormPrintInOrOut
@@ -1706,8 +1706,7 @@ namespace BLLMelveto
             int year = int.Parse(solarDate.Substring(0, 4));
             int month = int.Parse(solarDate.Substring(5, 2));
             int day = int.Parse(solarDate.Substring(8, 2));
-            DateTime dt = new DateTime(year, month, day, pc);
-            return dt;
+            return new DateTime(year, month, day, pc);
         }
     }
 }

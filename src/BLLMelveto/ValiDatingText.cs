@@ -4,8 +4,7 @@ public class ValiDatingText
 
     public bool ValidateName(string StrText)
     {
-        bool f = true;
-        if (StrText == "") { f = false; return f; } else { f = true; return f; }
+        return StrText != "";
     }
 
 

@@ -66,11 +66,9 @@ public class DAL
                 return result;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var str = ex.ToString();
-                int result_help = 0;
-                return result_help;
+                return 0;
             }
 
         }

@@ -53,11 +53,9 @@ public class DALNextDataBase
                 return result;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                var str = ex.ToString();
-                long result_help = 0;
-                return result_help;
+                return 0;
             }
 
         }
