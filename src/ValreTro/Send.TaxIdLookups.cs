@@ -12,74 +12,74 @@ namespace ValreTro
         {
             // Empty string is returned both when no row matches and when the newest row's Taxid is
             // NULL, so callers cannot tell the two apart.
-            string str = "";
+            string StrTaxid = "";
             // Only rows with FlagSuccessOrFailed below 3 (sent or queued) are read here, as in the
             // other lookups; ordering by CounterLine descending makes the single Read take the
             // newest such row, the corrective's.
-            string str2 = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "' and FlagSuccessOrFailed<3 order by CounterLine desc ";
-            DAL dAL = new DAL();
-            SqlDataReader sqlDataReader = dAL.ExecuteReader(str2);
+            string StrSql = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "' and FlagSuccessOrFailed<3 order by CounterLine desc ";
+            DAL dal = new DAL();
+            SqlDataReader sqlDataReader = dal.ExecuteReader(StrSql);
             if (sqlDataReader.HasRows)
             {
                 sqlDataReader.Read();
                 if (sqlDataReader["Taxid"] == DBNull.Value)
                 {
-                    str = "";
+                    StrTaxid = "";
                 }
                 else
                 {
-                    str = sqlDataReader["Taxid"].ToString();
+                    StrTaxid = sqlDataReader["Taxid"].ToString();
                 }
             }
             sqlDataReader.Close();
-            return str;
+            return StrTaxid;
         }
 
         private string FuncFindTaxIdSazmanMabna(long StrNumberPage)
         {
-            string str = "";
+            string StrTaxid = "";
             // Same lookup restricted to FlagSuccessOrFailed below 3; only the first row, the
             // highest CounterLine, is used.
-            string str2 = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "' and FlagSuccessOrFailed<3 order by CounterLine desc ";
-            DAL dAL = new DAL();
-            SqlDataReader sqlDataReader = dAL.ExecuteReader(str2);
+            string StrSql = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "' and FlagSuccessOrFailed<3 order by CounterLine desc ";
+            DAL dal = new DAL();
+            SqlDataReader sqlDataReader = dal.ExecuteReader(StrSql);
             if (sqlDataReader.HasRows)
             {
                 sqlDataReader.Read();
                 if (sqlDataReader["Taxid"] == DBNull.Value)
                 {
-                    str = "";
+                    StrTaxid = "";
                 }
                 else
                 {
-                    str = sqlDataReader["Taxid"].ToString();
+                    StrTaxid = sqlDataReader["Taxid"].ToString();
                 }
             }
             sqlDataReader.Close();
-            return str;
+            return StrTaxid;
         }
 
         private string FuncFindTaxIdSazmanMabnaBarGashti(long StrNumberPage)
         {
-            string str = "";
+            string StrTaxid = "";
             // Adds KindAction=4 to the <3 filter, so only returned-invoice rows supply the tax ID.
-            string str2 = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "'  and KindAction=4 and FlagSuccessOrFailed<3 order by CounterLine desc ";
-            DAL dAL = new DAL();
-            SqlDataReader sqlDataReader = dAL.ExecuteReader(str2);
+            string StrSql = "SELECT Taxid FROM  dbo.SaleTbl_TaxSamaneh WHERE NumberPage='" + StrNumberPage + "'  and KindAction=4 and FlagSuccessOrFailed<3 order by CounterLine desc ";
+            DAL dal = new DAL();
+            SqlDataReader sqlDataReader = dal.ExecuteReader(StrSql);
             if (sqlDataReader.HasRows)
             {
                 sqlDataReader.Read();
                 if (sqlDataReader["Taxid"] == DBNull.Value)
                 {
-                    str = "";
+                    StrTaxid = "";
                 }
                 else
                 {
-                    str = sqlDataReader["Taxid"].ToString();
+                    StrTaxid = sqlDataReader["Taxid"].ToString();
                 }
             }
             sqlDataReader.Close();
-            return str;
+            return StrTaxid;
         }
 
         private void BootSendOkBargasht_Click(object sender, EventArgs e)
