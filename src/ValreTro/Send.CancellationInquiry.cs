@@ -18,14 +18,14 @@ namespace ValreTro
             // InquiryByReferenceId takes a list of reference numbers and returns one result per
             // entry; only a single key is sent here, so index 0 is the result for the typed
             // reference.
-            string xx = TaxCollectData.Library.Business.TaxApiService.Instance.TaxApis.InquiryByReferenceId(keys)[0].Status.ToString();
-            txtresultEbtal.Text = xx.ToString();
+            string status = TaxCollectData.Library.Business.TaxApiService.Instance.TaxApis.InquiryByReferenceId(keys)[0].Status.ToString();
+            txtresultEbtal.Text = status;
             // This repeats the inquiry with the same key, so the status above and the text here
             // come from two separate calls.
             txtErrorEbtal.Text = TaxCollectData.Library.Business.TaxApiService.Instance.TaxApis.InquiryByReferenceId(keys)[0].ToString();
             // The error fields are only made visible when the status is FAILED; otherwise they
             // keep their previous visibility.
-            if (xx.ToString() == "FAILED")
+            if (status == "FAILED")
             {
                 txtHederEbtal.Visible = true;
                 txtErrorEbtal.Visible = true;

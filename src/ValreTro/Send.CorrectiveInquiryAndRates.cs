@@ -26,15 +26,15 @@ namespace ValreTro
         {
             if (txtsendEdit.Text.Trim() == "")
                 return;
-            string referenceIds = txtsendEdit.Text.Trim();
+            string referenceId = txtsendEdit.Text.Trim();
             // The inquiry is sent once for the status and again for the error text, so each click
             // makes two service calls and the two results can differ if the invoice changes state
             // between them.
             var status = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>()
-            { referenceIds })[0].Status;
+            { referenceId })[0].Status;
           
             txtErrorEdit.Text = TaxApiService.Instance.TaxApis.InquiryByReferenceId(new List<string>()
-            { referenceIds })[0].ToString();
+            { referenceId })[0].ToString();
 
             // Error fields are only ever made visible here, never hidden, so after one FAILED
             // result they stay shown for later inquiries.
@@ -44,7 +44,7 @@ namespace ValreTro
                 txtErrorEdit.Visible = true;
             }
 
-            txtresultEdit.Text = status.ToString();
+            txtresultEdit.Text = status;
         }
 
        
@@ -69,13 +69,13 @@ namespace ValreTro
             // Only the first matching row is read; if date ranges overlap, which row wins depends
             // on the query's unordered result.
             dr.Read();
-            double ss;
+            double numberAction;
             if (dr["NumberAction"] == DBNull.Value)
-                ss = 0;
+                numberAction = 0;
             else
-                ss = Convert.ToDouble(dr["NumberAction"]);
+                numberAction = Convert.ToDouble(dr["NumberAction"]);
             dr.Close();
-            return ss;
+            return numberAction;
         }
 
         private double ControlTax(string StrDate)
@@ -92,13 +92,13 @@ namespace ValreTro
             }
 
             dr.Read();
-            double ss;
+            double numberAction;
             if (dr["NumberAction"] == DBNull.Value)
-                ss = 0;
+                numberAction = 0;
             else
-                ss = Convert.ToDouble(dr["NumberAction"]);
+                numberAction = Convert.ToDouble(dr["NumberAction"]);
             dr.Close();
-            return ss;
+            return numberAction;
         }
 
         private void button11_Click(object sender, EventArgs e)

@@ -116,17 +116,17 @@ namespace ValreTro
                                 // The error value is parsed again and walked as a list. Each
                                 // entry's code, message and detail are appended back to back with
                                 // no separator.
-                                var array = Newtonsoft.Json.JsonConvert.DeserializeObject<object>(error.ToString());
-                                foreach (var arr in array)
+                                var errorList = Newtonsoft.Json.JsonConvert.DeserializeObject<object>(error.ToString());
+                                foreach (var errorItem in errorList)
                                 {
-                                    string str = string.Format("code: {0}, msg: {1}, detail: {2}", arr.code, arr.message, arr.detail);
+                                    string errorLine = string.Format("code: {0}, msg: {1}, detail: {2}", errorItem.code, errorItem.message, errorItem.detail);
 
-                                    myResult.Append(str);
+                                    myResult.Append(errorLine);
                                 }
                                 // The invoice number passed in is added so the collected errors
                                 // can be traced to their invoice.
-                                string ss = " مربوط به صورتحساب شماره " + StrNumberPage;
-                                myResult.Append(ss);
+                                string invoiceNote = " مربوط به صورتحساب شماره " + StrNumberPage;
+                                myResult.Append(invoiceNote);
                             }
                             catch (Exception err)
                             {
@@ -216,13 +216,13 @@ namespace ValreTro
             long unixNowMilliseconds = new DateTimeOffset(DateTime.Now).ToUnixTimeMilliseconds();
             // The tax id is built from the fiscal id, the random reference and the current time,
             // and is placed in the header as Taxid.
-            String taxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, (long)internalInvoiceReference, DateTime.Now);
+            String taxId = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(StaticVariable.fiscalid, internalInvoiceReference, DateTime.Now);
 
             //invoice
             InvoiceHeaderDto header = new InvoiceHeaderDto
             {
                 Inty = 1,
-                Inp = (int)GlobalParameter.GlobalStrKindOLgoFactorToTax,
+                Inp = GlobalParameter.GlobalStrKindOLgoFactorToTax,
                 Inno = "124",
                 Ins = 1,
                 Tins = "10320316360",

@@ -24,11 +24,9 @@ namespace ValreTro
         /// </summary>
         public int UnixTimeStampUTC(DateTime currentTime)
         {
-            int unixTimeStamp;
             DateTime currentTimeUtc = currentTime.ToUniversalTime();
             DateTime origin = new DateTime(1970, 1, 1);
-            unixTimeStamp = (Int32)(currentTimeUtc.Subtract(origin).TotalDays);
-            return unixTimeStamp;
+            return (Int32)(currentTimeUtc.Subtract(origin).TotalDays);
         }
 
         /// <summary>
@@ -47,12 +45,12 @@ namespace ValreTro
             }
             else
             {
-                DAL DAL = new DAL();
+                DAL ObjDAL = new DAL();
                 for (int RowGrid = 0; RowGrid < GridMasterFactor.Rows.Count; RowGrid++)
                 {
                     long StrNumberPage = Convert.ToInt64(GridMasterFactor.Rows[RowGrid].Cells["NumberPage"].Value);
                     string StrSQL = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE  NumberPage='" + StrNumberPage.ToString() + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "'  ";
-                    SqlDataReader SqldataReader = DAL.ExecuteReader(StrSQL);
+                    SqlDataReader SqldataReader = ObjDAL.ExecuteReader(StrSQL);
                     while (SqldataReader.Read() == true)
                     {
                         decimal rate = Convert.ToDecimal(SqldataReader["rate"]);
@@ -91,7 +89,7 @@ namespace ValreTro
 
 
         #region
-            DAL DAL1;
+            DAL ObjDAL;
             // First pass: only fills DesSuccessOrFailedNew and StrErorr. The database is written
             // later, by comparing the new status with the stored DesSuccessOrFailed.
             for (int Row = 0; Row < GridMasterFactorPENDING.RowCount; Row++)
@@ -117,7 +115,7 @@ namespace ValreTro
                         if (res != null)
                         {
 
-                            if (1 == (int)res.Count)
+                            if (1 == res.Count)
                             {
                                 // The reply's status and text go into DesSuccessOrFailedNew and
                                 // StrErorr, as button16 does. A null reply or an exception leaves
@@ -138,7 +136,7 @@ namespace ValreTro
 
             // Second pass: a row that was PENDING or IN_PROGRESS and is now SUCCESS is marked with
             // FlagSuccessOrFailed=1.
-            DAL1 = new BLLMelveto.DAL.DAL();
+            ObjDAL = new BLLMelveto.DAL.DAL();
             for (int Row = 0; Row < GridMasterFactorPENDING.RowCount; Row++)
             {
                 if (GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailed"].Value.ToString() == "PENDING" && GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailedNew"].Value.ToString() == "SUCCESS")
@@ -153,7 +151,7 @@ namespace ValreTro
                     // Rows are matched by invoice number, working date and reference number, so
                     // other submissions of the same invoice are left alone.
                     string StrCommand1 = " UPDATE SaleTbl_TaxSamaneh SET DesSuccessOrFailed='SUCCESS',FlagSuccessOrFailed=1,DesErorr='" + GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value.ToString().Replace("'", "''") + "' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and RefrencNumber='" + GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString().Replace("'", "''") + "' ";
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
                 }
                 if (GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailed"].Value.ToString() == "IN_PROGRESS" && GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailedNew"].Value.ToString() == "SUCCESS")
                 {
@@ -163,7 +161,7 @@ namespace ValreTro
                     }
 
                     string StrCommand1 = " UPDATE SaleTbl_TaxSamaneh SET DesSuccessOrFailed='SUCCESS',FlagSuccessOrFailed=1,DesErorr='" + GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value.ToString().Replace("'", "''") + "' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and RefrencNumber='" + GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString().Replace("'", "''") + "' ";
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
 
                 }
             }
@@ -180,7 +178,7 @@ namespace ValreTro
                     }
 
                     string StrCommand1 = " UPDATE SaleTbl_TaxSamaneh SET DesSuccessOrFailed='SUCCESS',FlagSuccessOrFailed=1,DesErorr='" + GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value.ToString().Replace("'", "''") + "' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and RefrencNumber='" + GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString().Replace("'", "''") + "' ";
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
                 }
             }
 
@@ -204,7 +202,7 @@ namespace ValreTro
                         GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value = "";
                     }
                     string StrCommand1 = " UPDATE SaleTbl_TaxSamaneh SET DesErorr='" + GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value.ToString().Replace("'", "''") + "' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and RefrencNumber='" + GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString().Replace("'", "''") + "' ";
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
                 }
                 if (GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailed"].Value.ToString() == "IN_PROGRESS" && GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailedNew"].Value.ToString() == "IN_PROGRESS")
                 {
@@ -214,7 +212,7 @@ namespace ValreTro
                     }
 
                     string StrCommand1 = " UPDATE SaleTbl_TaxSamaneh SET DesErorr='" + GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value.ToString().Replace("'", "''") + "' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and RefrencNumber='" + GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString().Replace("'", "''") + "' ";
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
 
                 }
             }
@@ -229,7 +227,7 @@ namespace ValreTro
                 {
                     // Here StrErorr is not null-checked, unlike the other passes.
                     string StrCommand1 = " UPDATE SaleTbl_TaxSamaneh SET DesSuccessOrFailed='FAILED',FlagSuccessOrFailed=3,DesErorr='" + GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value.ToString().Replace("'", "''") + "' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and RefrencNumber='" + GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString().Replace("'", "''") + "' ";
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
                     // When radioButton15 is not checked, the invoice master row is also reset:
                     // TaxId is emptied and SendDataToTax is set to 0. This lets the invoice be
                     // picked up for sending again.
@@ -238,18 +236,18 @@ namespace ValreTro
                         StrCommand1 = " UPDATE SaleTbl_OutSale_Master SET TaxId='',SendDataToTax='0',DateSendDataToTax='' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' ";
                     }
 
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
 
                 }
                 if (GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailed"].Value.ToString() == "IN_PROGRESS" && GridMasterFactorPENDING.Rows[Row].Cells["DesSuccessOrFailedNew"].Value.ToString() == "FAILED")
                 {
                     string StrCommand1 = " UPDATE SaleTbl_TaxSamaneh SET DesSuccessOrFailed='FAILED',FlagSuccessOrFailed=3,DesErorr='" + GridMasterFactorPENDING.Rows[Row].Cells["StrErorr"].Value.ToString().Replace("'", "''") + "' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and RefrencNumber='" + GridMasterFactorPENDING.Rows[Row].Cells["RefrencNumber"].Value.ToString().Replace("'", "''") + "' ";
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
                     if (radioButton15.Checked == false)
                     {
                         StrCommand1 = " UPDATE SaleTbl_OutSale_Master SET TaxId='',SendDataToTax='0',DateSendDataToTax='' where NumberPage='" + GridMasterFactorPENDING.Rows[Row].Cells["NumberPage"].Value.ToString().Replace("'", "''") + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' ";
                     }
-                    DAL1.Execute(StrCommand1);
+                    ObjDAL.Execute(StrCommand1);
                 }
             }
 
@@ -268,8 +266,8 @@ namespace ValreTro
         {
             bool result = false;
             string StrSQL = "SELECT a.NumberPage, c.ISOUtilMony  FROM     dbo.SaleTbl_OutSale_Master AS a INNER JOIN  dbo.SaleTbl_OutSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN  dbo.CashTbl_UtilMony AS c ON b.FLAG_MONY = c.FLAG_MONY WHERE   (a.FLAG_EBTAL = 0) and (a.NumberPage = '" + StrNumberPage.ToString() + "') AND(a.DateSysExe = '" + GlobalParameter.GlobalDateExe + "') ";
-                    DAL DAL = new BLLMelveto.DAL.DAL();
-            SqlDataReader Sqldata = DAL.ExecuteReader(StrSQL);
+                    DAL ObjDAL = new BLLMelveto.DAL.DAL();
+            SqlDataReader Sqldata = ObjDAL.ExecuteReader(StrSQL);
             while (Sqldata.Read() == true)
             {
 
@@ -316,10 +314,10 @@ namespace ValreTro
         {
             decimal result;
             result = 0;
-            DAL DAL = new BLLMelveto.DAL.DAL();
+            DAL ObjDAL = new BLLMelveto.DAL.DAL();
 
             string StrSQL = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE  NumberPage='" + StrNumberPage.ToString() + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and [FlagKindSaleInOrOut]=2 ";
-            SqlDataReader Sqldata = DAL.ExecuteReader(StrSQL);
+            SqlDataReader Sqldata = ObjDAL.ExecuteReader(StrSQL);
             while (Sqldata.Read() == true)
             {
                 // Convert.ToDecimal turns a DBNull value into an exception, so every matching line
@@ -340,10 +338,10 @@ namespace ValreTro
         {
             decimal result;
             result = 0;
-            DAL DAL = new BLLMelveto.DAL.DAL();
+            DAL ObjDAL = new BLLMelveto.DAL.DAL();
 
             string StrSQL = "SELECT   * FROM  dbo.SaleTbl_OutSale_Detail  WHERE  NumberPage='" + StrNumberPage.ToString() + "' and datesysexe='" + GlobalParameter.GlobalDateExe + "' and [FlagKindSaleInOrOut]=2 ";
-            SqlDataReader Sqldata = DAL.ExecuteReader(StrSQL);
+            SqlDataReader Sqldata = ObjDAL.ExecuteReader(StrSQL);
             while (Sqldata.Read() == true)
             {
                 result = result + Convert.ToDecimal(Sqldata["qty"]);
@@ -360,10 +358,10 @@ namespace ValreTro
         {
 
             string result = "";
-            DAL DAL = new BLLMelveto.DAL.DAL();
+            DAL ObjDAL = new BLLMelveto.DAL.DAL();
 
             string StrSQL = "SELECT   * FROM  dbo.CashTbl_UtilMony  WHERE  FLAG_MONY='" + StrFlagMony.ToString() + "' ";
-            SqlDataReader Sqldata = DAL.ExecuteReader(StrSQL);
+            SqlDataReader Sqldata = ObjDAL.ExecuteReader(StrSQL);
             while (Sqldata.Read() == true)
             {
                 result = Sqldata["ISOUtilMony"].ToString();
@@ -485,7 +483,7 @@ namespace ValreTro
         private void FuncFellGridDetaillDataMaster(long NumberPage, string StrDateFactor, string StrCoustCode)
         {
 
-            DAL DAL = new BLLMelveto.DAL.DAL();
+            DAL ObjDAL = new BLLMelveto.DAL.DAL();
             BLLMelveto.Time Tarikh = new BLLMelveto.Time();
 
             SqlDataReader Sqldata;
@@ -499,19 +497,19 @@ namespace ValreTro
             // With any other value the command stays empty.
             if (StrControlNameKala == 0)
             {
-                StrCommand = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor.ToString().Replace("'", "''") + "' and a.coustcode='" + StrCoustCode.ToString().Replace("'", "''") + "'  ";
+                StrCommand = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor.Replace("'", "''") + "' and a.coustcode='" + StrCoustCode.Replace("'", "''") + "'  ";
             }
             if (StrControlNameKala == 1)
             {
-                StrCommand = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor?.Replace("'", "''") + "' and a.coustcode='" + StrCoustCode.ToString().Replace("'", "''") + "'  ";
+                StrCommand = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor?.Replace("'", "''") + "' and a.coustcode='" + StrCoustCode.Replace("'", "''") + "'  ";
             }
 
             // The grid is cleared before reading, so a failed load never mixes with an earlier
             // invoice.
             GridDetailFactorBargashtiMaster.Rows.Clear();
-            Sqldata = DAL.ExecuteReader(StrCommand);
+            Sqldata = ObjDAL.ExecuteReader(StrCommand);
             bool flagerror = false;
-            int count = 0;
+            int RowGrid = 0;
             while (Sqldata.Read() == true)
             {
 
@@ -535,29 +533,29 @@ namespace ValreTro
 
                 if (flagerror == false)
                 {
-                    count = GridDetailFactorBargashtiMaster.Rows.Add();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["ItemId"].Value = Sqldata["code_product"].ToString();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["code_product"].Value = Sqldata["Barcode3"].ToString();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["des_item"].Value = Sqldata["Name_Item"].ToString();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["qty"].Value = Sqldata["qty"].ToString();
+                    RowGrid = GridDetailFactorBargashtiMaster.Rows.Add();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["ItemId"].Value = Sqldata["code_product"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["code_product"].Value = Sqldata["Barcode3"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["des_item"].Value = Sqldata["Name_Item"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["qty"].Value = Sqldata["qty"].ToString();
                     // The price is shown rounded to a whole number, since Convert.ToInt64 rounds a
                     // decimal.
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["rate"].Value = Convert.ToInt64(Sqldata["rate"]);
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["kol_pric"].Value = Sqldata["kol_pric"].ToString();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyTakhfif"].Value = Sqldata["MonyTakhfif"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["rate"].Value = Convert.ToInt64(Sqldata["rate"]);
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["kol_pric"].Value = Sqldata["kol_pric"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["MonyTakhfif"].Value = Sqldata["MonyTakhfif"].ToString();
                     // Line total after discount. For example, kol_pric 1000 with MonyTakhfif 100
                     // gives 900.
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(Sqldata["kol_pric"]) - Convert.ToDecimal(Sqldata["MonyTakhfif"]);
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyAvarez"].Value = Sqldata["MonyAvarez"].ToString();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyTax"].Value = Sqldata["MonyTax"].ToString();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["OtherAvarez"].Value = 0;
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["NerkhArzeshAfzodeh"].Value = Sqldata["ZaribArzshAfzodeh"].ToString();
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["FLAG_UNIT"].Value = Sqldata["CodeItemTax"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(Sqldata["kol_pric"]) - Convert.ToDecimal(Sqldata["MonyTakhfif"]);
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["MonyAvarez"].Value = Sqldata["MonyAvarez"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["MonyTax"].Value = Sqldata["MonyTax"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["OtherAvarez"].Value = 0;
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["NerkhArzeshAfzodeh"].Value = Sqldata["ZaribArzshAfzodeh"].ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["FLAG_UNIT"].Value = Sqldata["CodeItemTax"].ToString();
 
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(Sqldata["NumberPage"]), Convert.ToDouble(Sqldata["rate"]), Convert.ToDouble(Sqldata["qty"]), Convert.ToString(Sqldata["code_product"]), Convert.ToString(Sqldata["NumberBach"])).ToString();
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(Sqldata["NumberPage"]), Convert.ToDouble(Sqldata["rate"]), Convert.ToDouble(Sqldata["qty"]), Convert.ToString(Sqldata["code_product"]), Convert.ToString(Sqldata["NumberBach"])).ToString();
                     // Payable is the total minus the discount plus the tax and levies. For
                     // example, 1000 - 100 + 90 gives 990.
-                    GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyPay"].Value = Convert.ToDecimal(Sqldata["kol_pric"]) - Convert.ToDecimal(Sqldata["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorBargashtiMaster.Rows[count].Cells["MonyAvarezAndTax"].Value);
+                    GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["MonyPay"].Value = Convert.ToDecimal(Sqldata["kol_pric"]) - Convert.ToDecimal(Sqldata["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorBargashtiMaster.Rows[RowGrid].Cells["MonyAvarezAndTax"].Value);
                 }
             }
             Sqldata.Close();

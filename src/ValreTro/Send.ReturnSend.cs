@@ -126,10 +126,10 @@ namespace ValreTro
                 // TimeUnix has an unspecified Kind, so DateTimeOffset applies the machine's local
                 // offset before it converts to Unix time.
                 DateTimeOffset dateTimeOffset = new DateTimeOffset(TimeUnix);
-                // Despite its name, microseconds holds milliseconds since the Unix epoch, e.g.
+                // UnixMilliseconds holds milliseconds since the Unix epoch, e.g.
                 // 1970-01-01 00:00:01 UTC gives 1000. The same value is sent as both Indatim and
                 // Indati2m.
-                long microseconds = dateTimeOffset.ToUnixTimeMilliseconds();
+                long UnixMilliseconds = dateTimeOffset.ToUnixTimeMilliseconds();
 
                 #region محاسبات مبالغ فاکتور
                 // These cells are rewritten before any header is built, because the headers read
@@ -162,8 +162,6 @@ namespace ValreTro
                 #region تعیین عنوان فاکتور
                 NumberId = TaxId;
 
-                InvoiceHeaderDto HeaderGenericBimeh;
-                InvoiceHeaderDto HeaderGenericGeneral;
                 string desBody;
                 List<InvoiceBodyDto> _bodyBimeh;
                 PaymentDto paymentDto;
@@ -189,7 +187,7 @@ namespace ValreTro
                         InvoiceHeaderDto HeaderBimeh= new InvoiceHeaderDto
                         {
                             Inty = 1,
-                            Inp = (int)GlobalParameter.GlobalStrKindOLgoFactorToTax,
+                            Inp = GlobalParameter.GlobalStrKindOLgoFactorToTax,
                             Inno = string.Format("{0:X}", NumberPageTaxOld).PadLeft(10, '0'),
                             Ins = 4,
                             Tins = StaticVariable.taxpayeid,
@@ -201,13 +199,13 @@ namespace ValreTro
                             Tvam = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyAvarezAndTax"].Value),
                             Todam = 0,
                             Tbill = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyPay"].Value),
-                            Setm = (int)(Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value)),
+                            Setm = Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value),
                             Cap = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyCashOrLoan"].Value),
                             Insp = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["LoanPay"].Value),
                             Tvop = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["sahmeArzeshAfzodehAsNagdi"].Value),
                             Tax17 = 0,
-                            Indatim = microseconds,
-                            Indati2m = microseconds,
+                            Indatim = UnixMilliseconds,
+                            Indati2m = UnixMilliseconds,
                             Taxid = TaxId,
                             Irtaxid = Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value),
                             Scln = "0",
@@ -215,13 +213,12 @@ namespace ValreTro
                             Sbc = GlobalParameter.GlobalStrCompanyShobeh
                         };
 
-                        HeaderGenericBimeh = HeaderBimeh;
                         // This header is used for every other buyer type. It puts CodeEgtesadi in
                         // Bid, NumberEgtesadi in Tinb and CodePost in Bpc, and fixes Tob at 1.
                         InvoiceHeaderDto HeaderGeneral= new InvoiceHeaderDto
                         {
                             Inty = 1,
-                            Inp = (int)GlobalParameter.GlobalStrKindOLgoFactorToTax,
+                            Inp = GlobalParameter.GlobalStrKindOLgoFactorToTax,
                             Inno = string.Format("{0:X}", NumberPageTaxOld).PadLeft(10, '0'),
                             Ins = 4,
                             Tins = StaticVariable.taxpayeid,
@@ -235,13 +232,13 @@ namespace ValreTro
                             Tvam = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyAvarezAndTax"].Value),
                             Todam = 0,
                             Tbill = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyPay"].Value),
-                            Setm = (int)(Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value)),
+                            Setm = Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value),
                             Cap = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyCashOrLoan"].Value),
                             Insp = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["LoanPay"].Value),
                             Tvop = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["sahmeArzeshAfzodehAsNagdi"].Value),
                             Tax17 = 0,
-                            Indatim = microseconds,
-                            Indati2m = microseconds,
+                            Indatim = UnixMilliseconds,
+                            Indati2m = UnixMilliseconds,
                             Taxid = TaxId,
                             Irtaxid = Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value),
                             Scln = "0",
@@ -249,16 +246,15 @@ namespace ValreTro
                             Sbc = GlobalParameter.GlobalStrCompanyShobeh
                         };
 
-                        HeaderGenericGeneral = HeaderGeneral;
                         // Only the header that will actually be sent is shown in txtHederBargasht,
                         // so that it matches the header written to the log for this row.
                         if (HCKharidarTypeCode == 1)
                         {
-                            txtHederBargasht.Text = HeaderGenericBimeh.ToString();
+                            txtHederBargasht.Text = HeaderBimeh.ToString();
                         }
                         else
                         {
-                            txtHederBargasht.Text = HeaderGenericGeneral.ToString();
+                            txtHederBargasht.Text = HeaderGeneral.ToString();
                         }
 
                         desBody = "";
@@ -470,7 +466,7 @@ namespace ValreTro
                         SQLexe = "  INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
                                "VALUES              ('" + SqlLiteral(GridMasterFactorBargashti.Rows[i].Cells["NumberPage"].Value.ToString())
                                                                                            + "', '" + GlobalParameter.GlobalDateExe
-                                                                                           + "', '4', '" + TaxId.ToString()
+                                                                                           + "', '4', '" + TaxId
                                                                                            + "', '" + SqlLiteral(txtresultBargasht.Text.Trim())
                                                                                            + "', '" + ConfirmSent.ToString()
 
@@ -498,7 +494,7 @@ namespace ValreTro
                         // GlobalDateExe, so a row with the same number under a different
                         // datesysexe is left untouched.
                         SQLexe = " UPDATE SaleTbl_InputBackAsSale_Master " +
-                                    " SET TaxId='" + TaxId.ToString()
+                                    " SET TaxId='" + TaxId
                               + "',TaxIdRefrence='" + SqlLiteral(Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value))
                                     + "',SendDataToTax='" + SendDataToTax.ToString()
                                     + "',DateSendDataToTax='" + dtexe.ToString()
@@ -532,8 +528,8 @@ namespace ValreTro
                             Cap = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["kol_pric"].Value),
                             Tvop = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyAvarezAndTax"].Value),
                             Tax17 = 0,
-                            Indatim = microseconds,
-                            Indati2m = microseconds,
+                            Indatim = UnixMilliseconds,
+                            Indati2m = UnixMilliseconds,
                             Taxid = TaxId,
                             Irtaxid = Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value),
                             Scln = "0",
@@ -541,8 +537,7 @@ namespace ValreTro
                             Sbc = GlobalParameter.GlobalStrCompanyShobeh
                         };
 
-                        InvoiceHeaderDto HeaderGeneric = HeaderOrg;
-                        txtHederBargasht.Text = HeaderGeneric.ToString();
+                        txtHederBargasht.Text = HeaderOrg.ToString();
                         #region تغذیه بدنه
                         List<InvoiceBodyDto> _body = new List<InvoiceBodyDto>();
                         for (int j = 0; j < GridDetailFactorBargashti.Rows.Count; j++)
@@ -704,7 +699,7 @@ namespace ValreTro
                         SQLexe = "  INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
                                "VALUES              ('" + SqlLiteral(GridMasterFactorBargashti.Rows[i].Cells["NumberPage"].Value.ToString())
                                                                                            + "', '" + GlobalParameter.GlobalDateExe
-                                                                                           + "', '4', '" + TaxId.ToString()
+                                                                                           + "', '4', '" + TaxId
                                                                                            + "', '" + SqlLiteral(txtresultBargasht.Text.Trim())
                                                                                            + "', '" + ConfirmSent.ToString()
 
@@ -730,7 +725,7 @@ namespace ValreTro
                             continue;
                         }
                         SQLexe = " UPDATE SaleTbl_InputBackAsSale_Master " +
-                                    " SET TaxId='" + TaxId.ToString()
+                                    " SET TaxId='" + TaxId
                               + "',TaxIdRefrence='" + SqlLiteral(Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value))
                                     + "',SendDataToTax='" + SendDataToTax.ToString()
                                     + "',DateSendDataToTax='" + dtexe.ToString()
@@ -754,7 +749,7 @@ namespace ValreTro
                         InvoiceHeaderDto HeaderOrg = new InvoiceHeaderDto
                         {
                             Inty = 1,
-                            Inp = (int)GlobalParameter.GlobalStrKindOLgoFactorToTax,
+                            Inp = GlobalParameter.GlobalStrKindOLgoFactorToTax,
                             Inno = string.Format("{0:X}", NumberPageTaxOld).PadLeft(10, '0'),
                             Ins = 4,
                             Tins = StaticVariable.taxpayeid,
@@ -766,13 +761,13 @@ namespace ValreTro
                             Tvam = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyAvarezAndTax"].Value),
                             Todam = 0,
                             Tbill = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyPay"].Value),
-                            Setm = (int)(Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value)),
+                            Setm = Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value),
                             Cap = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyCashOrLoan"].Value),
                             Insp = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["LoanPay"].Value),
                             Tvop = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["sahmeArzeshAfzodehAsNagdi"].Value),
                             Tax17 = 0,
-                            Indatim = microseconds,
-                            Indati2m = microseconds,
+                            Indatim = UnixMilliseconds,
+                            Indati2m = UnixMilliseconds,
                             Taxid = TaxId,
                             Irtaxid = Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value),
                             Scln = "0",
@@ -781,13 +776,12 @@ namespace ValreTro
                             Sbc = GlobalParameter.GlobalStrCompanyShobeh
                         };
 
-                        var HeaderGenericBimehEzi = HeaderOrg;
                         // Used for buyer types other than 1, with Bid, Tinb and Bpc filled from
                         // the grid and Tob fixed at 1.
                         var HeaderGeneralEzi = new InvoiceHeaderDto
                         {
                             Inty = 1,
-                            Inp = (int)GlobalParameter.GlobalStrKindOLgoFactorToTax,
+                            Inp = GlobalParameter.GlobalStrKindOLgoFactorToTax,
                             Inno = string.Format("{0:X}", NumberPageTaxOld).PadLeft(10, '0'),
                             Ins = 4,
                             Tins = StaticVariable.taxpayeid,
@@ -801,13 +795,13 @@ namespace ValreTro
                             Tvam = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyAvarezAndTax"].Value),
                             Todam = 0,
                             Tbill = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyPay"].Value),
-                            Setm = (int)(Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value)),
+                            Setm = Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["KindSettlement"].Value),
                             Cap = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyCashOrLoan"].Value),
                             Insp = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["LoanPay"].Value),
                             Tvop = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["sahmeArzeshAfzodehAsNagdi"].Value),
                             Tax17 = 0,
-                            Indatim = microseconds,
-                            Indati2m = microseconds,
+                            Indatim = UnixMilliseconds,
+                            Indati2m = UnixMilliseconds,
                             Taxid = TaxId,
                             Irtaxid = Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value),
                             Scln = "0",
@@ -818,7 +812,7 @@ namespace ValreTro
 
                         if (HCKharidarTypeCode == 1)
                         {
-                            txtHederBargasht.Text = HeaderGenericBimehEzi.ToString();
+                            txtHederBargasht.Text = HeaderOrg.ToString();
                         }
                         else
                         {
@@ -860,7 +854,7 @@ namespace ValreTro
                         // The buyer type is read from the cell again instead of from
                         // HCKharidarTypeCode. It holds the same value, because the cell is not
                         // changed in between.
-                        if ((int)(Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["HCKharidarTypeCode"].Value)) == 1)
+                        if (Convert.ToInt16(GridMasterFactorBargashti.Rows[i].Cells["HCKharidarTypeCode"].Value) == 1)
                         {
                             var invoicesBimeh = new List<InvoiceDto>
                             {
@@ -1006,7 +1000,7 @@ namespace ValreTro
                         SQLexe = "  INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
                                "VALUES              ('" + SqlLiteral(GridMasterFactorBargashti.Rows[i].Cells["NumberPage"].Value.ToString())
                                                                                            + "', '" + GlobalParameter.GlobalDateExe
-                                                                                           + "', '4', '" + TaxId.ToString()
+                                                                                           + "', '4', '" + TaxId
                                                                                            + "', '" + SqlLiteral(txtresultBargasht.Text.Trim())
                                                                                            + "', '" + ConfirmSent.ToString()
 
@@ -1030,7 +1024,7 @@ namespace ValreTro
                             continue;
                         }
                         SQLexe = " UPDATE SaleTbl_InputBackAsSale_Master " +
-                                    " SET TaxId='" + TaxId.ToString()
+                                    " SET TaxId='" + TaxId
                               + "',TaxIdRefrence='" + SqlLiteral(Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value))
                                     + "',SendDataToTax='" + SendDataToTax.ToString()
                                     + "',DateSendDataToTax='" + dtexe.ToString()
@@ -1065,8 +1059,8 @@ namespace ValreTro
                             Cap = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["kol_pric"].Value),
                             Tvop = Convert.ToDecimal(GridMasterFactorBargashti.Rows[i].Cells["MonyAvarezAndTax"].Value),
                             Tax17 = 0,
-                            Indatim = microseconds,
-                            Indati2m = microseconds,
+                            Indatim = UnixMilliseconds,
+                            Indati2m = UnixMilliseconds,
                             Taxid = TaxId,
                             Irtaxid = Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value),
                             Scln = "0",
@@ -1075,8 +1069,7 @@ namespace ValreTro
                             Sbc = GlobalParameter.GlobalStrCompanyShobeh
                         };
 
-                        InvoiceHeaderDto HeaderGeneric1 = HeaderOrg;
-                        txtHederBargasht.Text = HeaderGeneric1.ToString();
+                        txtHederBargasht.Text = HeaderOrg.ToString();
                         #region تغذیه بدنه
                         List<InvoiceBodyDto> _body = new List<InvoiceBodyDto>();
                         for (int j = 0; j < GridDetailFactorBargashti.Rows.Count; j++)
@@ -1235,7 +1228,7 @@ namespace ValreTro
                         SQLexe = "  INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
                                "VALUES              ('" + SqlLiteral(GridMasterFactorBargashti.Rows[i].Cells["NumberPage"].Value.ToString())
                                                                                            + "', '" + GlobalParameter.GlobalDateExe
-                                                                                           + "', '4', '" + TaxId.ToString()
+                                                                                           + "', '4', '" + TaxId
                                                                                            + "', '" + SqlLiteral(txtresultBargasht.Text.Trim())
                                                                                            + "', '" + ConfirmSent.ToString()
 
@@ -1259,7 +1252,7 @@ namespace ValreTro
                             continue;
                         }
                         SQLexe = " UPDATE SaleTbl_InputBackAsSale_Master " +
-                                    " SET TaxId='" + TaxId.ToString()
+                                    " SET TaxId='" + TaxId
                               + "',TaxIdRefrence='" + SqlLiteral(Convert.ToString(GridMasterFactorBargashti.Rows[i].Cells["Taxid"].Value))
                                     + "',SendDataToTax='" + SendDataToTax.ToString()
                                     + "',DateSendDataToTax='" + dtexe.ToString()
