@@ -14,62 +14,62 @@ namespace ValreTro
     {
         private void FuncFellGridDetaillDataBarGashti(Int64 NumberPage, string StrDateFactor, string StrCoustCode)
         {
-            BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
-            BLLMelveto.Time ft = new BLLMelveto.Time();
-            string strsqlf = "";
+            BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
+            BLLMelveto.Time Tarikh = new BLLMelveto.Time();
+            string StrSql = "";
             if (StrControlNameKala == 0)
             {
-                strsqlf =
-                    "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_InputBackAsSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor.ToString() + "' and a.coustcode='" + StrCoustCode.ToString() + "'  ";
+                StrSql =
+                    "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_InputBackAsSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor + "' and a.coustcode='" + StrCoustCode + "'  ";
             }
             if (StrControlNameKala == 1)
             {
-                strsqlf =
-              "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_InputBackAsSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor + "' and a.coustcode='" + StrCoustCode.ToString() + "'  ";
+                StrSql =
+              "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax FROM         dbo.SaleTbl_InputBackAsSale_Detail AS a INNER JOIN                       dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN                       dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  WHERE a.NumberPage='" + NumberPage.ToString() + "' and a.date_Factore='" + StrDateFactor + "' and a.coustcode='" + StrCoustCode + "'  ";
             }
             GridDetailFactorBargashtiBargashti.Rows.Clear();
-            using Microsoft.Data.SqlClient.SqlDataReader drf = fl.ExecuteReader(strsqlf);
-            bool exit = false;
+            using Microsoft.Data.SqlClient.SqlDataReader dr = ObjDAL.ExecuteReader(StrSql);
+            bool chk = false;
             int J = 0;
-            while (drf.Read())
+            while (dr.Read())
             {
-                exit = false;
-                if (drf["CodeItemTax"] == DBNull.Value)
+                chk = false;
+                if (dr["CodeItemTax"] == DBNull.Value)
                 {
-                    MessageBox.Show(" برای کالای" + drf["Name_Item"] + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                    exit = true;
-                    drf.Close();
+                    MessageBox.Show(" برای کالای" + dr["Name_Item"] + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
+                    chk = true;
+                    dr.Close();
                     return;
                 }
-                if (Convert.ToInt32(drf["CodeItemTax"]) == 0)
+                if (Convert.ToInt32(dr["CodeItemTax"]) == 0)
                 {
-                    MessageBox.Show(" برای کالای" + drf["Name_Item"] + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                    exit = true;
-                    drf.Close();
+                    MessageBox.Show(" برای کالای" + dr["Name_Item"] + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
+                    chk = true;
+                    dr.Close();
                     return;
                 }
-                if (exit == false)
+                if (chk == false)
                 {
                     J = GridDetailFactorBargashtiBargashti.Rows.Add();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["ItemId"].Value = drf["code_product"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["code_product"].Value = drf["Barcode3"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["des_item"].Value = drf["Name_Item"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["qty"].Value = drf["qty"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["rate"].Value = Convert.ToInt64(drf["rate"]);
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["kol_pric"].Value = drf["kol_pric"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyTakhfif"].Value = drf["MonyTakhfif"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["kolMonyWithTakhfif"].Value = (Convert.ToDecimal(drf["kol_pric"])) - Convert.ToDecimal(drf["MonyTakhfif"]);
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarez"].Value = drf["MonyAvarez"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyTax"].Value = drf["MonyTax"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["ItemId"].Value = dr["code_product"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["code_product"].Value = dr["Barcode3"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["des_item"].Value = dr["Name_Item"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["qty"].Value = dr["qty"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["rate"].Value = Convert.ToInt64(dr["rate"]);
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["kol_pric"].Value = dr["kol_pric"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyTakhfif"].Value = dr["MonyTakhfif"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["kolMonyWithTakhfif"].Value = (Convert.ToDecimal(dr["kol_pric"])) - Convert.ToDecimal(dr["MonyTakhfif"]);
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarez"].Value = dr["MonyAvarez"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyTax"].Value = dr["MonyTax"].ToString();
                     GridDetailFactorBargashtiBargashti.Rows[J].Cells["OtherAvarez"].Value = 0;
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["NerkhArzeshAfzodeh"].Value = drf["ZaribArzshAfzodeh"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["FLAG_UNIT"].Value = drf["CodeItemTax"].ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGridBargashti(Convert.ToInt64(drf["NumberPage"]), Convert.ToDouble(drf["rate"]), Convert.ToDouble(drf["qty"]), Convert.ToString(drf["code_product"]), Convert.ToString(drf["NumberBach"])).ToString();
-                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyPay"].Value = (Convert.ToDecimal(drf["kol_pric"])) - Convert.ToDecimal(drf["MonyTakhfif"]) + (Convert.ToDecimal(GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarezAndTax"].Value));
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["NerkhArzeshAfzodeh"].Value = dr["ZaribArzshAfzodeh"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["FLAG_UNIT"].Value = dr["CodeItemTax"].ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGridBargashti(Convert.ToInt64(dr["NumberPage"]), Convert.ToDouble(dr["rate"]), Convert.ToDouble(dr["qty"]), Convert.ToString(dr["code_product"]), Convert.ToString(dr["NumberBach"])).ToString();
+                    GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyPay"].Value = (Convert.ToDecimal(dr["kol_pric"])) - Convert.ToDecimal(dr["MonyTakhfif"]) + (Convert.ToDecimal(GridDetailFactorBargashtiBargashti.Rows[J].Cells["MonyAvarezAndTax"].Value));
 
                 }
             }
-            drf.Close();
+            dr.Close();
         }
 
         private double Funckol_pricBargashti()
@@ -149,43 +149,43 @@ namespace ValreTro
         private void FuncF1llGridActionMaster(Int64 NumberPage)
         {
             GridActionMaster.Rows.Clear();
-            BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
-            BLLMelveto.Time ft = new BLLMelveto.Time();
-            Microsoft.Data.SqlClient.SqlDataReader drf;
-            string strsqlf = "";
+            BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
+            BLLMelveto.Time Tarikh = new BLLMelveto.Time();
+            Microsoft.Data.SqlClient.SqlDataReader dr;
+            string StrSql = "";
             if (radioButton17.Checked == true)
             {
-                strsqlf = "    SELECT a.NumberPage, a.date_Factore,  sum(b.MonyPay) as MonyPay , a.TaxId, a.SendDataToTax, a.DateEbtal, c.CustName,sum(b.MonyAvarezAndTax) as MonyAvarezAndTax  FROM dbo.SaleTbl_OutSale_Master AS a INNER JOIN                       dbo.SaleTbl_OutSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN                      dbo.Sale_Customer AS c ON a.coustcode = c.coustcode  where a.numberpage='" + txtNumberpageAction.Text.Trim() + "'  group by a.NumberPage, a.date_Factore , a.TaxId, a.SendDataToTax, a.DateEbtal, c.CustName ";
+                StrSql = "    SELECT a.NumberPage, a.date_Factore,  sum(b.MonyPay) as MonyPay , a.TaxId, a.SendDataToTax, a.DateEbtal, c.CustName,sum(b.MonyAvarezAndTax) as MonyAvarezAndTax  FROM dbo.SaleTbl_OutSale_Master AS a INNER JOIN                       dbo.SaleTbl_OutSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN                      dbo.Sale_Customer AS c ON a.coustcode = c.coustcode  where a.numberpage='" + txtNumberpageAction.Text.Trim() + "'  group by a.NumberPage, a.date_Factore , a.TaxId, a.SendDataToTax, a.DateEbtal, c.CustName ";
             }
             if (radioButton18.Checked == true)
             {
-                strsqlf = "    SELECT a.NumberPage, a.date_Factore,  sum(b.MonyPay) as MonyPay , a.TaxId, a.SendDataToTax, '' as DateEbtal, c.CustName,sum(b.MonyAvarezAndTax) as MonyAvarezAndTax  FROM dbo.SaleTbl_InputBackAsSale_Master AS a INNER JOIN                       dbo.SaleTbl_InputBackAsSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN                      dbo.Sale_Customer AS c ON a.coustcode = c.coustcode  where a.numberpage='" + txtNumberpageAction.Text.Trim() + "'  group by a.NumberPage, a.date_Factore , a.TaxId, a.SendDataToTax, c.CustName ";
+                StrSql = "    SELECT a.NumberPage, a.date_Factore,  sum(b.MonyPay) as MonyPay , a.TaxId, a.SendDataToTax, '' as DateEbtal, c.CustName,sum(b.MonyAvarezAndTax) as MonyAvarezAndTax  FROM dbo.SaleTbl_InputBackAsSale_Master AS a INNER JOIN                       dbo.SaleTbl_InputBackAsSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN                      dbo.Sale_Customer AS c ON a.coustcode = c.coustcode  where a.numberpage='" + txtNumberpageAction.Text.Trim() + "'  group by a.NumberPage, a.date_Factore , a.TaxId, a.SendDataToTax, c.CustName ";
             }
-            drf = fl.ExecuteReader(strsqlf);
+            dr = ObjDAL.ExecuteReader(StrSql);
             int J = 0;
-            if (drf.HasRows)
+            if (dr.HasRows)
             {
-                while (drf.Read())
+                while (dr.Read())
                 {
                     J = GridActionMaster.Rows.Add();
-                    GridActionMaster.Rows[J].Cells["NumberPage"].Value = drf["NumberPage"].ToString();
-                    GridActionMaster.Rows[J].Cells["date_Factore"].Value = drf["date_Factore"].ToString();
-                    GridActionMaster.Rows[J].Cells["MonyPay"].Value = drf["MonyPay"];
-                    GridActionMaster.Rows[J].Cells["TaxId"].Value = drf["TaxId"].ToString();
-                    GridActionMaster.Rows[J].Cells["SendDataToTax"].Value = Convert.ToBoolean(drf["SendDataToTax"]);
-                    if (drf["DateEbtal"] == DBNull.Value)
+                    GridActionMaster.Rows[J].Cells["NumberPage"].Value = dr["NumberPage"].ToString();
+                    GridActionMaster.Rows[J].Cells["date_Factore"].Value = dr["date_Factore"].ToString();
+                    GridActionMaster.Rows[J].Cells["MonyPay"].Value = dr["MonyPay"];
+                    GridActionMaster.Rows[J].Cells["TaxId"].Value = dr["TaxId"].ToString();
+                    GridActionMaster.Rows[J].Cells["SendDataToTax"].Value = Convert.ToBoolean(dr["SendDataToTax"]);
+                    if (dr["DateEbtal"] == DBNull.Value)
                     {
                         GridActionMaster.Rows[J].Cells["DateEbtal"].Value = "";
                     }
                     else
                     {
-                        GridActionMaster.Rows[J].Cells["DateEbtal"].Value = drf["DateEbtal"].ToString();
+                        GridActionMaster.Rows[J].Cells["DateEbtal"].Value = dr["DateEbtal"].ToString();
                     }
-                    GridActionMaster.Rows[J].Cells["CustName"].Value = drf["CustName"].ToString();
-                    GridActionMaster.Rows[J].Cells["MonyAvarezAndTax"].Value = drf["MonyAvarezAndTax"];
+                    GridActionMaster.Rows[J].Cells["CustName"].Value = dr["CustName"].ToString();
+                    GridActionMaster.Rows[J].Cells["MonyAvarezAndTax"].Value = dr["MonyAvarezAndTax"];
                 }
             }
-            drf.Close();
+            dr.Close();
         }
 
         private void txtNumberpageAction_KeyDown(object sender, KeyEventArgs e)
@@ -205,46 +205,46 @@ namespace ValreTro
         }
         private void FuncF1llGridActionDetail(Int64 NumberPage)
         {
-            BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
-            BLLMelveto.Time ft = new BLLMelveto.Time();
-            Microsoft.Data.SqlClient.SqlDataReader drf;
-            string strsqlf = "";
-            strsqlf = "select * from SaleTbl_TaxSamaneh where numberpage='" + txtNumberpageAction.Text.Trim() + "' order by CounterLine ";
+            BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
+            BLLMelveto.Time Tarikh = new BLLMelveto.Time();
+            Microsoft.Data.SqlClient.SqlDataReader dr;
+            string StrSql = "";
+            StrSql = "select * from SaleTbl_TaxSamaneh where numberpage='" + txtNumberpageAction.Text.Trim() + "' order by CounterLine ";
             GridActionDetaill.Rows.Clear();
-            drf = fl.ExecuteReader(strsqlf);
+            dr = ObjDAL.ExecuteReader(StrSql);
             int J = 0;
-            if (drf.HasRows)
+            if (dr.HasRows)
             {
-                while (drf.Read())
+                while (dr.Read())
                 {
                     J = GridActionDetaill.Rows.Add();
-                    GridActionDetaill.Rows[J].Cells["NumberPage"].Value = drf["NumberPage"].ToString();
-                    GridActionDetaill.Rows[J].Cells["KindAction"].Value = drf["KindAction"].ToString();
-                    if (Convert.ToInt16(drf["KindAction"]) == 1)
+                    GridActionDetaill.Rows[J].Cells["NumberPage"].Value = dr["NumberPage"].ToString();
+                    GridActionDetaill.Rows[J].Cells["KindAction"].Value = dr["KindAction"].ToString();
+                    if (Convert.ToInt16(dr["KindAction"]) == 1)
                     {
                         GridActionDetaill.Rows[J].Cells["DesKindAction"].Value = "صورتحساب اصلی";
                     }
-                    if (Convert.ToInt16(drf["KindAction"]) == 2)
+                    if (Convert.ToInt16(dr["KindAction"]) == 2)
                     {
                         GridActionDetaill.Rows[J].Cells["DesKindAction"].Value = "صورتحساب اصلاحی";
                     }
-                    if (Convert.ToInt16(drf["KindAction"]) == 3)
+                    if (Convert.ToInt16(dr["KindAction"]) == 3)
                     {
                         GridActionDetaill.Rows[J].Cells["DesKindAction"].Value = "صورتحساب ابطالی";
                     }
-                    if (Convert.ToInt16(drf["KindAction"]) == 4)
+                    if (Convert.ToInt16(dr["KindAction"]) == 4)
                     {
                         GridActionDetaill.Rows[J].Cells["DesKindAction"].Value = "صورتحساب برگشتی";
                     }
-                    GridActionDetaill.Rows[J].Cells["TaxId"].Value = drf["TaxId"].ToString();
-                    GridActionDetaill.Rows[J].Cells["DesSuccessOrFailed"].Value = drf["DesSuccessOrFailed"].ToString();
-                    GridActionDetaill.Rows[J].Cells["FlagSuccessOrFailed"].Value = drf["FlagSuccessOrFailed"].ToString();
-                    GridActionDetaill.Rows[J].Cells["DateAction"].Value = drf["DateAction"];
-                    GridActionDetaill.Rows[J].Cells["DesErorr"].Value = drf["DesErorr"];
-                    GridActionDetaill.Rows[J].Cells["CounterLine"].Value = drf["CounterLine"];
+                    GridActionDetaill.Rows[J].Cells["TaxId"].Value = dr["TaxId"].ToString();
+                    GridActionDetaill.Rows[J].Cells["DesSuccessOrFailed"].Value = dr["DesSuccessOrFailed"].ToString();
+                    GridActionDetaill.Rows[J].Cells["FlagSuccessOrFailed"].Value = dr["FlagSuccessOrFailed"].ToString();
+                    GridActionDetaill.Rows[J].Cells["DateAction"].Value = dr["DateAction"];
+                    GridActionDetaill.Rows[J].Cells["DesErorr"].Value = dr["DesErorr"];
+                    GridActionDetaill.Rows[J].Cells["CounterLine"].Value = dr["CounterLine"];
                 }
             }
-            drf.Close();
+            dr.Close();
         }
 
         private void button3Action_Click(object sender, EventArgs e)
@@ -283,11 +283,11 @@ namespace ValreTro
             }
             string NumberPage = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
             string CounterLine = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["CounterLine"].Value.ToString();
-            BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
+            BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
             if (NumberPage.Trim() != "")
             {
-                string strsqlsp1 = " delete from SaleTbl_TaxSamaneh  where NumberPage='" + NumberPage + "' and CounterLine='" + CounterLine + "'  ";
-                fl.Execute(strsqlsp1);
+                string StrSql = " delete from SaleTbl_TaxSamaneh  where NumberPage='" + NumberPage + "' and CounterLine='" + CounterLine + "'  ";
+                ObjDAL.Execute(StrSql);
             }
             txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
             MessageBox.Show("عملیات حذف اقدام انجام شد");
@@ -317,11 +317,11 @@ namespace ValreTro
                 }
                 string NumberPage = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
                 string CounterLine = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["CounterLine"].Value.ToString();
-                BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
+                BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
                 if (NumberPage.Trim() != "")
                 {
-                    string strsqlsp1 = " UPDATE SaleTbl_TaxSamaneh SET DesSuccessOrFailed='" + textBox20.Text.Trim().Replace("'", "''") + "' where NumberPage='" + NumberPage + "' and CounterLine='" + CounterLine + "'  ";
-                    fl.Execute(strsqlsp1);
+                    string StrSql = " UPDATE SaleTbl_TaxSamaneh SET DesSuccessOrFailed='" + textBox20.Text.Trim().Replace("'", "''") + "' where NumberPage='" + NumberPage + "' and CounterLine='" + CounterLine + "'  ";
+                    ObjDAL.Execute(StrSql);
                 }
                 txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
                 MessageBox.Show("عملیات اصلاح اقدام انجام شد");
@@ -360,11 +360,11 @@ namespace ValreTro
                 }
                 string NumberPage = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
                 string CounterLine = GridActionDetaill.Rows[GridActionDetaill.CurrentCell.RowIndex].Cells["CounterLine"].Value.ToString();
-                BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
+                BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
                 if (NumberPage.Trim() != "")
                 {
-                    string strsqlsp1 = " UPDATE SaleTbl_TaxSamaneh SET FlagSuccessOrFailed='" + textBox21.Text.Trim().Replace("'", "''") + "' where NumberPage='" + NumberPage + "' and CounterLine='" + CounterLine + "'  ";
-                    fl.Execute(strsqlsp1);
+                    string StrSql = " UPDATE SaleTbl_TaxSamaneh SET FlagSuccessOrFailed='" + textBox21.Text.Trim().Replace("'", "''") + "' where NumberPage='" + NumberPage + "' and CounterLine='" + CounterLine + "'  ";
+                    ObjDAL.Execute(StrSql);
                 }
                 txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
                 MessageBox.Show("عملیات اصلاح اقدام انجام شد");
@@ -382,11 +382,11 @@ namespace ValreTro
                 return;
             }
             string NumberPage = GridActionMaster.Rows[GridActionMaster.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
-            BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
+            BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
             if (NumberPage.Trim() != "")
             {
-                string strsqlsp1 = " UPDATE " + (radioButton18.Checked ? "SaleTbl_InputBackAsSale_Master" : "SaleTbl_OutSale_Master") + " SET SendDataToTax=1 where NumberPage='" + NumberPage + "'   ";
-                fl.Execute(strsqlsp1);
+                string StrSql = " UPDATE " + (radioButton18.Checked ? "SaleTbl_InputBackAsSale_Master" : "SaleTbl_OutSale_Master") + " SET SendDataToTax=1 where NumberPage='" + NumberPage + "'   ";
+                ObjDAL.Execute(StrSql);
             }
             txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
             MessageBox.Show("عملیات اصلاح اقدام انجام شد");
@@ -403,11 +403,11 @@ namespace ValreTro
                 return;
             }
             string NumberPage = GridActionMaster.Rows[GridActionMaster.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
-            BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
+            BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
             if (NumberPage.Trim() != "")
             {
-                string strsqlsp1 = " UPDATE " + (radioButton18.Checked ? "SaleTbl_InputBackAsSale_Master" : "SaleTbl_OutSale_Master") + " SET SendDataToTax=0,TaxId='' where NumberPage='" + NumberPage + "'   ";
-                fl.Execute(strsqlsp1);
+                string StrSql = " UPDATE " + (radioButton18.Checked ? "SaleTbl_InputBackAsSale_Master" : "SaleTbl_OutSale_Master") + " SET SendDataToTax=0,TaxId='' where NumberPage='" + NumberPage + "'   ";
+                ObjDAL.Execute(StrSql);
             }
             txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
             MessageBox.Show("عملیات اصلاح اقدام انجام شد");
@@ -453,21 +453,21 @@ namespace ValreTro
                     return;
                 }
                 string NumberPage = GridActionMaster.Rows[GridActionMaster.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
-                BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
+                BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
                 if (radioButton17.Checked == true)
                 {
                     if (NumberPage.Trim() != "")
                     {
-                        string strsqlsp1 = " UPDATE SaleTbl_OutSale_Master SET TaxId='" + textBox22.Text.Trim().Replace("'", "''") + "' where SendDataToTax=1 and NumberPage='" + NumberPage + "'   ";
-                        fl.Execute(strsqlsp1);
+                        string StrSql = " UPDATE SaleTbl_OutSale_Master SET TaxId='" + textBox22.Text.Trim().Replace("'", "''") + "' where SendDataToTax=1 and NumberPage='" + NumberPage + "'   ";
+                        ObjDAL.Execute(StrSql);
                     }
                 }
                 if (radioButton18.Checked == true)
                 {
                     if (NumberPage.Trim() != "")
                     {
-                        string strsqlsp2 = " UPDATE SaleTbl_InputBackAsSale_Master SET TaxId='" + textBox22.Text.Trim().Replace("'", "''") + "' where SendDataToTax=1 and NumberPage='" + NumberPage + "'   ";
-                        fl.Execute(strsqlsp2);
+                        string StrSql = " UPDATE SaleTbl_InputBackAsSale_Master SET TaxId='" + textBox22.Text.Trim().Replace("'", "''") + "' where SendDataToTax=1 and NumberPage='" + NumberPage + "'   ";
+                        ObjDAL.Execute(StrSql);
                     }
                 }
                 txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
@@ -498,11 +498,11 @@ namespace ValreTro
                     return;
                 }
                 string NumberPage = GridActionMaster.Rows[GridActionMaster.CurrentCell.RowIndex].Cells["NumberPage"].Value.ToString();
-                BLLMelveto.DAL.DAL fl = new BLLMelveto.DAL.DAL();
+                BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
                 if (NumberPage.Trim() != "")
                 {
-                    string strsqlsp1 = " UPDATE SaleTbl_OutSale_Master SET DateEbtal='" + maskedTextBox13.Text.Replace("'", "''") + "' where SendDataToTax=1 and NumberPage='" + NumberPage + "'   ";
-                    fl.Execute(strsqlsp1);
+                    string StrSql = " UPDATE SaleTbl_OutSale_Master SET DateEbtal='" + maskedTextBox13.Text.Replace("'", "''") + "' where SendDataToTax=1 and NumberPage='" + NumberPage + "'   ";
+                    ObjDAL.Execute(StrSql);
                 }
                 txtNumberpageAction_KeyDown(txtNumberpageAction, new KeyEventArgs(Keys.Enter));
                 MessageBox.Show("عملیات اصلاح اقدام انجام شد");

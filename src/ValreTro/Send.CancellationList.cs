@@ -37,8 +37,8 @@ namespace ValreTro
                 strSql = "SELECT 1 as KindSettlement, a.NumberPage_Backing,a.NumberPage,'" + maskedTextBox14.Text.Replace("'", "''") + "' as  date_Factore,dbo.ShamsiToMiladi('" + maskedTextBox14.Text.Replace("'", "''") + "') as DateFactorMiladi, a.coustcode, '" + maskedTextBox14.Text.Replace("'", "''") + "' as date_Save, a.Time_Save,sum(b.kol_pric) as kol_pric,sum(b.MonyTakhfif) as MonyTakhfif,sum(MonyAvarezAndTax) as MonyAvarezAndTax, SUM(b.MonyPay) AS MonyPay,dbo.ShamsiToMiladi('" + maskedTextBox14.Text.Replace("'", "''") + "') as DateEbtalMiladi, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost,   k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,(SELECT MAX(m.NumberFixPaymanKari) FROM dbo.SaleTbl_OutSale_Master AS m WHERE m.NumberPage = a.NumberPage_Backing AND m.date_Factore = a.date_Factore_Backing AND m.coustcode = a.coustcode) as NumberFixPaymanKari,k.CodeShbehCoust,0 as CashPay ,0 as LoanPay  FROM  dbo.SaleTbl_InputBackAsSale_Master AS a INNER JOIN  dbo.SaleTbl_InputBackAsSale_Detail AS b ON a.NumberPage = b.NumberPage AND a.DateSysExe = b.DateSysExe INNER JOIN  dbo.Pass_Info AS c ON a.code_user = c.code_user INNER JOIN  dbo.Sale_Customer AS k ON a.coustcode = k.coustcode  WHERE  a.SendDataToTax=1 and a.NumberPage>='" + textBox18.Text.Replace("'", "''") + "' and a.NumberPage<='" + textBox18.Text.Replace("'", "''") + "'  and a.datesysexe='" + GlobalParameter.GlobalDateExe + "'  GROUP BY a.NumberPage_Backing,a.date_Factore_Backing,a.NumberPage, a.date_Factore, a.coustcode, a.date_Save, a.Time_Save, c.fname_lname, k.CustName, k.CodeEgtesadi, k.tel, k.Mobil, k.CodePost, k.NameHeadManager, k.NationalCodeCust,a.DateSave,k.HCKharidarTypeCode,k.HCKharidarType1Code,k.CodeShbehCoust ";
             }
 
-            DAL funcDataReader = new DAL();
-            using SqlDataReader dtReader = funcDataReader.ExecuteReader(strSql);
+            DAL ObjDAL = new DAL();
+            using SqlDataReader dtReader = ObjDAL.ExecuteReader(strSql);
             Boolean blnExitForErrorValidation = false;
             int intrw = 0;
             while (dtReader.Read())
@@ -281,8 +281,8 @@ namespace ValreTro
                     }
 
 
-                    DateTime aks = Convert.ToDateTime(dtReader["DateEbtalMiladi"]);
-                    string date_time1 = aks.ToString("yyyy-MM-dd hh:mm:ss");
+                    DateTime DateEbtalMiladi = Convert.ToDateTime(dtReader["DateEbtalMiladi"]);
+                    string date_time1 = DateEbtalMiladi.ToString("yyyy-MM-dd hh:mm:ss");
                     this.GridMasterFactorEbtal.Rows[intrw].Cells["DateSave"].Value = date_time1;
 
                     string strTaxIdSazmanMabna = FuncFindTaxIdSazmanMabna(Convert.ToInt64(this.GridMasterFactorEbtal.Rows[intrw].Cells["NumberPage"].Value));

@@ -47,7 +47,7 @@ namespace ValreTro
 
             txtresultEbtal.Text = "";
             BLLMelveto.DAL.DAL sqlCon = new();
-            BLLMelveto.Time T = new();
+            BLLMelveto.Time ObjTime = new();
             SqlDataReader drd;
             string tax;
             List<InvoiceBodyDto> _mybody = new List<InvoiceBodyDto>();
@@ -126,13 +126,13 @@ namespace ValreTro
                 if (radioButton16.Checked)
                 {
                 }
-                double valueSum;
-                double valueSum1;
-                valueSum = ControlZvarez(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString());
-                valueSum1 = ControlTax(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString());
+                double valueAvarez;
+                double valueTax;
+                valueAvarez = ControlZvarez(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString());
+                valueTax = ControlTax(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString());
                 decimal valueAvarezAndTax;
                 // Levy and tax for the invoice date, added together.
-                valueAvarezAndTax = Convert.ToDecimal(valueSum1 + valueSum);
+                valueAvarezAndTax = Convert.ToDecimal(valueTax + valueAvarez);
                 // محاسبه و ثبت ارزش افزوده در صحت سنجی شده به صورت ج - م 
                 decimal kolPriceWithFrom;
                 kolPriceWithFrom = Convert.ToDecimal(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value);
@@ -238,8 +238,8 @@ namespace ValreTro
 
                         // آیتم تابع در صرت اجرا شدن باید ارسال شود 
                         GridDetailFactorEbtal.Rows.Clear();
-                        string Str1;
-                        Str1 = "";
+                        string StrSqlDetail;
+                        StrSqlDetail = "";
                         // نحوه فراخوانی بدنه به دو نحو است که بر 
                         // اساس قابلیت تعریف شدن کد مالیاتی در قسمت 
                         // واحد شمارش کالا عمل میکنیم
@@ -248,7 +248,7 @@ namespace ValreTro
                             // The inner join to Tbl_Unit_Item drops any sale line whose product
                             // unit has no matching unit row. Such lines are silently left out of
                             // the body rather than rejected.
-                            Str1 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
                                        "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                       " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                       " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -258,7 +258,7 @@ namespace ValreTro
                         }
                         if (StrControlNameKala == 1)
                         {
-                            Str1 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
                                        "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                       " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                       " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -266,19 +266,19 @@ namespace ValreTro
                                             EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString()) + "' and a.coustcode='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["coustcode"].Value.ToString()) +
                                            "' and a.datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                         }
-                        drd = sqlCon.ExecuteReader(Str1);
-                        Boolean Flag1 = false;
-                        int n1 = 0;
+                        drd = sqlCon.ExecuteReader(StrSqlDetail);
+                        Boolean chk = false;
+                        int RowDetail = 0;
                         while (drd.Read())
                         {
-                            Flag1 = false;
+                            chk = false;
                             // A product whose unit has no tax code stops the whole run. The reader
                             // is closed and the method returns without sending this invoice or any
                             // later rows. Earlier invoices have already been sent and logged.
                             if (drd["CodeItemTax"] == DBNull.Value)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag1 = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
@@ -288,60 +288,60 @@ namespace ValreTro
                             if (Convert.ToInt32(drd["CodeItemTax"]) == 0)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag1 = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
-                            // Flag1 is always false here, because each true case returns first.
+                            // chk is always false here, because each true case returns first.
                             // The block runs for every line that passes both checks.
-                            if (Flag1 == false)
+                            if (chk == false)
                             {
-                                n1 = GridDetailFactorEbtal.Rows.Add();
-                                GridDetailFactorEbtal.Rows[n1].Cells["code_product"].Value = drd["Barcode3"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["des_item"].Value = drd["Name_Item"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["qty"].Value = drd["qty"].ToString();
+                                RowDetail = GridDetailFactorEbtal.Rows.Add();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["code_product"].Value = drd["Barcode3"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["des_item"].Value = drd["Name_Item"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["qty"].Value = drd["qty"].ToString();
                                 // The rate is truncated to a whole number with Convert.ToInt64,
                                 // which rounds. Fee sent later uses this rounded value, while the
                                 // line total above is computed from the unrounded double.
-                                GridDetailFactorEbtal.Rows[n1].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
                                 // The line total is computed again by
                                 // MathKol_PriceFormDetailCATERForDetailGrid from page, rate,
                                 // quantity, product and batch, rather than read from the stored
                                 // row. It is written as a string and converted back to decimal
                                 // below.
-                                GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
                                 // Amount after discount. For example, a line total of 1,000,000
                                 // with a discount of 50,000 gives 950,000.
-                                GridDetailFactorEbtal.Rows[n1].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
                                 // FLAG_UNIT in this grid holds the unit's tax code, not the
                                 // product's own FLAG_UNIT. It is sent as Mu.
-                                GridDetailFactorEbtal.Rows[n1].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
                                 // Payable amount is line total minus discount plus tax and levies.
                                 // For example, 1,000,000 − 50,000 + 85,500 = 1,035,500.
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value);
                                 // MonyCashOrLoan and kol_pric from the master row are passed as
                                 // UInt64. A negative or fractional master amount makes
                                 // Convert.ToUInt64 throw or round, before the line's cash share is
                                 // computed.
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
 
                             }
                         }
                         drd.Close();
                         // تابع بدنه تابع در صورت اجرا شدن باید ایجاد شود 
-                        List<InvoiceBodyDto> item1 = new List<InvoiceBodyDto>();
+                        List<InvoiceBodyDto> ObjBody = new List<InvoiceBodyDto>();
                         // The body is rebuilt from the detail grid, not from the reader. Any edit
                         // made to a grid cell between filling and this loop is what gets sent.
                         for (int i2 = 0; i2 < GridDetailFactorEbtal.Rows.Count; i2++)
                         {
-                            InvoiceBodyDto item11 = new()
+                            InvoiceBodyDto InvoiceBody = new()
                             {
                                 Sstid = GridDetailFactorEbtal.Rows[i2].Cells["code_product"].Value.ToString().Trim(),
                                 Sstt = GridDetailFactorEbtal.Rows[i2].Cells["des_item"].Value.ToString().Trim(),
@@ -357,7 +357,7 @@ namespace ValreTro
                                 Cop = Convert.ToDecimal(GridDetailFactorEbtal.Rows[i2].Cells["sahmeNagdiAsPay"].Value),
                                 Vop = Convert.ToDecimal(GridDetailFactorEbtal.Rows[i2].Cells["sahmeArzeshAfzodehAsNagdi"].Value),
                             };
-                            item1.Add(item11);
+                            ObjBody.Add(InvoiceBody);
                         }
                         // تابع پرداخت تابع در صورت اجرا شدن باید ارسال شود 
                         PaymentDto payments = new PaymentDto()
@@ -374,7 +374,7 @@ namespace ValreTro
                             {
                                 new InvoiceDto
                                 {
-                                    Body = item1,
+                                    Body = ObjBody,
                                     Header = header1,
                                     Payments = new List<PaymentDto> {payments}
                                 },
@@ -398,7 +398,7 @@ namespace ValreTro
                             {
                                 new InvoiceDto
                                 {
-                                    Body = item1,
+                                    Body = ObjBody,
                                     Header = header2,
                                     Payments = new List<PaymentDto> {payments}
                                 },
@@ -409,15 +409,15 @@ namespace ValreTro
                             txtsendEbtal.Text = (listP[0].ReferenceNumber.ToString());
                             items.Clear();
                         }
-                        item1.Clear();
+                        ObjBody.Clear();
                         // برگشت سریع اطلاعات و ثبت در بانک اطلاعاتی
                         buttonOkSend_Click(null, null);
-                        // g1 is the status flag stored in FlagSuccessOrFailed: 1 success, 2
+                        // FlagStatus is the status flag stored in FlagSuccessOrFailed: 1 success, 2
                         // pending or in progress, 3 failed, 6 not found. It stays 1 when the
                         // status text matches none of them.
-                        Int16 g1 = 1;
-                        Int16 eub1 = 1;
-                        int n21 = 0;
+                        Int16 FlagStatus = 1;
+                        Int16 FlagSendData = 1;
+                        int RowPending = 0;
                         // Failed, pending, in-progress and not-found invoices are added to the
                         // follow-up grid with their reference number, so they can be checked again
                         // later.
@@ -426,45 +426,45 @@ namespace ValreTro
                             MessageBox.Show(" صورتحساب شماره" + GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString() + " جهت ارسال دارای اشکال میباشد امکان ادامه نمی باشد لطفا کنترل فرمایید ");
                             txtErrorEbtal.Visible = true;
                             txtHederEbtal.Visible = true;
-                            g1 = 3;
-                            n21 = GridPENDINGEbtal.Rows.Add();
+                            FlagStatus = 3;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
                             // Radif is the zero-based grid index plus one, giving a running row
                             // number starting at 1.
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "PENDING")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "IN_PROGRESS")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "SUCCESS")
                         {
-                            g1 = 1;
-                            eub1 = 1;
+                            FlagStatus = 1;
+                            FlagSendData = 1;
                         }
                         if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
-                            g1 = 6;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
+                            FlagStatus = 6;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
                         }
                         if (GridPENDINGEbtal.Rows.Count != 0)
                         {
@@ -475,12 +475,12 @@ namespace ValreTro
                         {
                             // The time of the send is taken from the server clock. The local clock
                             // is used only if that call or its parsing throws.
-                            string serverDate = T.DateTimeserver();
+                            string serverDate = ObjTime.DateTimeserver();
                             mysDateS1 = Convert.ToDateTime(serverDate);
                         }
-                        catch (Exception hd)
+                        catch (Exception ex)
                         {
-                            string error = hd.ToString();
+                            string error = ex.ToString();
                             mysDateS1 = DateTime.Now;
                         }
                         // Every send attempt is logged, whatever its outcome. KindAction is fixed
@@ -489,11 +489,11 @@ namespace ValreTro
                         string Strsql1 = "" +
                           "  INSERT INTO [SaleTbl_TaxSamaneh]" +
                           "([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
-                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + g1.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
+                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + FlagStatus.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
                         sqlCon.Execute(Strsql1);
                         // A failed send leaves the sale master untouched. Any other outcome stores
                         // the reference tax id and sets SendDataToTax to 1.
-                        if (g1 == 3)
+                        if (FlagStatus == 3)
                         {
 
                         }
@@ -501,7 +501,7 @@ namespace ValreTro
                         {
                             // TaxIdRefrence receives the grid's earlier tax id, not the new
                             // StrTaxID, which is stored only in SaleTbl_TaxSamaneh.
-                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + eub1.ToString() + "',DateSendDataToTax='" + mysDateS1.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
+                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + FlagSendData.ToString() + "',DateSendDataToTax='" + mysDateS1.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                             sqlCon.Execute(Strsql1);
 
                         }
@@ -546,11 +546,11 @@ namespace ValreTro
                         // آیتم تابع در صرت اجرا شدن باید ارسال شود 
                         GridDetailFactorEbtal.Rows.Clear();
                         // Same query choice as in the kind-1 branch. A StrControlNameKala value
-                        // other than 0 or 1 leaves Str2 empty.
-                        string Str2 = "";
+                        // other than 0 or 1 leaves StrSqlDetail empty.
+                        string StrSqlDetail = "";
                         if (StrControlNameKala == 0)
                         {
-                            Str2 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
                                           "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                          " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                          " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -560,7 +560,7 @@ namespace ValreTro
                         }
                         if (StrControlNameKala == 1)
                         {
-                            Str2 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
                                           "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                          " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                          " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -568,16 +568,16 @@ namespace ValreTro
                                                EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString()) + "' and a.coustcode='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["coustcode"].Value.ToString()) +
                                               "' and a.datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                         }
-                        drd = sqlCon.ExecuteReader(Str2);
-                        Boolean Flag = false;
-                        int n1 = 0;
+                        drd = sqlCon.ExecuteReader(StrSqlDetail);
+                        Boolean chk = false;
+                        int RowDetail = 0;
                         while (drd.Read())
                         {
-                            Flag = false;
+                            chk = false;
                             if (drd["CodeItemTax"] == DBNull.Value)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
@@ -587,45 +587,45 @@ namespace ValreTro
                             if (drd["CodeItemTax"].ToString().Trim() == "")
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
                             if (Convert.ToInt32(drd["CodeItemTax"]) == 0)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
-                            if (!Flag)
+                            if (!chk)
                             {
-                                n1 = GridDetailFactorEbtal.Rows.Add();
-                                GridDetailFactorEbtal.Rows[n1].Cells["code_product"].Value = drd["Barcode3"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["des_item"].Value = drd["Name_Item"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["qty"].Value = drd["qty"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
-                                GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value);
-                                GridDetailFactorEbtal.Rows[n1].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                RowDetail = GridDetailFactorEbtal.Rows.Add();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["code_product"].Value = drd["Barcode3"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["des_item"].Value = drd["Name_Item"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["qty"].Value = drd["qty"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
 
                             }
                         }
                         drd.Close();
                         // تابع بدنه تابع در صورت اجرا شدن باید ایجاد شود 
-                        List<InvoiceBodyDto> item1 = new List<InvoiceBodyDto>();
+                        List<InvoiceBodyDto> ObjBody = new List<InvoiceBodyDto>();
                         for (int i2 = 0; i2 < GridDetailFactorEbtal.Rows.Count; i2++)
                         {
-                            InvoiceBodyDto item11 = new()
+                            InvoiceBodyDto InvoiceBody = new()
                             {
                                 Sstid = GridDetailFactorEbtal.Rows[i2].Cells["code_product"].Value.ToString().Trim(),
                                 Sstt = GridDetailFactorEbtal.Rows[i2].Cells["des_item"].Value.ToString().Trim(),
@@ -641,7 +641,7 @@ namespace ValreTro
                             };
                             // These body lines carry no Cop or Vop, even though the detail grid
                             // still computes the cash shares.
-                            item1.Add(item11);
+                            ObjBody.Add(InvoiceBody);
                         }
                         // تابع پرداخت تابع در صورت اجرا شدن باید ارسال شود 
                         PaymentDto payments = new PaymentDto()
@@ -655,7 +655,7 @@ namespace ValreTro
                         {
                         new InvoiceDto
                         {
-                            Body = item1,
+                            Body = ObjBody,
                                 Header = header1,
                                 Payments = new List<PaymentDto> {payments}
                             },
@@ -667,54 +667,54 @@ namespace ValreTro
                         var listP = StrResult.Body.Result.ToList();
                         txtsendEbtal.Text = (listP[0].ReferenceNumber.ToString());
                         items.Clear();
-                        item1.Clear();
+                        ObjBody.Clear();
                         // برگشت سریع اطلاعات و ثبت در بانک اطلاعاتی
                         buttonOkSend_Click(null, null);
-                        Int16 g1 = 1;
-                        Int16 eub1 = 1;
-                        int n21 = 0;
+                        Int16 FlagStatus = 1;
+                        Int16 FlagSendData = 1;
+                        int RowPending = 0;
                         if (txtresultEbtal.Text.Trim() == "FAILED")
                         {
                             MessageBox.Show(" صورتحساب شماره" + GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString() + " جهت ارسال دارای اشکال میباشد امکان ادامه نمی باشد لطفا کنترل فرمایید ");
                             txtErrorEbtal.Visible = true;
                             txtHederEbtal.Visible = true;
-                            g1 = 3;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 3;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "PENDING")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "IN_PROGRESS")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "SUCCESS")
                         {
-                            g1 = 1;
-                            eub1 = 1;
+                            FlagStatus = 1;
+                            FlagSendData = 1;
                         }
                         if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
-                            g1 = 6;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
+                            FlagStatus = 6;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
                         }
                         if (GridPENDINGEbtal.Rows.Count != 0)
                         {
@@ -723,27 +723,27 @@ namespace ValreTro
                         DateTime mysDateS2;
                         try
                         {
-                            string serverDate = T.DateTimeserver();
+                            string serverDate = ObjTime.DateTimeserver();
                             mysDateS2 = Convert.ToDateTime(serverDate);
                         }
-                        catch (Exception hd)
+                        catch (Exception ex)
                         {
-                            string error = hd.ToString();
+                            string error = ex.ToString();
                             mysDateS2 = DateTime.Now;
                         }
                         // The log insert and the master update mirror the kind-1 branch exactly.
                         string Strsql1 = "" +
                           "  INSERT INTO [SaleTbl_TaxSamaneh]" +
                           "([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
-                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + g1.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
+                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + FlagStatus.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
                         sqlCon.Execute(Strsql1);
-                        if (g1 == 3)
+                        if (FlagStatus == 3)
                         {
 
                         }
                         else
                         {
-                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + eub1.ToString() + "',DateSendDataToTax='" + mysDateS2.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
+                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + FlagSendData.ToString() + "',DateSendDataToTax='" + mysDateS2.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                             sqlCon.Execute(Strsql1);
                         }
                     }
@@ -830,14 +830,14 @@ namespace ValreTro
 
                         // آیتم تابع در صرت اجرا شدن باید ارسال شود 
                         GridDetailFactorEbtal.Rows.Clear();
-                        string Str1;
-                        Str1 = "";
+                        string StrSqlDetail;
+                        StrSqlDetail = "";
                         // نحوه فراخوانی بدنه به دو نحو است که بر 
                         // اساس قابلیت تعریف شدن کد مالیاتی در قسمت 
                         // واحد شمارش کالا عمل میکنیم
                         if (StrControlNameKala == 0)
                         {
-                            Str1 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
                                        "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                       " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                       " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -847,7 +847,7 @@ namespace ValreTro
                         }
                         if (StrControlNameKala == 1)
                         {
-                            Str1 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
                                        "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                       " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                       " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -855,54 +855,54 @@ namespace ValreTro
                                             EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString()) + "' and a.coustcode='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["coustcode"].Value.ToString()) +
                                            "' and a.datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                         }
-                        drd = sqlCon.ExecuteReader(Str1);
-                        Boolean Flag1 = false;
-                        int n1 = 0;
+                        drd = sqlCon.ExecuteReader(StrSqlDetail);
+                        Boolean chk = false;
+                        int RowDetail = 0;
                         while (drd.Read())
                         {
-                            Flag1 = false;
+                            chk = false;
                             if (drd["CodeItemTax"] == DBNull.Value)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag1 = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
                             if (Convert.ToInt32(drd["CodeItemTax"]) == 0)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag1 = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
-                            if (Flag1 == false)
+                            if (chk == false)
                             {
-                                n1 = GridDetailFactorEbtal.Rows.Add();
-                                GridDetailFactorEbtal.Rows[n1].Cells["code_product"].Value = drd["Barcode3"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["des_item"].Value = drd["Name_Item"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["qty"].Value = drd["qty"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
-                                GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value);
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                RowDetail = GridDetailFactorEbtal.Rows.Add();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["code_product"].Value = drd["Barcode3"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["des_item"].Value = drd["Name_Item"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["qty"].Value = drd["qty"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
 
                             }
                         }
                         drd.Close();
                         // تابع بدنه تابع در صورت اجرا شدن باید ایجاد شود 
-                        List<InvoiceBodyDto> item1 = new List<InvoiceBodyDto>();
+                        List<InvoiceBodyDto> ObjBody = new List<InvoiceBodyDto>();
                         for (int i2 = 0; i2 < GridDetailFactorEbtal.Rows.Count; i2++)
                         {
-                            InvoiceBodyDto item11 = new()
+                            InvoiceBodyDto InvoiceBody = new()
                             {
                                 Sstid = GridDetailFactorEbtal.Rows[i2].Cells["code_product"].Value.ToString().Trim(),
                                 Sstt = GridDetailFactorEbtal.Rows[i2].Cells["des_item"].Value.ToString().Trim(),
@@ -918,7 +918,7 @@ namespace ValreTro
                                 Cop = Convert.ToDecimal(GridDetailFactorEbtal.Rows[i2].Cells["sahmeNagdiAsPay"].Value),
                                 Vop = Convert.ToDecimal(GridDetailFactorEbtal.Rows[i2].Cells["sahmeArzeshAfzodehAsNagdi"].Value),
                             };
-                            item1.Add(item11);
+                            ObjBody.Add(InvoiceBody);
                         }
                         // تابع پرداخت تابع در صورت اجرا شدن باید ارسال شود 
                         PaymentDto payments = new PaymentDto()
@@ -935,7 +935,7 @@ namespace ValreTro
                             {
                                 new InvoiceDto
                                 {
-                                    Body = item1,
+                                    Body = ObjBody,
                                     Header = header1,
                                     Payments = new List<PaymentDto> {payments}
                                 },
@@ -952,7 +952,7 @@ namespace ValreTro
                             {
                                 new InvoiceDto
                                 {
-                                    Body = item1,
+                                    Body = ObjBody,
                                     Header = header2,
                                     Payments = new List<PaymentDto> {payments}
                                 },
@@ -963,54 +963,54 @@ namespace ValreTro
                             txtsendEbtal.Text = (listP[0].ReferenceNumber.ToString());
                             items.Clear();
                         }
-                        item1.Clear();
+                        ObjBody.Clear();
                         // برگشت سریع اطلاعات و ثبت در بانک اطلاعاتی
                         buttonOkSend_Click(null, null);
-                        Int16 g1 = 1;
-                        Int16 eub1 = 1;
-                        int n21 = 0;
+                        Int16 FlagStatus = 1;
+                        Int16 FlagSendData = 1;
+                        int RowPending = 0;
                         if (txtresultEbtal.Text.Trim() == "FAILED")
                         {
                             MessageBox.Show(" صورتحساب شماره" + GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString() + " جهت ارسال دارای اشکال میباشد امکان ادامه نمی باشد لطفا کنترل فرمایید ");
                             txtErrorEbtal.Visible = true;
                             txtHederEbtal.Visible = true;
-                            g1 = 3;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 3;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "PENDING")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "IN_PROGRESS")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "SUCCESS")
                         {
-                            g1 = 1;
-                            eub1 = 1;
+                            FlagStatus = 1;
+                            FlagSendData = 1;
                         }
                         if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
-                            g1 = 6;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
+                            FlagStatus = 6;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
                         }
                         if (GridPENDINGEbtal.Rows.Count != 0)
                         {
@@ -1019,26 +1019,26 @@ namespace ValreTro
                         DateTime mysDateS1;
                         try
                         {
-                            string serverDate = T.DateTimeserver();
+                            string serverDate = ObjTime.DateTimeserver();
                             mysDateS1 = Convert.ToDateTime(serverDate);
                         }
-                        catch (Exception hd)
+                        catch (Exception ex)
                         {
-                            string error = hd.ToString();
+                            string error = ex.ToString();
                             mysDateS1 = DateTime.Now;
                         }
                         string Strsql1 = "" +
                           "  INSERT INTO [SaleTbl_TaxSamaneh]" +
                           "([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
-                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + g1.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
+                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + FlagStatus.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
                         sqlCon.Execute(Strsql1);
-                        if (g1 == 3)
+                        if (FlagStatus == 3)
                         {
 
                         }
                         else
                         {
-                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + eub1.ToString() + "',DateSendDataToTax='" + mysDateS1.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
+                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + FlagSendData.ToString() + "',DateSendDataToTax='" + mysDateS1.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                             sqlCon.Execute(Strsql1);
 
                         }
@@ -1080,10 +1080,10 @@ namespace ValreTro
                         txtHederEbtal.Text = header1.ToString();
                         // آیتم تابع در صرت اجرا شدن باید ارسال شود 
                         GridDetailFactorEbtal.Rows.Clear();
-                        string Str2 = "";
+                        string StrSqlDetail = "";
                         if (StrControlNameKala == 0)
                         {
-                            Str2 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Name_Item, k.CodeItemTax " +
                                           "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                          " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                          " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -1093,7 +1093,7 @@ namespace ValreTro
                         }
                         if (StrControlNameKala == 1)
                         {
-                            Str2 = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
+                            StrSqlDetail = "SELECT   a.*,b.FLAG_UNIT,b.Barcode3,b.Des1Product as Name_Item, k.CodeItemTax " +
                                           "FROM         dbo.SaleTbl_OutSale_Detail AS a INNER JOIN" +
                                                          " dbo.product_info AS b ON a.code_product = b.ItemId AND a.Code_Stock = b.Code_Stock INNER JOIN" +
                                                          " dbo.Tbl_Unit_Item AS k ON b.FLAG_UNIT = k.CODE_UNIT  " +
@@ -1101,16 +1101,16 @@ namespace ValreTro
                                                EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["date_Factore"].Value.ToString()) + "' and a.coustcode='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["coustcode"].Value.ToString()) +
                                               "' and a.datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                         }
-                        drd = sqlCon.ExecuteReader(Str2);
-                        Boolean Flag = false;
-                        int n1 = 0;
+                        drd = sqlCon.ExecuteReader(StrSqlDetail);
+                        Boolean chk = false;
+                        int RowDetail = 0;
                         while (drd.Read())
                         {
-                            Flag = false;
+                            chk = false;
                             if (drd["CodeItemTax"] == DBNull.Value)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
@@ -1120,38 +1120,38 @@ namespace ValreTro
                             if (Convert.ToInt32(drd["CodeItemTax"]) == 0)
                             {
                                 MessageBox.Show(" برای کالای" + drd["Name_Item"].ToString() + " قبلا در سیستم تندیس واحد سنجش وزارت سمت تعریف نشده امکان ارسال صورتحساب نمی باشد ");
-                                Flag = true;
+                                chk = true;
                                 drd.Close();
                                 return;
                             }
-                            if (!Flag)
+                            if (!chk)
                             {
-                                n1 = GridDetailFactorEbtal.Rows.Add();
-                                GridDetailFactorEbtal.Rows[n1].Cells["code_product"].Value = drd["Barcode3"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["des_item"].Value = drd["Name_Item"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["qty"].Value = drd["qty"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
-                                GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[n1].Cells["MonyAvarezAndTax"].Value);
-                                GridDetailFactorEbtal.Rows[n1].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
-                                GridDetailFactorEbtal.Rows[n1].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                RowDetail = GridDetailFactorEbtal.Rows.Add();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["code_product"].Value = drd["Barcode3"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["des_item"].Value = drd["Name_Item"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["qty"].Value = drd["qty"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["rate"].Value = Convert.ToInt64(drd["rate"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value = MathKol_PriceFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTakhfif"].Value = drd["MonyTakhfif"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["kolMonyWithTakhfif"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarez"].Value = drd["MonyAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyTax"].Value = drd["MonyTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value = MathArzeshAfzodehFormDetailCATERForDetailGrid(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToString(drd["NumberBach"])).ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyPay"].Value = Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["kol_pric"].Value) - Convert.ToDecimal(drd["MonyTakhfif"]) + Convert.ToDecimal(GridDetailFactorEbtal.Rows[RowDetail].Cells["MonyAvarezAndTax"].Value);
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["OtherAvarez"].Value = drd["OtherAvarez"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["NerkhArzeshAfzodeh"].Value = drd["ZaribArzshAfzodeh"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["FLAG_UNIT"].Value = drd["CodeItemTax"].ToString();
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeNagdiAsPay"].Value = FuncSahmeNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
+                                GridDetailFactorEbtal.Rows[RowDetail].Cells["sahmeArzeshAfzodehAsNagdi"].Value = FuncSahmeArzeshAfzodehNagdiAsPayDetail(Convert.ToInt64(drd["NumberPage"]), Convert.ToDouble(drd["rate"]), Convert.ToDouble(drd["qty"]), Convert.ToString(drd["code_product"]), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["MonyCashOrLoan"].Value), Convert.ToUInt64(GridMasterFactorEbtal.Rows[ii].Cells["kol_pric"].Value), Convert.ToString(drd["NumberBach"]));
 
                             }
                         }
                         drd.Close();
                         // تابع بدنه تابع در صورت اجرا شدن باید ایجاد شود 
-                        List<InvoiceBodyDto> item1 = new List<InvoiceBodyDto>();
+                        List<InvoiceBodyDto> ObjBody = new List<InvoiceBodyDto>();
                         for (int i2 = 0; i2 < GridDetailFactorEbtal.Rows.Count; i2++)
                         {
-                            InvoiceBodyDto item11 = new()
+                            InvoiceBodyDto InvoiceBody = new()
                             {
                                 Sstid = GridDetailFactorEbtal.Rows[i2].Cells["code_product"].Value.ToString().Trim(),
                                 Sstt = GridDetailFactorEbtal.Rows[i2].Cells["des_item"].Value.ToString().Trim(),
@@ -1165,7 +1165,7 @@ namespace ValreTro
                                 Vam = Convert.ToDecimal(GridDetailFactorEbtal.Rows[i2].Cells["MonyAvarezAndTax"].Value),
                                 Tsstam = Convert.ToDecimal(GridDetailFactorEbtal.Rows[i2].Cells["MonyPay"].Value)
                             };
-                            item1.Add(item11);
+                            ObjBody.Add(InvoiceBody);
                         }
                         // تابع پرداخت تابع در صورت اجرا شدن باید ارسال شود 
                         PaymentDto payments = new PaymentDto()
@@ -1179,7 +1179,7 @@ namespace ValreTro
                         {
                         new InvoiceDto
                         {
-                            Body = item1,
+                            Body = ObjBody,
                                 Header = header1,
                                 Payments = new List<PaymentDto> {payments}
                             },
@@ -1191,54 +1191,54 @@ namespace ValreTro
                         var listP = StrResult.Body.Result.ToList();
                         txtsendEbtal.Text = (listP[0].ReferenceNumber.ToString());
                         items.Clear();
-                        item1.Clear();
+                        ObjBody.Clear();
                         // برگشت سریع اطلاعات و ثبت در بانک اطلاعاتی
                         buttonOkSend_Click(null, null);
-                        Int16 g1 = 1;
-                        Int16 eub1 = 1;
-                        int n21 = 0;
+                        Int16 FlagStatus = 1;
+                        Int16 FlagSendData = 1;
+                        int RowPending = 0;
                         if (txtresultEbtal.Text.Trim() == "FAILED")
                         {
                             MessageBox.Show(" صورتحساب شماره" + GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString() + " جهت ارسال دارای اشکال میباشد امکان ادامه نمی باشد لطفا کنترل فرمایید ");
                             txtErrorEbtal.Visible = true;
                             txtHederEbtal.Visible = true;
-                            g1 = 3;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 3;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "PENDING")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "IN_PROGRESS")
                         {
-                            g1 = 2;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
+                            FlagStatus = 2;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text;
                         }
                         if (txtresultEbtal.Text.Trim() == "SUCCESS")
                         {
-                            g1 = 1;
-                            eub1 = 1;
+                            FlagStatus = 1;
+                            FlagSendData = 1;
                         }
                         if (txtresultEbtal.Text.Trim() == "NOT_FOUND")
                         {
-                            g1 = 6;
-                            eub1 = 1;
-                            n21 = GridPENDINGEbtal.Rows.Add();
-                            GridPENDINGEbtal.Rows[n21].Cells["Radif"].Value = n21 + 1;
-                            GridPENDINGEbtal.Rows[n21].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
-                            GridPENDINGEbtal.Rows[n21].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
+                            FlagStatus = 6;
+                            FlagSendData = 1;
+                            RowPending = GridPENDINGEbtal.Rows.Add();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["Radif"].Value = RowPending + 1;
+                            GridPENDINGEbtal.Rows[RowPending].Cells["NumberPage"].Value = GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString();
+                            GridPENDINGEbtal.Rows[RowPending].Cells["RefrencNumber"].Value = txtsendEbtal.Text.Trim();
                         }
                         if (GridPENDINGEbtal.Rows.Count != 0)
                         {
@@ -1247,27 +1247,27 @@ namespace ValreTro
                         DateTime mysDateS2;
                         try
                         {
-                            string serverDate = T.DateTimeserver();
+                            string serverDate = ObjTime.DateTimeserver();
                             mysDateS2 = Convert.ToDateTime(serverDate);
                         }
-                        catch (Exception hd)
+                        catch (Exception ex)
                         {
-                            string error = hd.ToString();
+                            string error = ex.ToString();
                             mysDateS2 = DateTime.Now;
                         }
                         string Strsql1 = "" +
                           "  INSERT INTO [SaleTbl_TaxSamaneh]" +
                           "([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) " +
-                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + g1.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
+                          "VALUES              ('" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "', '" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "', '3', '" + EscapeSqlEbtal(tax) + "', '" + EscapeSqlEbtal(txtresultEbtal.Text.Trim()) + "', '" + FlagStatus.ToString() + "', '" + mysDateS4.ToString() + "', '" + EscapeSqlEbtal(txtsendEbtal.Text) + "', '" + NumberCreateOrEditOrEbtal.ToString() + "', '" + EscapeSqlEbtal(txtErrorEbtal.Text.Trim()) + "')";
                         sqlCon.Execute(Strsql1);
-                        if (g1 == 3)
+                        if (FlagStatus == 3)
                         {
 
                         }
                         else
                         {
                             // Same rule as above. A failed result leaves the master untouched.
-                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + eub1.ToString() + "',DateSendDataToTax='" + mysDateS2.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
+                            Strsql1 = " UPDATE SaleTbl_OutSale_Master SET TaxIdRefrence='" + EscapeSqlEbtal(Convert.ToString(GridMasterFactorEbtal.Rows[ii].Cells["Taxid"].Value)) + "',SendDataToTax='" + FlagSendData.ToString() + "',DateSendDataToTax='" + mysDateS2.ToString() + "' where NumberPage='" + EscapeSqlEbtal(GridMasterFactorEbtal.Rows[ii].Cells["NumberPage"].Value.ToString()) + "' and datesysexe='" + EscapeSqlEbtal(BLLMelveto.GlobalParameter.GlobalDateExe) + "' ";
                             sqlCon.Execute(Strsql1);
                         }
 

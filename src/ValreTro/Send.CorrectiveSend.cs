@@ -26,7 +26,7 @@ namespace ValreTro
             BLLMelveto.DAL.DAL ObjDAL = new BLLMelveto.DAL.DAL();
             SqlDataReader MyDataReader;
             string StrRefrence = "";
-            Int16 StrtarbarcodeEdit = 0, StrHCKharidarType1CodeEdit = 0;
+            Int16 StrHCKharidarTypeCodeEdit = 0, StrHCKharidarType1CodeEdit = 0;
 
             BLLMelveto.Time timeobjEdit = new BLLMelveto.Time();
             List<InvoiceBodyDto> ObjBodyList = new List<InvoiceBodyDto>();
@@ -39,14 +39,14 @@ namespace ValreTro
                 txtHederEdit.Text = "";
 
                 string StrNumberPageEdit = GridMasterFactorEdit.Rows[i].Cells["NumberPage"].Value.ToString();
-                StrtarbarcodeEdit = Convert.ToInt16(GridMasterFactorEdit.Rows[i].Cells["HCKharidarTypeCode"].Value);
+                StrHCKharidarTypeCodeEdit = Convert.ToInt16(GridMasterFactorEdit.Rows[i].Cells["HCKharidarTypeCode"].Value);
                 StrHCKharidarType1CodeEdit = Convert.ToInt16(GridMasterFactorEdit.Rows[i].Cells["HCKharidarType1Code"].Value);
                 Int16 StrKindFactor = 2;
-                if (StrtarbarcodeEdit == 2)
+                if (StrHCKharidarTypeCodeEdit == 2)
                 {
                     StrKindFactor = 3;
                 }
-                if (StrtarbarcodeEdit == 0 && StrHCKharidarType1CodeEdit == 8)
+                if (StrHCKharidarTypeCodeEdit == 0 && StrHCKharidarType1CodeEdit == 8)
                 {
                     GlobalParameter.GlobalStrKindFactorToTax = 2;
                 }
@@ -54,7 +54,7 @@ namespace ValreTro
                 {
                     GlobalParameter.GlobalStrKindFactorToTax = 1;
                 }
-                if (StrtarbarcodeEdit == 0 && StrHCKharidarType1CodeEdit == 5)
+                if (StrHCKharidarTypeCodeEdit == 0 && StrHCKharidarType1CodeEdit == 5)
                 {
                     StrKindFactor = 1;
                 }
@@ -176,7 +176,7 @@ namespace ValreTro
                             Bbc = Convert.ToString(GridMasterFactorEdit.Rows[i].Cells["CodeShbehCoust"].Value),
                             Sbc = GlobalParameter.GlobalStrCompanyShobeh
                         };
-                        if (StrtarbarcodeEdit == 1)
+                        if (StrHCKharidarTypeCodeEdit == 1)
                         {
                             txtHederEdit.Text = HederFactorEdit.ToString();
                         }
@@ -299,7 +299,7 @@ namespace ValreTro
                             Trmn = null,
                             Trn = null
                         };
-                        if (StrtarbarcodeEdit == 1)
+                        if (StrHCKharidarTypeCodeEdit == 1)
                         {
 
                             var invoices = new List<InvoiceDto>
@@ -710,7 +710,7 @@ namespace ValreTro
                             Bbc = Convert.ToString(GridMasterFactorEdit.Rows[i].Cells["CodeShbehCoust"].Value),
                             Sbc = GlobalParameter.GlobalStrCompanyShobeh
                         };
-                        if (StrtarbarcodeEdit == 1)
+                        if (StrHCKharidarTypeCodeEdit == 1)
                         {
                             txtHederEdit.Text = HederFactorEdit.ToString();
                         }
@@ -834,7 +834,7 @@ namespace ValreTro
                             Trmn = null,
                             Trn = null
                         };
-                        if (StrtarbarcodeEdit == 1)
+                        if (StrHCKharidarTypeCodeEdit == 1)
                         {
 
                             var invoices = new List<InvoiceDto>

@@ -77,14 +77,14 @@ namespace ValreTro
 
 
 
-                ulong str3 = 0;
-                // The unchecked product keeps the low 64 bits of the 128-bit product. str3 equals
+                ulong ArzeshAfzodehZarbNagdi = 0;
+                // The unchecked product keeps the low 64 bits of the 128-bit product. ArzeshAfzodehZarbNagdi equals
                 // the true product only while that product fits in 64 bits.
-                str3 = unchecked(ZaribArzshAfzodeh2 * StrMonyNagdi);
+                ArzeshAfzodehZarbNagdi = unchecked(ZaribArzshAfzodeh2 * StrMonyNagdi);
 
                 // Integer division truncates. For example, 225 * 6000 / 10000 = 135. A StrMonyKol
                 // of 0 throws DivideByZeroException.
-                arezeshafzodehAsNagdijozeye = System.Convert.ToUInt64(str3 / StrMonyKol);
+                arezeshafzodehAsNagdijozeye = System.Convert.ToUInt64(ArzeshAfzodehZarbNagdi / StrMonyKol);
 
                 string str3_2 = arezeshafzodehAsNagdijozeye.ToString();
                 // An integer's text has no '.', so this check always takes the else branch here.
@@ -238,11 +238,11 @@ namespace ValreTro
 
 
 
-                ulong str3 = 0;
+                ulong ArzeshAfzodehZarbNagdi = 0;
                 // Only the low 64 bits of the product are kept, as in the non-gold variant.
-                str3 = unchecked(ZaribArzshAfzodeh2 * StrMonyNagdi);
+                ArzeshAfzodehZarbNagdi = unchecked(ZaribArzshAfzodeh2 * StrMonyNagdi);
                 // Integer division truncates, and a StrMonyKol of 0 throws.
-                arezeshafzodehAsNagdijozeye = str3 / StrMonyKol;
+                arezeshafzodehAsNagdijozeye = ArzeshAfzodehZarbNagdi / StrMonyKol;
 
 
                 string str3_2 = arezeshafzodehAsNagdijozeye.ToString();

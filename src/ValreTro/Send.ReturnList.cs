@@ -339,11 +339,11 @@ namespace ValreTro
 
                     // The Gregorian date comes from dbo.ShamsiToMiladi. "hh" is the 12-hour clock,
                     // so a time of 15:00 would be written as 03.
-                    DateTime dt1 = Convert.ToDateTime(MasterReader["DateFactorMiladi"]);
-                    String ss = dt1.ToString("yyyy-MM-dd hh:mm:ss");
+                    DateTime DateFactorMiladi = Convert.ToDateTime(MasterReader["DateFactorMiladi"]);
+                    String StrDateFactorMiladi = DateFactorMiladi.ToString("yyyy-MM-dd hh:mm:ss");
 
 
-                    GridMasterFactorBargashti.Rows[RowIndex].Cells["DateSave"].Value = ss;
+                    GridMasterFactorBargashti.Rows[RowIndex].Cells["DateSave"].Value = StrDateFactorMiladi;
 
                     string TaxId;
                     // The tax ID is looked up by the original invoice number, not by the return
@@ -448,28 +448,28 @@ namespace ValreTro
                             // VAT = (rate·qty - discount) × rate% / 100. Example: (1,000×6 -
                             // 3,000)×9/100 = 270.
                             Double CalValue = (rate * qty) - MonyTakhfif;
-                            Double Value = 0;
+                            Double MonyTax = 0;
                             // A zero VAT rate skips the multiplication and gives a tax of 0.
                             if (NerkhArzesh == 0)
                             {
-                                Value = 0;
+                                MonyTax = 0;
                             }
                             else
                             {
-                                Value = (CalValue * NerkhArzesh) / 100;
+                                MonyTax = (CalValue * NerkhArzesh) / 100;
                             }
 
-                            string FMonyTax = Value.ToString(CultureInfo.InvariantCulture);
+                            string FMonyTax = MonyTax.ToString(CultureInfo.InvariantCulture);
 
                             // The tax is cut down to a whole number by removing everything after
                             // the last '.' in the text, which is written in the invariant culture.
-                            int i = FMonyTax.Trim().LastIndexOf(".");
-                            // When i is 0 the text starts with '.', so it falls to the else branch
+                            int PosNoteDigit = FMonyTax.Trim().LastIndexOf(".");
+                            // When PosNoteDigit is 0 the text starts with '.', so it falls to the else branch
                             // and is converted as a whole.
-                            if (i > 0)
+                            if (PosNoteDigit > 0)
                             {
-                                string S1 = FMonyTax.Substring(0, i);
-                                GridDetailFactorBargashti.Rows[RowIndex].Cells["MonyTax"].Value = Convert.ToInt64(S1);
+                                string strKamaRagham = FMonyTax.Substring(0, PosNoteDigit);
+                                GridDetailFactorBargashti.Rows[RowIndex].Cells["MonyTax"].Value = Convert.ToInt64(strKamaRagham);
                             }
                             else
                             {

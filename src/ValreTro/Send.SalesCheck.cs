@@ -34,8 +34,8 @@ namespace ValreTro
                 // and a customs date.
                 if (FlagKindSaleInOrOut == 2)
                 {
-                    bool obj = FuncControlMonyArzi(System.Convert.ToInt64(GridMasterFactor.Rows[i].Cells["NumberPage"].Value));
-                    if (obj == false)
+                    bool MonyArziOk = FuncControlMonyArzi(System.Convert.ToInt64(GridMasterFactor.Rows[i].Cells["NumberPage"].Value));
+                    if (MonyArziOk == false)
                     {
                         MessageBox.Show("کد مخفف واحد ارز انتخاب شده در فاکتورهای صادرتی صحیح تعیین نشده لطفا کنترل بفرمایید ");
                         return;
@@ -120,7 +120,7 @@ namespace ValreTro
                     catch (Exception ex)
                     {
                         MessageBox.Show("شناسه ملی " + GridMasterFactor.Rows[i].Cells["CodeEgtesadi"].Value.ToString() + "توسط سازمان امور مالیاتی تایید نشده لطفا کنترل فرمایید مربوط به ردیف " + (i + 1).ToString());
-                        string xx = ex.ToString();
+                        string message = ex.ToString();
                     }
                 }
                 // Buyer type 0 with subtype 5 is checked only when the code is exactly 14
@@ -142,7 +142,7 @@ namespace ValreTro
                         catch (Exception ex)
                         {
                             MessageBox.Show("شناسه ملی " + GridMasterFactor.Rows[i].Cells["CodeEgtesadi"].Value.ToString() + "توسط سازمان امور مالیاتی تایید نشده لطفا کنترل فرمایید مربوط به ردیف " + (i + 1).ToString());
-                            string xx = ex.ToString();
+                            string message = ex.ToString();
                         }
                     }
                 }

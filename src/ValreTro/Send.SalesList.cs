@@ -349,11 +349,11 @@ namespace ValreTro
                     GridMasterFactor.Rows[i].Cells["LoanPay"].Value = dr["LoanPay"].ToString(); /////مبلغ پرداختی نسیه
                     // The Gregorian invoice date is what goes into the DateSave cell, not the
                     // saved date column.
-                    DateTime date1 = Convert.ToDateTime(dr["DateFactorMiladi"]);
+                    DateTime DateFactorMiladi = Convert.ToDateTime(dr["DateFactorMiladi"]);
                     // "hh" is the 12-hour clock, so an afternoon time such as 15:00 is written as
                     // 03.
-                    string str = date1.ToString("yyyy-MM-dd hh:mm:ss");
-                    GridMasterFactor.Rows[i].Cells["DateSave"].Value = str;
+                    string StrDateSave = DateFactorMiladi.ToString("yyyy-MM-dd hh:mm:ss");
+                    GridMasterFactor.Rows[i].Cells["DateSave"].Value = StrDateSave;
                     GridMasterFactor.Rows[i].Cells["HCKharidarTypeCode"].Value = dr["HCKharidarTypeCode"].ToString(); ///// کد نوع مشتری
                     GridMasterFactor.Rows[i].Cells["HCKharidarType1Code"].Value = dr["HCKharidarType1Code"].ToString(); /////کد طبقه مشتری
 

@@ -84,10 +84,10 @@ namespace ValreTro
                 // together with patterns 1 or 4, so such a row under those patterns builds and
                 // sends nothing. Under patterns 3 and 7 the row is still sent, because those
                 // branches do not test the kind.
-                short InCome = Convert.ToInt16(GridMasterFactor.Rows[o].Cells["FlagKindSaleInOrOut"].Value);
+                short FlagKindSaleInOrOut = Convert.ToInt16(GridMasterFactor.Rows[o].Cells["FlagKindSaleInOrOut"].Value);
                 // This override must stay after the 2/1 assignment above. If it ran first, it
                 // would be overwritten.
-                if (InCome == 2)
+                if (FlagKindSaleInOrOut == 2)
                     {
                         GlobalParameter.GlobalStrKindFactorToTax = 7;
                     }
@@ -123,8 +123,8 @@ namespace ValreTro
                     // Everything that reads master-row cells goes through Convert, so a DBNull in
                     // a required money cell throws InvalidCastException and ends the whole click,
                     // not just this invoice. A zero total gives a ratio of 0 instead of dividing by zero.
-                    double exr = PriceKol == 0 ? 0 : Convert.ToDouble(MonyCashOrLoan / PriceKol);
-                    decimal sahmeArzeshAfzodehAsNagdi = Convert.ToDecimal (GridMasterFactor.Rows[o].Cells["kol_pric"].Value)- Convert.ToDecimal(GridMasterFactor.Rows[o].Cells["MonyTakhfif"].Value); 
+                    double ZaribMonyCashOrLoan = PriceKol == 0 ? 0 : Convert.ToDouble(MonyCashOrLoan / PriceKol);
+                    decimal kolMonyWithTakhfif = Convert.ToDecimal (GridMasterFactor.Rows[o].Cells["kol_pric"].Value)- Convert.ToDecimal(GridMasterFactor.Rows[o].Cells["MonyTakhfif"].Value); 
                     // The tax id is built from the fiscal id, the page number and the same tk used
                     // for the timestamps. If DateSave, the time source or the page number change,
                     // the id changes with them. The id is written back to the master row below
@@ -570,7 +570,7 @@ namespace ValreTro
                         DateTime dateAction;
                         try { string dt = ti.DateTimeserver();
                             dateAction = Convert.ToDateTime(dt); }
-                        catch (Exception ex) { string str = ex.ToString(); dateAction = DateTime .Now; }
+                        catch (Exception ex) { string StrError = ex.ToString(); dateAction = DateTime .Now; }
                             // One log row is written for every invoice that reaches this point,
                             // whatever its status. If the same invoice is sent again, another log
                             // row is added.
@@ -922,7 +922,7 @@ namespace ValreTro
                             string dt = ti.DateTimeserver();
                             dateAction = Convert.ToDateTime(dt);
                         }
-                        catch (Exception ex) { string str = ex.ToString(); dateAction = DateTime.Now; }
+                        catch (Exception ex) { string StrError = ex.ToString(); dateAction = DateTime.Now; }
                         string command1 = @" INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr])  VALUES             ('" +
                         SqlLiteral(GridMasterFactor.Rows[o].Cells["NumberPage"].Value.ToString()) + "', '" + BLLMelveto.GlobalParameter.GlobalDateExe + "', '" + KindAction + "', '" + SqlLiteral(fact) + "', '" + SqlLiteral(this.txtresult.Text.Trim()) +
                         "', '" + FlagSuccessOrFailed.ToString() + "', '" + dateAction.ToString() + "', '" + SqlLiteral(this.txtsend.Text) + "', '" + PidOfsoftWare + "', '" + this.txtError.Text.Trim().Replace("'", "''") + "')";
@@ -1259,7 +1259,7 @@ namespace ValreTro
                                 string dt = ti.DateTimeserver();
                                 dateAction = Convert.ToDateTime(dt);
                             }
-                            catch (Exception ex) { string str = ex.ToString(); dateAction = DateTime.Now; }
+                            catch (Exception ex) { string StrError = ex.ToString(); dateAction = DateTime.Now; }
                             string command1 = @" INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr])  VALUES             ('" +
                             SqlLiteral(GridMasterFactor.Rows[o].Cells["NumberPage"].Value.ToString()) + "', '" + BLLMelveto.GlobalParameter.GlobalDateExe + "', '" + KindAction + "', '" + SqlLiteral(fact) + "', '" + SqlLiteral(this.txtresult.Text.Trim()) +
                             "', '" + FlagSuccessOrFailed.ToString() + "', '" + dateAction .ToString()+ "', '" + SqlLiteral(this.txtsend.Text) + "', '" + PidOfsoftWare  + "', '" + this.txtError.Text.Trim().Replace("'", "''") + "')";
@@ -1545,7 +1545,7 @@ namespace ValreTro
                                 string dt = ti.DateTimeserver();
                                 dateAction = Convert.ToDateTime(dt);
                             }
-                            catch (Exception ex) { string str = ex.ToString(); dateAction = DateTime.Now; }
+                            catch (Exception ex) { string StrError = ex.ToString(); dateAction = DateTime.Now; }
                             string command1 = @" INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) VALUES              ('" +
                             SqlLiteral(GridMasterFactor.Rows[o].Cells["NumberPage"].Value.ToString()) + "', '" + BLLMelveto.GlobalParameter.GlobalDateExe + "', '" + KindAction + "', '" + SqlLiteral(fact) + "', '" + SqlLiteral(this.txtresult.Text.Trim()) +
                             "', '" + FlagSuccessOrFailed.ToString() + "', '" + dateAction .ToString()+ "', '" + SqlLiteral(this.txtsend.Text) + "', '" + PidOfsoftWare  + "', '" + this.txtError.Text.Trim().Replace("'", "''") + "')";
@@ -1857,7 +1857,7 @@ namespace ValreTro
                                 string dt = ti.DateTimeserver();
                                 dateAction = Convert.ToDateTime(dt);
                             }
-                            catch (Exception ex) { string str = ex.ToString(); dateAction = DateTime.Now; }
+                            catch (Exception ex) { string StrError = ex.ToString(); dateAction = DateTime.Now; }
                             string command1 = @" INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr])  VALUES             ('" +
                             SqlLiteral(GridMasterFactor.Rows[o].Cells["NumberPage"].Value.ToString()) + "', '" + BLLMelveto.GlobalParameter.GlobalDateExe + "', '" + KindAction + "', '" + SqlLiteral(fact) + "', '" + SqlLiteral(this.txtresult.Text.Trim()) +
                             "', '" + FlagSuccessOrFailed.ToString() + "', '" + dateAction .ToString()+ "', '" + SqlLiteral(this.txtsend.Text) + "', '" + PidOfsoftWare  + "', '" + this.txtError.Text.Trim().Replace("'", "''") + "')";
@@ -2112,7 +2112,7 @@ namespace ValreTro
                                 string dt = ti.DateTimeserver();
                                 dateAction = Convert.ToDateTime(dt);
                             }
-                            catch (Exception ex) { string str = ex.ToString(); dateAction = DateTime.Now; }
+                            catch (Exception ex) { string StrError = ex.ToString(); dateAction = DateTime.Now; }
                             string command1 = @" INSERT INTO [SaleTbl_TaxSamaneh]([NumberPage],[DateSysExe],[KindAction],[TaxId],[DesSuccessOrFailed],[FlagSuccessOrFailed],[DateAction],[RefrencNumber],[NumberPageCreateTaxEditOrEbtal],[DesErorr]) VALUES              ('" +
                             SqlLiteral(GridMasterFactor.Rows[o].Cells["NumberPage"].Value.ToString()) + "', '" + BLLMelveto.GlobalParameter.GlobalDateExe + "', '" + KindAction + "', '" + SqlLiteral(fact) + "', '" + SqlLiteral(this.txtresult.Text.Trim()) +
                             "', '" + FlagSuccessOrFailed.ToString() + "', '" + dateAction .ToString()+ "', '" + SqlLiteral(this.txtsend.Text) + "', '" + PidOfsoftWare  + "', '" + this.txtError.Text.Trim().Replace("'", "''") + "')";
@@ -2171,7 +2171,7 @@ namespace ValreTro
             // if earlier rows failed.
             if (this.txtresult.Text.Trim() == "SUCCESS" || this.txtresult.Text.Trim() == "IN_PROGRESS")
             {
-                bool var = false;
+                bool FlagParametr99On = false;
 
                 // Parameter 99 acts as a one-time switch. Once its Action is 1, parameters 99 and
                 // 122 are not written again.
@@ -2181,21 +2181,21 @@ namespace ValreTro
                 {
                     dr.Read();
                     // Action must convert to Int16. A null or non-numeric value throws here.
-                    short s = Convert.ToInt16(dr["Action"]);
-                    if (s == 1)
-                        var = true;
-                    else var = false;
+                    short ActionParametr99 = Convert.ToInt16(dr["Action"]);
+                    if (ActionParametr99 == 1)
+                        FlagParametr99On = true;
+                    else FlagParametr99On = false;
                     dr.Close();
                 }
                 else
                 {
                     // When no row has code 99, the switch counts as off and the UPDATEs below run.
                     // They change no rows, because nothing matches.
-                    var = false;
+                    FlagParametr99On = false;
                     dr.Close();
                 }
 
-                if (var == false)
+                if (FlagParametr99On == false)
                 {
                     string command1 = " UPDATE " +
                      " Tbl_ParametrSystemNew " +

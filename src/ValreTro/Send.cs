@@ -26,23 +26,23 @@ namespace ValreTro
             DAL DCDAL = new BLLMelveto.DAL.DAL();
             // Parameter code 63 is read from the system parameter table. Its Action value sets
             // StrControlNameKala; when the row is missing, the value falls back to 0.
-            string strz = "select * from Tbl_ParametrSystemNew where CodeParametr='63'  ";
-            using SqlDataReader Drz = DCDAL.ExecuteReader(strz);
-            if (Drz.HasRows)
+            string StrSql = "select * from Tbl_ParametrSystemNew where CodeParametr='63'  ";
+            using SqlDataReader dr = DCDAL.ExecuteReader(StrSql);
+            if (dr.HasRows)
             {
                 // Only the first row is used, even if several rows carry code 63.
-                Drz.Read();
+                dr.Read();
                 // Action must convert to a 16-bit integer. A value outside -32768..32767 or one
                 // that is not numeric throws, and nothing in this method catches it.
-                StrControlNameKala = Convert.ToInt16(Drz["Action"]);
+                StrControlNameKala = Convert.ToInt16(dr["Action"]);
                 // The reader is closed in both branches so the connection held by the data layer
                 // is released before the tax calls below.
-                Drz.Close();
+                dr.Close();
             }
             else
             {
                 StrControlNameKala = 0;
-                Drz.Close();
+                dr.Close();
             }
 
 
@@ -80,7 +80,7 @@ namespace ValreTro
             catch (Exception x)
             {
                 MessageBox.Show("اطلاعات پایه اتصال جهت ارسال صورتحسابها صحیح تعریف نشده یا سایت سازمان امورمالیاتی فعال نیست" + Environment.NewLine + " Token Is Null");
-                string geter = x.ToString();
+                string message = x.ToString();
                 // Same early exit as the null-token case. The exception text is copied into a
                 // local and not shown; the user only sees the general message.
                 return;
@@ -115,7 +115,7 @@ namespace ValreTro
             catch (Exception x)
             {
                 MessageBox.Show("شناسه ملی شرکت شما  " + taxpaye + "توسط سازمان امور مالیاتی تایید نشده لطفا کنترل فرمایید  ");
-                string geter = x.ToString();
+                string message = x.ToString();
 
             }
 
